@@ -1,0 +1,155 @@
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using MellaRa.PsiDbEngine;
+using MellaRa.PsiFsLibrary;
+using System;
+using pdb = MellaRa.PsiDbEngine;
+
+namespace MellaRa.RallaLix.Engine
+{
+    internal static partial class Persistence
+    {
+        /// <summary>
+        /// Creates the database at the model's storage path, with one table per entry of
+        /// ModelInfo.Types.
+        /// </summary>
+        internal static Result<Unit> CreateStorage(Model m)
+        {
+            // The same "V1" tag is passed to create, retrieve and store, so changing it in one
+            // call alone splits these calls apart.
+            return Storage.CreateDatabase(new Persistence.DatabaseCreator(), new Persistence.StoreCommandWriter(), "V1", m.modelStorage, ModelInfo.Types);
+        }
+
+        internal static Result<Unit> OpenStorage(Model m)
+        {
+            // Checks the existing database against the table schemas built from ModelInfo.Types
+            // and returns the outcome without changing the database.
+            return pdb.Database.Check(m.modelStorage, Microsoft.FSharp.Collections.ListModule.Map(new Persistence.TableSchemaMapper(), ModelInfo.Types));
+        }
+
+
+        internal static Result<FSharpList<r>> Load <r>(Model m)
+        {
+            return Storage.RetrieveObjects <r> (new Persistence.ObjectReader(), "V1", m.modelStorage);
+        }
+
+        internal static Result<FSharpList<Tuple<Type, FSharpList<Object>>>> LoadAll(Model m)
+        {
+            return PersistenceHelper.GetAll(new Persistence.ManyObjectsReader(), m);
+        }
+
+        /// <summary>
+        /// Writes the commands under the model's current token and the new token id, and the result
+        /// reports whether the write went ahead.
+        /// </summary>
+        internal static Result<bool> Store(Model m, String newTokenId, FSharpList<WriteCommand> commands)
+        {
+            return Storage.StoreObjects(new Persistence.CheckedWriterFactory(), "V1", m.modelStorage, m.modelToken, newTokenId, commands);
+        }
+
+        [Serializable]
+        internal class DatabaseCreator : OptimizedClosures.FSharpFunc<String, FSharpList<Tuple<String, FSharpList<String>>>, Result<Unit>>
+        {
+            internal DatabaseCreator()
+            {
+            }
+            public override Result<Unit> Invoke(String file, FSharpList<Tuple<String, FSharpList<String>>> scheme)
+            {
+                return pdb.Database.Create(file, scheme);
+            }
+        }
+
+        [Serializable]
+        internal partial class StoreCommandWriter : OptimizedClosures.FSharpFunc<String, FSharpList<pdb.WriteCommand>, Result<Unit>>
+        {
+            internal StoreCommandWriter()
+            {
+            }
+        }
+
+        [Serializable]
+        internal partial class TableSchemaMapper : FSharpFunc<Type, Tuple<String, FSharpList<String>>>
+        {
+            internal TableSchemaMapper()
+            {
+            }
+        }
+
+        [Serializable]
+        internal partial class ObjectReader : OptimizedClosures.FSharpFunc<String, FSharpList<String>, Result<FSharpList<FSharpList<FSharpList<String>>>>>
+        {
+            internal ObjectReader()
+            {
+            }
+        }
+
+        [Serializable]
+        internal partial class ManyObjectsReader : OptimizedClosures.FSharpFunc<String, FSharpList<String>, Result<FSharpList<FSharpList<FSharpList<String>>>>>
+        {
+            internal ManyObjectsReader()
+            {
+            }
+        }
+
+        /// <summary>
+        /// Turns the four connection strings into a writer bound to the given file.
+        /// </summary>
+        [Serializable]
+        internal class CheckedWriterFactory : OptimizedClosures.FSharpFunc<String, Tuple<String, String, String, String>, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>
+        {
+            internal CheckedWriterFactory()
+            {
+            }
+            public override FSharpFunc<FSharpList<WriteCommand>, Result<bool>> Invoke(String file, Tuple<String, String, String, String> tupledArg)
+            {
+                // The tuple order is server, user name, password and schema, and it has to match
+                // the constructor order of CheckedWriter.
+                String item = tupledArg.Item1;
+                String item1 = tupledArg.Item2;
+                String item2 = tupledArg.Item3;
+                String item3 = tupledArg.Item4;
+
+                return new CheckedWriter(file, item, item1, item2, item3);
+            }
+        }
+
+        /// <summary>
+        /// Holds the connection values so the write commands can be applied later in one call.
+        /// </summary>
+        [Serializable]
+        internal class CheckedWriter : FSharpFunc<FSharpList<WriteCommand>, Result<bool>>
+        {
+            /// <summary>
+            /// These fields are hidden from the debugger's variable views.
+            /// </summary>
+            [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public string file;
+            [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public string Server;
+            [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public string UserName;
+            [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public string Password;
+            [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public string Schema;
+
+            internal CheckedWriter(string file, string item, string item1, string item2, string item3)
+            {
+                this.file = file;
+                this.Server = item;
+                this.UserName = item1;
+                this.Password = item2;
+                this.Schema = item3;
+            }
+
+            /// <summary>
+            /// Each call passes the whole command list to Database.WriteChecked with the stored
+            /// connection values.
+            /// </summary>
+            public override Result<bool> Invoke(FSharpList<WriteCommand> commands)
+            {
+                return pdb.Database.WriteChecked(file, Server, UserName, Password, Schema, commands);
+            }
+        }
+    }
+}

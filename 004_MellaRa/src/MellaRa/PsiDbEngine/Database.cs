@@ -1,0 +1,162 @@
+using System;
+using System.Data.SqlServerCe;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using MellaRa.PsiFsLibrary;
+
+namespace MellaRa.PsiDbEngine
+{
+    using T = Tuple<string, FSharpList<string>>;  // table, columns
+
+    public static partial class Database
+    {
+        /// <summary>
+        /// Succeeds only when the file's tables and columns match scheme exactly. Any read failure
+        /// is passed on as the failure reason.
+        /// </summary>
+        public static Result<Unit> Check(string file, FSharpList<T> scheme)
+        {
+            return Engine.CheckDatabase(new SchemaReadFunction(), file, scheme);
+        }
+
+        /// <summary>
+        /// Creates an empty database file, then its tables. Every column is created as
+        /// nvarchar(4000).
+        /// </summary>
+        public static Result<Unit> Create(string file, FSharpList<T> scheme)
+        {
+            return Engine.CreateDatabase(new EmptyDatabaseCreator(), new DatabaseWriteFunction(), file, scheme);
+        }
+
+        /// <summary>
+        /// Each name in tables becomes its own SELECT * query, in the same order.
+        /// </summary>
+        public static Result<FSharpList<FSharpList<FSharpList<string>>>> Read(string file, FSharpList<string> tables)
+        {
+            return Engine.Read(new TableReadFunction(), file, tables);
+        }
+
+        public static Result<Unit> Write(string file, FSharpList<WriteCommand> commands)
+        {
+            // Collect joins the per-command statement lists into one flat list, keeping the order
+            // of commands. Values are truncated and quote-escaped before this point.
+            var texts = ListModule.Collect(new WriteCommandTextBuilder(), commands);
+            // All statements are given to one executor call, which runs them through a single
+            // SqlCeCommand.
+            return DbOperations.ExecuteDbOperation<Unit>(file, new DbWriteExecutor(texts));
+        }
+
+        /// <summary>
+        /// Only consistencyInfo_3 is truncated before use. The other three are passed on unchanged.
+        /// </summary>
+        public static Result<bool> WriteChecked(string file, string consistencyInfo_0, string consistencyInfo_1, string consistencyInfo_2, string consistencyInfo_3, FSharpList<WriteCommand> commands)
+        {
+            return Engine.WriteChecked(new CheckedWriteFactory(), file, consistencyInfo_0, consistencyInfo_1, consistencyInfo_2, consistencyInfo_3, commands);
+        }
+
+        internal partial class SchemaReadFunction : OptimizedClosures.FSharpFunc<string, FSharpList<string>, Result<FSharpList<FSharpList<FSharpList<string>>>>>
+        {
+            internal SchemaReadFunction()
+            {
+            }
+        }
+
+        internal class EmptyDatabaseCreator : FSharpFunc<string, bool>
+        {
+            internal EmptyDatabaseCreator()
+            {
+            }
+
+            public override bool Invoke(string file)
+            {
+                return DbOperations.CreateEmptyDatabase(file);
+            }
+        }
+
+        internal partial class DatabaseWriteFunction : OptimizedClosures.FSharpFunc<string, FSharpList<string>, Result<Unit>>
+        {
+            internal DatabaseWriteFunction()
+            {
+            }
+        }
+
+        internal partial class TableReadFunction : OptimizedClosures.FSharpFunc<string, FSharpList<string>, Result<FSharpList<FSharpList<FSharpList<string>>>>>
+        {
+            internal TableReadFunction()
+            {
+            }
+        }
+
+        internal class WriteCommandTextBuilder : FSharpFunc<WriteCommand, FSharpList<string>>
+        {
+            internal WriteCommandTextBuilder()
+            {
+            }
+
+            public override FSharpList<string> Invoke(WriteCommand command)
+            {
+                return Engine.BuildWriteCommandText(command);
+            }
+        }
+
+        /// <summary>
+        /// Holds the finished statement texts until the database operation supplies a command to
+        /// run them with.
+        /// </summary>
+        internal class DbWriteExecutor : FSharpFunc<SqlCeCommand, Unit>
+        {
+            public FSharpList<string> commandTexts;
+
+            internal DbWriteExecutor(FSharpList<string> commandTexts)
+            {
+                this.commandTexts = commandTexts;
+            }
+
+            public override Unit Invoke(SqlCeCommand command)
+            {
+                DbOperations.ExecuteDbWrites(commandTexts, command);
+                // F# represents the unit value as null in .NET, so null is the normal return here.
+                return null;
+            }
+        }
+
+        internal class CheckedWriteExecutor : FSharpFunc<FSharpList<string>, Result<bool>>
+        {
+            public string file;
+            public string ConsistencyInfo0;
+            public string ConsistencyInfo1;
+            public string ConsistencyInfo2;
+            public string ConsistencyInfo3;
+
+            internal CheckedWriteExecutor(string file, string consistencyInfo0, string consistencyInfo1, string consistencyInfo2, string consistencyInfo3)
+            {
+                this.file = file;
+                ConsistencyInfo0 = consistencyInfo0;
+                ConsistencyInfo1 = consistencyInfo1;
+                ConsistencyInfo2 = consistencyInfo2;
+                ConsistencyInfo3 = consistencyInfo3;
+            }
+
+            public override Result<bool> Invoke(FSharpList<string> commandTexts)
+            {
+                return DbOperations.ExecuteCheckedDatabaseWrites(file, ConsistencyInfo0, ConsistencyInfo1, ConsistencyInfo2, ConsistencyInfo3, commandTexts);
+            }
+        }
+
+        /// <summary>
+        /// Takes the file and the four consistency values first and returns an executor that waits
+        /// for the statement list. The tuple is unpacked into the executor's fields.
+        /// </summary>
+        internal class CheckedWriteFactory : OptimizedClosures.FSharpFunc<string, Tuple<string, string, string, string>, FSharpFunc<FSharpList<string>, Result<bool>>>
+        {
+            internal CheckedWriteFactory()
+            {
+            }
+
+            public override FSharpFunc<FSharpList<string>, Result<bool>> Invoke(string file, Tuple<string, string, string, string> consistencyInfo)
+            {
+                return new CheckedWriteExecutor(file, consistencyInfo.Item1, consistencyInfo.Item2, consistencyInfo.Item3, consistencyInfo.Item4);
+            }
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace MellaRa.PsiFsLibrary
+{
+    public static partial class List
+    {
+        /// <summary>
+        /// Returns a new list of the same length and order. Every element that matches the
+        /// predicate is replaced by newElem, not just the first match.
+        /// </summary>
+        public static FSharpList<a> exchange<a>(FSharpFunc<a, bool> predicate, a newElem, FSharpList<a> list)
+        {
+            return ListModule.Map(new ExchangeMapper<a>(predicate, newElem), list);
+        }
+
+        public static bool contains<a>(a elem, FSharpList<a> list)
+        {
+            return ListModule.Exists(new ContainsPredicate<a>(elem), list);
+        }
+
+        public static bool containsAny<a>(FSharpList<a> elements, FSharpList<a> list)
+        {
+            return ListModule.Exists(new ContainsAnyPredicate<a>(elements), list);
+        }
+
+        /// <summary>
+        /// The conversion of each element is left to CastMapper.
+        /// </summary>
+        public static FSharpList<r> cast<r>(FSharpList<object> rl)
+        {
+            return ListModule.Map(new CastMapper<r>(), rl);
+        }
+
+        /// <summary>
+        /// Throws when the list is empty. A one-element list returns its only element.
+        /// </summary>
+        public static a last<a>(FSharpList<a> _arg1)
+        {
+            // Only the empty list has a null TailOrNull, so the loop never runs for an empty list
+            // and the method falls through to the throw.
+            while ((object)_arg1.TailOrNull != null)
+            {
+                FSharpList<a> source = _arg1;
+                // A null tail of the tail means the current node holds one element. For [1;2;3],
+                // the loop steps through [2;3] and returns 3 at [3].
+                if ((object)source.TailOrNull.TailOrNull == null) { return source.HeadOrDefault; }
+                _arg1 = source.TailOrNull;
+            }
+            throw new Exception("branerex: Empty list.");
+        }
+
+        [Serializable]
+        internal class ExchangeMapper<a> : FSharpFunc<a, a>
+        {
+            public FSharpFunc<a, bool> predicate;
+            public a newElem;
+
+            internal ExchangeMapper(FSharpFunc<a, bool> predicate, a newElem)
+            {
+                this.predicate = predicate;
+                this.newElem = newElem;
+            }
+
+            public override a Invoke(a elem)
+            {
+                if (predicate.Invoke(elem)) { return newElem; }
+                return elem;
+            }
+        }
+
+        [Serializable]
+        internal partial class ContainsPredicate<a> : FSharpFunc<a, bool>
+        {
+            public a elem;
+
+            internal ContainsPredicate(a elem)
+            {
+                this.elem = elem;
+            }
+        }
+
+        [Serializable]
+        internal partial class ContainsAnyPredicate<a> : FSharpFunc<a, bool>
+        {
+            public FSharpList<a> elements;
+
+            internal ContainsAnyPredicate(FSharpList<a> elements)
+            {
+                this.elements = elements;
+            }
+        }
+
+        [Serializable]
+        internal partial class CastMapper<r> : FSharpFunc<object, r>
+        {
+            internal CastMapper()
+            {
+            }
+        }
+
+        [Serializable]
+        internal partial class IdentifierInListPredicate<a, b> : FSharpFunc<a, bool>
+        {
+            public FSharpFunc<a, b> identifier;
+            public FSharpList<b> Identifiers;
+
+            internal IdentifierInListPredicate(FSharpFunc<a, b> identifier, FSharpList<b> ids1)
+            {
+                this.identifier = identifier;
+                this.Identifiers = ids1;
+            }
+        }
+    }
+}
