@@ -35,6 +35,16 @@ namespace MellaRa.PsiFsLibrary
         }
 
         /// <summary>
+        /// The list, then the new elements whose identifier is not yet in it. With nothing new,
+        /// the result equals the list.
+        /// </summary>
+        public static FSharpList<a> appendNew<a, b>(FSharpFunc<a, b> identifier, FSharpList<a> list, FSharpList<a> newElems)
+        {
+            var known = new IdentifierInListPredicate<a, b>(identifier, ListModule.Map(identifier, list));
+            return ListModule.Append(list, ListModule.Filter(FuncConvert.FromFunc<a, bool>(x => !known.Invoke(x)), newElems));
+        }
+
+        /// <summary>
         /// Throws when the list is empty. A one-element list returns its only element.
         /// </summary>
         public static a last<a>(FSharpList<a> _arg1)
@@ -80,6 +90,11 @@ namespace MellaRa.PsiFsLibrary
             {
                 this.elem = elem;
             }
+
+            public override bool Invoke(a x)
+            {
+                return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(elem, x);
+            }
         }
 
         [Serializable]
@@ -91,6 +106,11 @@ namespace MellaRa.PsiFsLibrary
             {
                 this.elements = elements;
             }
+
+            public override bool Invoke(a x)
+            {
+                return contains(x, elements);
+            }
         }
 
         [Serializable]
@@ -98,6 +118,11 @@ namespace MellaRa.PsiFsLibrary
         {
             internal CastMapper()
             {
+            }
+
+            public override r Invoke(object o)
+            {
+                return (r)o;
             }
         }
 
@@ -111,6 +136,11 @@ namespace MellaRa.PsiFsLibrary
             {
                 this.identifier = identifier;
                 this.Identifiers = ids1;
+            }
+
+            public override bool Invoke(a x)
+            {
+                return contains(identifier.Invoke(x), Identifiers);
             }
         }
     }

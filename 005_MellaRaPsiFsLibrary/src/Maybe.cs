@@ -13,6 +13,16 @@ namespace MellaRa.PsiFsLibrary
     }
 }
 
+namespace MellaRa.PsiFsLibrary
+{
+    /// <summary>
+    /// Builder of the option computation expression that Maybe.maybe hands out.
+    /// </summary>
+    public sealed class MaybeBuilder
+    {
+    }
+}
+
 namespace MellaRa.Support
 {
     static class MaybeBuilderHolder

@@ -33,6 +33,11 @@ namespace MellaRa.PsiFsLibrary
             return result;
         }
 
+        public static string chain(string infix, FSharpList<string> list)
+        {
+            return JoinWith(infix, list, "");
+        }
+
         /// <summary>
         /// The prefix and suffix are always added, even when the list is empty.
         /// </summary>
