@@ -58,11 +58,16 @@ namespace MellaRa.RallaLix
 
         public void AddRepo()
         {
+            // The large position puts the new repository last before renumbering.
+            AddRepo(10000);
+        }
+
+        public void AddRepo(int position)
+        {
             ModelMgr m = new ModelMgr();
             m.Name = "new Repository";
             m.Storage = string.Empty;
-            // The large position puts the new repository last before renumbering.
-            m.Position = 10000;
+            m.Position = position;
             this.Models.Add(m);
 
             this.Models.Sort((ModelMgr m1, ModelMgr m2) => m1.Position - m2.Position);

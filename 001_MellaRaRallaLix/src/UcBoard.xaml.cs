@@ -35,7 +35,7 @@ namespace MellaRa.RallaLix
 			if (board == null) return;
 
 			MenuItem mi = sender as MenuItem;
-			// Tag is the whole board row; a null row is passed on to the board unchecked.
+			// Tag is the task card (BoardItem); a null card is passed on to the board unchecked.
 			BoardItem boardItem = (mi == null) ? null : mi.Tag as BoardItem;
 			board.SetTaskState(boardItem, StateEnum.ToDo);
 		}
@@ -63,7 +63,7 @@ namespace MellaRa.RallaLix
 			if (board == null) return;
 
 			TextBlock tb = sender as TextBlock;
-			// Tag holds the row's Task, not the row itself.
+			// Tag holds the card's TaskDto, not the card itself.
 			TaskDto task = (tb == null) ? null : tb.Tag as TaskDto;
 			if (task != null)
 			{

@@ -46,7 +46,8 @@ namespace MellaRa.RallaLix
 		}
 
 		/// <summary>
-		/// Handles both Checked and Unchecked, so any toggle saves sprint membership.
+		/// Handles Click, which comes after the binding has written IsContent, so any toggle saves
+		/// sprint membership.
 		/// </summary>
 		void ContentChanged(object sender, RoutedEventArgs e)
 		{

@@ -58,7 +58,7 @@ namespace MellaRa.RallaLix.Model {
 
         public void AddAboveCmd() {
             // Position minus one places the new project just before this one in the ordering.
-            ProjectDto parsed = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", Content.Position - 1, null, null, StateEnum.OPEN, 0, 0, 0, 0, 0, null, null, 0, 0);
+            ProjectDto parsed = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", Content.Position - 1, null, null, StateEnum.ToDo, 0, 0, 0, 0, 0, null, null, 0, 0);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
 
@@ -67,7 +67,7 @@ namespace MellaRa.RallaLix.Model {
         public void AddSprintCmd() {
             // Position 10000 puts the new sprint after existing ones, as long as their positions
             // stay below it.
-            SprintDto parsed = new SprintDto(Guid.NewGuid().ToString(), "new Sprint", "", 10000, null, new List<DateTime>(), Content.Id, StateEnum.OPEN, 0, null, null, 0, 0, null, null, null, null, null);
+            SprintDto parsed = new SprintDto(Guid.NewGuid().ToString(), "new Sprint", "", 10000, null, new List<DateTime>(), Content.Id, StateEnum.ToDo, 0, null, null, 0, 0, null, null, null, null, null);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }

@@ -50,11 +50,12 @@ namespace MellaRa.RallaLix.Model {
         }
 
         public void AddAboveCmd() {
-            RepoMgr.Instance.AddRepo();
+            // Position minus one places the new repository just before this one.
+            RepoMgr.Instance.AddRepo(mgr.Position - 1);
         }
 
         public void AddProjectCmd() {
-            ProjectDto parsed = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", 10000, null, null, StateEnum.OPEN, 0, 0, 0, 0, 0, null, null, 0, 0);
+            ProjectDto parsed = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", 10000, null, null, StateEnum.ToDo, 0, 0, 0, 0, 0, null, null, 0, 0);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }

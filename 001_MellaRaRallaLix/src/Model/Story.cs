@@ -74,13 +74,13 @@ namespace MellaRa.RallaLix.Model {
 
         public void AddAboveCmd() {
             // Position minus one places the new story just before this one within the same epic.
-            StoryDto parsed = new StoryDto(Guid.NewGuid().ToString(), "new Story", "", Content.Position - 1, null, 1, Content.Epic, "", null, StateEnum.OPEN, 0, 0, 0, null, null, null);
+            StoryDto parsed = new StoryDto(Guid.NewGuid().ToString(), "new Story", "", Content.Position - 1, null, 1, Content.Epic, "", null, StateEnum.ToDo, 0, 0, 0, null, null, null);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }
 
         public void AddTaskCmd() {
-            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", 10000, null, StateEnum.OPEN, null, null, Content.Id);
+            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", 10000, null, StateEnum.ToDo, null, null, Content.Id);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }
@@ -88,7 +88,7 @@ namespace MellaRa.RallaLix.Model {
         public void AddDefaultTaskCmd() {
             // Hours are estimated at 8 per point, e.g. 3 points give 24 hours; no points leaves
             // hours empty.
-            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), Content.Name, Content.Description, 10000, null, StateEnum.OPEN, (Content.Points == null) ? null : (int?)(Content.Points.Value * 8), null, Content.Id);
+            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), Content.Name, Content.Description, 10000, null, StateEnum.ToDo, (Content.Points == null) ? null : (int?)(Content.Points.Value * 8), null, Content.Id);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }
@@ -97,21 +97,21 @@ namespace MellaRa.RallaLix.Model {
         /// Split the story, moving all undone tasts to and clone of the story just below this one.
         /// </summary>
         public void SplitCmd() {
-            if (Content.State == StateEnum.READY) return;
+            if (Content.State == StateEnum.Done) return;
 
             String newId = Guid.NewGuid().ToString();
 
             // Position plus one places the copy just below this story and keeps its points,
             // priority and epic.
             StoryDto newStory = new StoryDto(newId, "Copy of " + Content.Name, Content.Description, Content.Position + 1,
-                Content.Points, Content.Priority, Content.Epic, Content.EpicName, null, StateEnum.OPEN, 0, 0, 0, 0, 0, null);
+                Content.Points, Content.Priority, Content.Epic, Content.EpicName, null, StateEnum.ToDo, 0, 0, 0, 0, 0, null);
             // The copy is added before the tasks move, so it already exists when tasks point at
             // it.
             mgr.Add(newStory);
 
-            // Only unfinished tasks move; READY tasks stay with the original story.
+            // Only unfinished tasks move; Done tasks stay with the original story.
             foreach (TaskDto t in story.Tasks) {
-                if (t.State != StateEnum.READY) {
+                if (t.State != StateEnum.Done) {
                     TaskDto newTask = t.SetStory(newId);
                     mgr.Save(newTask);
                 }

@@ -10,7 +10,7 @@ namespace MellaRa.RallaLix.Model {
         #region Commands
         public void AddAboveCmd() {
             // Position minus one places the new task just before this one in the same story.
-            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", Content.Position - 1, null, StateEnum.OPEN, null, null, Content.Story);
+            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", Content.Position - 1, null, StateEnum.ToDo, null, null, Content.Story);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }
@@ -87,9 +87,9 @@ namespace MellaRa.RallaLix.Model {
                 Changes = Changes.SetState(value);
                 OnPropertyChanged("State");
 
-                // Setting READY stamps today as the completion date, replacing any earlier date.
-                // Leaving READY keeps the date.
-                if (value == StateEnum.READY) {
+                // Setting Done stamps today as the completion date, replacing any earlier date.
+                // Leaving Done keeps the date.
+                if (value == StateEnum.Done) {
                     Changes = Changes.SetCompleted(DateTime.Today);
                     OnPropertyChanged("Completed");
                 }

@@ -76,7 +76,7 @@ namespace MellaRa.RallaLix.Model {
 
         public void AddAboveCmd() {
             // Position minus one places the new theme just before this one in the same project.
-            ThemeDto parsed = new ThemeDto(Guid.NewGuid().ToString(), "new Theme", "", Content.Position - 1, Content.Project, StateEnum.OPEN, 0, 0, 0, null, null, null);
+            ThemeDto parsed = new ThemeDto(Guid.NewGuid().ToString(), "new Theme", "", Content.Position - 1, Content.Project, StateEnum.ToDo, 0, 0, 0, null, null, null);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }
@@ -84,7 +84,7 @@ namespace MellaRa.RallaLix.Model {
         public void AddEpicCmd() {
             // Position 10000 puts the new epic after existing ones, as long as their positions
             // stay below it.
-            EpicDto parsed = new EpicDto(Guid.NewGuid().ToString(), "new Epic", "", 10000, Content.Id, StateEnum.OPEN, 0, 0, 0, null, null, null);
+            EpicDto parsed = new EpicDto(Guid.NewGuid().ToString(), "new Epic", "", 10000, Content.Id, StateEnum.ToDo, 0, 0, 0, null, null, null);
             mgr.Add(parsed);
             TreeMgr.Instance.RefreshTree(parsed.Id);
         }
