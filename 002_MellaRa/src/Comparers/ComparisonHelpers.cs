@@ -23,14 +23,14 @@ namespace Comparers
 
         /// <summary>
         /// Second half of the Task ordering, used once the four leading fields tie. It goes through
-        /// dd, de, df, dg, then dh, and the first non-zero result decides. The Unit argument is
+        /// owner, state, hours, completed, then story, and the first non-zero result decides. The Unit argument is
         /// never read, and callers here pass null.
         /// </summary>
         static internal int CompareTaskFields(Task _this, Task obj, Unit unitVar)
         {
-            // dd is an F# option. None sorts before any Some, and two Some values are ordered by
+            // owner is an F# option. None sorts before any Some, and two Some values are ordered by
             // their strings.
-            int num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, _this.dd, obj.dd);
+            int num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, _this.owner, obj.owner);
             if (num < 0)
             {
                 return num;
@@ -42,8 +42,8 @@ namespace Comparers
                     int num2;
                     {
                         IComparer comparer = LanguagePrimitives.GenericComparer;
-                        State instance = _this.de;
-                        State instance2 = obj.de;
+                        State instance = _this.state;
+                        State instance2 = obj.state;
                         // State does its own structural comparison with the comparer passed in, so
                         // the order of its cases or fields decides here.
                         num2 = instance.CompareTo(instance2, comparer);
@@ -51,7 +51,7 @@ namespace Comparers
                         {
                             if (num2 > 0) { return num2; } else
                             {
-                                int num3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.df, obj.df);
+                                int num3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.hours, obj.hours);
                                 if (num3 < 0)
                                 {
                                     return num3;
@@ -62,7 +62,7 @@ namespace Comparers
                                     {
                                         // An option of DateTime. None sorts before any date, and
                                         // two dates are ordered by their ticks.
-                                        int num4 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(LanguagePrimitives.GenericComparer, _this.dg, obj.dg);
+                                        int num4 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(LanguagePrimitives.GenericComparer, _this.completed, obj.completed);
                                         if (num4 < 0)
                                         {
                                             return num4;
@@ -72,7 +72,7 @@ namespace Comparers
                                             // Last tie-break. Ordinal comparison goes by UTF-16
                                             // code units and ignores culture. A null string sorts
                                             // before any non-null one, and two nulls are equal.
-                                            return num4 > 0 ? num4 : string.CompareOrdinal(_this.dh, obj.dh);
+                                            return num4 > 0 ? num4 : string.CompareOrdinal(_this.story, obj.story);
                                         }
                                     }
                                 }
@@ -84,7 +84,7 @@ namespace Comparers
         }
 
         /// <summary>
-        /// Ordering of two tasks field by field: cz, da, db, dc, then the rest in
+        /// Ordering of two tasks field by field: id, name, description, position, then the rest in
         /// CompareTaskFields. The first field that differs decides the sign, so reordering these
         /// steps changes how task lists sort.
         /// </summary>
@@ -95,7 +95,7 @@ namespace Comparers
             {
                 // Ordinal, culture-independent ordering. For example, "B" sorts before "a" because
                 // 'B' is 0x42 and 'a' is 0x61.
-                num = string.CompareOrdinal(_this.cz, obj.cz);
+                num = string.CompareOrdinal(_this.id, obj.id);
                 if (num < 0) { return num; } else
                 {
                     if (num > 0) { return num; } else
@@ -103,7 +103,7 @@ namespace Comparers
                         int num2;
                         {
                             comparer = LanguagePrimitives.GenericComparer;
-                            num2 = string.CompareOrdinal(_this.da, obj.da);
+                            num2 = string.CompareOrdinal(_this.name, obj.name);
                             if (num2 < 0) { return num2; } else
                             {
                                 if (num2 > 0) { return num2; } else
@@ -111,15 +111,15 @@ namespace Comparers
                                     int num3;
                                     {
                                         comparer = LanguagePrimitives.GenericComparer;
-                                        num3 = string.CompareOrdinal(_this.db, obj.db);
+                                        num3 = string.CompareOrdinal(_this.description, obj.description);
                                         if (num3 < 0) { return num3; } else
                                         {
-                                            // dc is widened to long and compared with < and >,
+                                            // position is widened to long and compared with < and >,
                                             // never subtracted, so values at the ends of the int
                                             // range still give -1, 0 or 1 and cannot overflow.
                                             // Only a full tie on all four leading fields reaches
                                             // CompareTaskFields.
-                                            if (num3 > 0) { return num3; } else { comparer = LanguagePrimitives.GenericComparer; long num4 = (long)_this.dc; long num5 = (long)obj.dc; return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : (CompareTaskFields(_this, obj, null))); }
+                                            if (num3 > 0) { return num3; } else { comparer = LanguagePrimitives.GenericComparer; long num4 = (long)_this.position; long num5 = (long)obj.position; return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : (CompareTaskFields(_this, obj, null))); }
                                         }
                                     }
                                 }
@@ -139,7 +139,7 @@ namespace Comparers
         {
             // The comparer goes to the option comparison, so None before Some still holds, and
             // Some values are ordered by comp.
-            int num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, _this.dd, objTemp.dd);
+            int num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, _this.owner, objTemp.owner);
             if (num < 0)
             {
                 return num;
@@ -150,8 +150,8 @@ namespace Comparers
                 {
                     int num2;
                     {
-                        State instance = _this.de;
-                        State instance2 = objTemp.de;
+                        State instance = _this.state;
+                        State instance2 = objTemp.state;
                         // State gets the caller's comparer, so nested comparisons follow the same
                         // rules as the outer call.
                         num2 = instance.CompareTo(instance2, comp);
@@ -159,7 +159,7 @@ namespace Comparers
                         {
                             if (num2 > 0) { return num2; } else
                             {
-                                int num3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.df, objTemp.df);
+                                int num3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.hours, objTemp.hours);
                                 if (num3 < 0)
                                 {
                                     return num3;
@@ -168,7 +168,7 @@ namespace Comparers
                                 {
                                     if (num3 > 0) { return num3; } else
                                     {
-                                        int num4 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.dg, objTemp.dg);
+                                        int num4 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.completed, objTemp.completed);
                                         if (num4 < 0)
                                         {
                                             return num4;
@@ -177,7 +177,7 @@ namespace Comparers
                                         {
                                             // String fields are always compared ordinally,
                                             // whatever comp is.
-                                            return num4 > 0 ? num4 : string.CompareOrdinal(_this.dh, objTemp.dh);
+                                            return num4 > 0 ? num4 : string.CompareOrdinal(_this.story, objTemp.story);
                                         }
                                     }
                                 }
@@ -197,14 +197,14 @@ namespace Comparers
             int num;
             IComparer comparer;
             {
-                num = string.CompareOrdinal(_this.cz, objTemp.cz);
+                num = string.CompareOrdinal(_this.id, objTemp.id);
                 if (num < 0) { return num; } else
                 {
                     if (num > 0) { return num; } else
                     {
                         int num2;
                         {
-                            num2 = string.CompareOrdinal(_this.da, objTemp.da);
+                            num2 = string.CompareOrdinal(_this.name, objTemp.name);
                             if (num2 < 0) { return num2; } else
                             {
                                 if (num2 > 0) { return num2; } else
@@ -212,13 +212,13 @@ namespace Comparers
                                     int num3;
                                     {
                                         comparer = LanguagePrimitives.GenericComparer;
-                                        num3 = string.CompareOrdinal(_this.db, objTemp.db);
+                                        num3 = string.CompareOrdinal(_this.description, objTemp.description);
                                         if (num3 < 0) { return num3; } else
                                         {
                                             // Widening to long and comparing with < and > keeps
                                             // the result in -1..1 without overflow. A tie passes
                                             // comp on to the remaining fields.
-                                            if (num3 > 0) { return num3; } else { comparer = LanguagePrimitives.GenericComparer; long num4 = (long)_this.dc; long num5 = (long)objTemp.dc; return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : (CompareTaskFieldsWith(comp, _this, objTemp, null))); }
+                                            if (num3 > 0) { return num3; } else { comparer = LanguagePrimitives.GenericComparer; long num4 = (long)_this.position; long num5 = (long)objTemp.position; return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : (CompareTaskFieldsWith(comp, _this, objTemp, null))); }
                                         }
                                     }
                                 }
@@ -230,66 +230,66 @@ namespace Comparers
         }
 
         /// <summary>
-        /// Structural hash of a task. Fields are folded from the last one, dh, back to the first,
-        /// cz, so cz is mixed in last. The same hash must come out for any two tasks the equality
+        /// Structural hash of a task. Fields are folded from the last one, story, back to the first,
+        /// id, so id is mixed in last. The same hash must come out for any two tasks the equality
         /// treats as equal.
         /// </summary>
         static internal int HashTask(IEqualityComparer comp, Task _this, Unit unitVar)
         {
-            // The seed is 0. In the first step, with num = 0 and a null dh, the result is
+            // The seed is 0. In the first step, with num = 0 and a null story, the result is
             // -1640531527 + (0 + (0 + 0)) = -1640531527.
             int num = 0;
             // Each step adds the golden-ratio constant 0x9E3779B9 (read as a signed int,
             // -1640531527), the field hash, and num shifted left 6 and right 2. The arithmetic
             // wraps around without an overflow check under default unchecked C#. A null string
             // adds 0.
-            num = -1640531527 + (((_this.dh != null) ? _this.dh.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (((_this.story != null) ? _this.story.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
             // An option's hash goes through comp. None hashes as a fixed value, so None and
             // Some(x) usually differ.
-            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.dg) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.df) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.completed) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.hours) + ((num << 6) + (num >> 2)));
             // State hashes itself with comp, which keeps nested values consistent with Equals(..,
             // comp).
-            num = -1640531527 + (_this.de.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.dd) + ((num << 6) + (num >> 2)));
-            // The int value of dc is mixed in directly as its own hash.
-            num = -1640531527 + (_this.dc + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (((_this.db != null) ? _this.db.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (((_this.da != null) ? _this.da.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (((_this.cz != null) ? _this.cz.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.state.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.owner) + ((num << 6) + (num >> 2)));
+            // The int value of position is mixed in directly as its own hash.
+            num = -1640531527 + (_this.position + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (((_this.description != null) ? _this.description.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (((_this.name != null) ? _this.name.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (((_this.id != null) ? _this.id.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
             return num;
         }
 
         /// <summary>
         /// Equality of two tasks using the caller's comparer for the option and State fields. It
-        /// checks da, db, dc, dd, de, df, dg, then dh, and stops at the first mismatch. Neither
+        /// checks name, description, position, owner, state, hours, completed, then story, and stops at the first mismatch. Neither
         /// argument is null-checked here.
         /// </summary>
         static internal bool TaskEqualsWith(Task _this, Task that, IEqualityComparer comp, Unit unitVar)
         {
             // The static string.Equals compares ordinally and treats two nulls as equal.
-            if (string.Equals(_this.da, that.da))
+            if (string.Equals(_this.name, that.name))
             {
-                if (string.Equals(_this.db, that.db))
+                if (string.Equals(_this.description, that.description))
                 {
-                    if (_this.dc == that.dc)
+                    if (_this.position == that.position)
                     {
                         // Option equality under comp. Two None values are equal, and None never
                         // equals Some.
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, _this.dd, that.dd))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, _this.owner, that.owner))
                         {
                             // State equality also uses comp, so nested values follow the outer
                             // equality rules.
-                            bool instance = _this.de.Equals(that.de, comp);
+                            bool instance = _this.state.Equals(that.state, comp);
                             if (instance)
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.df, that.df))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.hours, that.hours))
                                 {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.dg, that.dg))
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DateTime>>(comp, _this.completed, that.completed))
                                     {
-                                        // All other fields matched, so the result rests on dh
+                                        // All other fields matched, so the result rests on story
                                         // alone.
-                                        return string.Equals(_this.dh, that.dh);
+                                        return string.Equals(_this.story, that.story);
                                     }
                                     else
                                     {
@@ -334,11 +334,11 @@ namespace Comparers
         /// </summary>
         static internal bool TaskEquals(Task _this, Task obj, Unit unitVar)
         {
-            return (obj != null && (string.Equals(_this.cz, obj.cz))) && ((string.Equals(_this.da, obj.da))) && ((string.Equals(_this.db, obj.db))) && (_this.dc == obj.dc) && ((LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(_this.dd, obj.dd))) && (_this.de.Equals(obj.de)) && ((LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.df, obj.df))) && ((LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.dg, obj.dg))) && ((string.Equals(_this.dh, obj.dh)));
+            return (obj != null && (string.Equals(_this.id, obj.id))) && ((string.Equals(_this.name, obj.name))) && ((string.Equals(_this.description, obj.description))) && (_this.position == obj.position) && ((LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(_this.owner, obj.owner))) && (_this.state.Equals(obj.state)) && ((LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.hours, obj.hours))) && ((LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DateTime>>(_this.completed, obj.completed))) && ((string.Equals(_this.story, obj.story)));
         }
 
         /// <summary>
-        /// Ordering of two stories: dm, dn, dp, dq, then dr. The first non-zero step decides.
+        /// Ordering of two stories: position, points, priority, epic, then sprint. The first non-zero step decides.
         /// </summary>
         static internal int CompareStories(Story _this, Story obj, Unit unitVar)
         {
@@ -347,16 +347,16 @@ namespace Comparers
             {
                 // Compared with < and >, not subtraction, so ints at the extremes cannot overflow.
                 // The result is always -1, 0 or 1.
-                num = (_this.dm < obj.dm) ? -1 : ((_this.dm > obj.dm) ? 1 : 0);
+                num = (_this.position < obj.position) ? -1 : ((_this.position > obj.position) ? 1 : 0);
                 if (num < 0) { return num; } else
                 {
                     if (num > 0) { return num; } else
                     {
                         int num2;
                         {
-                            // dn is an int option. None sorts before Some, and Some values are
+                            // points is an int option. None sorts before Some, and Some values are
                             // ordered numerically.
-                            num2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.dn, obj.dn);
+                            num2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.points, obj.points);
                             if (num2 < 0) { return num2; } else
                             {
                                 if (num2 > 0) { return num2; } else
@@ -364,17 +364,17 @@ namespace Comparers
                                     int num3;
                                     {
                                         comparer = LanguagePrimitives.GenericComparer;
-                                        num3 = (_this.dp < obj.dp) ? -1 : ((_this.dp > obj.dp) ? 1 : 0);
+                                        num3 = (_this.priority < obj.priority) ? -1 : ((_this.priority > obj.priority) ? 1 : 0);
                                         if (num3 < 0) { return num3; } else
                                         {
                                             if (num3 > 0) { return num3; } else
                                             {
                                                 comparer = LanguagePrimitives.GenericComparer;
                                                 // Ordinal comparison. Null sorts before any string.
-                                                int num4 = string.CompareOrdinal(_this.dq, obj.dq);
-                                                // dr, a string option, is the final tie-break. None
+                                                int num4 = string.CompareOrdinal(_this.epic, obj.epic);
+                                                // sprint, a string option, is the final tie-break. None
                                                 // sorts before Some.
-                                                return (num4 < 0) ? num4 : ((num4 > 0) ? num4 : (LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, _this.dr, obj.dr)));
+                                                return (num4 < 0) ? num4 : ((num4 > 0) ? num4 : (LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, _this.sprint, obj.sprint)));
                                             }
                                         }
                                     }
@@ -392,7 +392,7 @@ namespace Comparers
         /// </summary>
         static internal int CompareStoriesWith(IComparer comp, Story _this, Story objTemp, Unit unitVar)
         {
-            int num = (_this.dm < objTemp.dm) ? -1 : ((_this.dm > objTemp.dm) ? 1 : 0);
+            int num = (_this.position < objTemp.position) ? -1 : ((_this.position > objTemp.position) ? 1 : 0);
             if (num < 0)
             {
                 return num;
@@ -403,13 +403,13 @@ namespace Comparers
                 {
                     int num2;
                     {
-                        // comp orders the Some values of dn. None still sorts before Some.
-                        num2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.dn, objTemp.dn);
+                        // comp orders the Some values of points. None still sorts before Some.
+                        num2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.points, objTemp.points);
                         if (num2 < 0) { return num2; } else
                         {
                             if (num2 > 0) { return num2; } else
                             {
-                                int num3 = (_this.dp < objTemp.dp) ? -1 : ((_this.dp > objTemp.dp) ? 1 : 0);
+                                int num3 = (_this.priority < objTemp.priority) ? -1 : ((_this.priority > objTemp.priority) ? 1 : 0);
                                 if (num3 < 0)
                                 {
                                     return num3;
@@ -418,9 +418,9 @@ namespace Comparers
                                 {
                                     if (num3 > 0) { return num3; } else
                                     {
-                                        int num4 = string.CompareOrdinal(_this.dq, objTemp.dq);
-                                        // dr is the last key and is compared through comp.
-                                        return (num4 < 0) ? num4 : ((num4 > 0) ? num4 : (LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, _this.dr, objTemp.dr)));
+                                        int num4 = string.CompareOrdinal(_this.epic, objTemp.epic);
+                                        // sprint is the last key and is compared through comp.
+                                        return (num4 < 0) ? num4 : ((num4 > 0) ? num4 : (LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, _this.sprint, objTemp.sprint)));
                                     }
                                 }
                             }
@@ -431,30 +431,30 @@ namespace Comparers
         }
 
         /// <summary>
-        /// Structural story hash folded from dr back to di, so di is mixed in last. It uses the
+        /// Structural story hash folded from sprint back to id, so id is mixed in last. It uses the
         /// same 0x9E3779B9-style combine as HashTask, with wrap-around arithmetic.
         /// </summary>
         static internal int HashStory(IEqualityComparer comp, Story _this, Unit unitVar)
         {
             int num = 0;
             // The first step starts from num = 0, so here the result is just the constant plus
-            // dr's hash.
-            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.dr) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (((_this.dq != null) ? _this.dq.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
-            // dp and, below, dm are ints used directly as their own hashes.
-            num = -1640531527 + (_this.dp + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.dn) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (_this.dm + ((num << 6) + (num >> 2)));
-            // A null dk, dj or di adds 0 rather than throwing.
-            num = -1640531527 + (((_this.dk != null) ? _this.dk.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (((_this.dj != null) ? _this.dj.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
-            num = -1640531527 + (((_this.di != null) ? _this.di.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            // sprint's hash.
+            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.sprint) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (((_this.epic != null) ? _this.epic.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            // priority and, below, position are ints used directly as their own hashes.
+            num = -1640531527 + (_this.priority + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.points) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (_this.position + ((num << 6) + (num >> 2)));
+            // A null description, name or id adds 0 rather than throwing.
+            num = -1640531527 + (((_this.description != null) ? _this.description.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (((_this.name != null) ? _this.name.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
+            num = -1640531527 + (((_this.id != null) ? _this.id.GetHashCode() : 0) + ((num << 6) + (num >> 2)));
             return num;
         }
 
         /// <summary>
         /// Story equality against any object. A non-Story or null obj fails the 'as' cast and gives
-        /// false. It checks di, dj, dk, dm, dn, dp, dq, then dr, and the first mismatch ends it.
+        /// false. It checks id, name, description, position, points, priority, epic, then sprint, and the first mismatch ends it.
         /// </summary>
         static internal bool StoryEquals(Story _this, object obj, IEqualityComparer comp, Unit unitVar)
         {
@@ -464,24 +464,24 @@ namespace Comparers
                 Story story = obj as Story;
                 if (story != null)
                 {
-                    if (string.Equals(_this.di, story.di))
+                    if (string.Equals(_this.id, story.id))
                     {
-                        if (string.Equals(_this.dj, story.dj))
+                        if (string.Equals(_this.name, story.name))
                         {
-                            if (string.Equals(_this.dk, story.dk))
+                            if (string.Equals(_this.description, story.description))
                             {
-                                if (_this.dm == story.dm)
+                                if (_this.position == story.position)
                                 {
                                     // Option equality under comp. Two None values are equal.
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.dn, story.dn))
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.points, story.points))
                                     {
-                                        if (_this.dp == story.dp)
+                                        if (_this.priority == story.priority)
                                         {
-                                            if (string.Equals(_this.dq, story.dq))
+                                            if (string.Equals(_this.epic, story.epic))
                                             {
-                                                // dr is the final check, done as option equality
+                                                // sprint is the final check, done as option equality
                                                 // through comp.
-                                                return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, _this.dr, story.dr);
+                                                return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, _this.sprint, story.sprint);
                                             }
                                             else
                                             {
@@ -526,7 +526,7 @@ namespace Comparers
         }
 
         /// <summary>
-        /// Ordering of two epics: ds, dt, du, dv, then dw. All strings are compared ordinally, so
+        /// Ordering of two epics: id, name, description, position, then theme. All strings are compared ordinally, so
         /// null sorts first.
         /// </summary>
         static internal int CompareEpics(Epic _this, Epic obj, Unit unitVar)
@@ -534,7 +534,7 @@ namespace Comparers
             int num;
             IComparer comparer;
             {
-                num = string.CompareOrdinal(_this.ds, obj.ds);
+                num = string.CompareOrdinal(_this.id, obj.id);
                 if (num < 0) { return num; } else
                 {
                     if (num > 0) { return num; } else
@@ -542,7 +542,7 @@ namespace Comparers
                         int num2;
                         {
                             comparer = LanguagePrimitives.GenericComparer;
-                            num2 = string.CompareOrdinal(_this.dt, obj.dt);
+                            num2 = string.CompareOrdinal(_this.name, obj.name);
                             if (num2 < 0) { return num2; } else
                             {
                                 if (num2 > 0) { return num2; } else
@@ -550,12 +550,12 @@ namespace Comparers
                                     int num3;
                                     {
                                         comparer = LanguagePrimitives.GenericComparer;
-                                        num3 = string.CompareOrdinal(_this.du, obj.du);
+                                        num3 = string.CompareOrdinal(_this.description, obj.description);
                                         if (num3 < 0) { return num3; } else
                                         {
-                                            // dv is widened to long and compared with < and > so
-                                            // the result stays in -1..1. A tie falls to dw.
-                                            if (num3 > 0) { return num3; } else { comparer = LanguagePrimitives.GenericComparer; long num4 = (long)_this.dv; long num5 = (long)obj.dv; return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : string.CompareOrdinal(_this.dw, obj.dw)); }
+                                            // position is widened to long and compared with < and > so
+                                            // the result stays in -1..1. A tie falls to theme.
+                                            if (num3 > 0) { return num3; } else { comparer = LanguagePrimitives.GenericComparer; long num4 = (long)_this.position; long num5 = (long)obj.position; return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : string.CompareOrdinal(_this.theme, obj.theme)); }
                                         }
                                     }
                                 }
@@ -572,7 +572,7 @@ namespace Comparers
         /// </summary>
         static internal int CompareEpicsWith(Epic _this, Epic objTemp, Unit unitVar)
         {
-            int num = string.CompareOrdinal(_this.ds, objTemp.ds);
+            int num = string.CompareOrdinal(_this.id, objTemp.id);
             if (num < 0)
             {
                 return num;
@@ -581,7 +581,7 @@ namespace Comparers
             {
                 if (num > 0) { return num; } else
                 {
-                    int num2 = string.CompareOrdinal(_this.dt, objTemp.dt);
+                    int num2 = string.CompareOrdinal(_this.name, objTemp.name);
                     if (num2 < 0)
                     {
                         return num2;
@@ -590,7 +590,7 @@ namespace Comparers
                     {
                         if (num2 > 0) { return num2; } else
                         {
-                            int num3 = string.CompareOrdinal(_this.du, objTemp.du);
+                            int num3 = string.CompareOrdinal(_this.description, objTemp.description);
                             if (num3 < 0)
                             {
                                 return num3;
@@ -599,11 +599,11 @@ namespace Comparers
                             {
                                 if (num3 > 0) { return num3; } else
                                 {
-                                    long num4 = (long)_this.dv;
-                                    long num5 = (long)objTemp.dv;
+                                    long num4 = (long)_this.position;
+                                    long num5 = (long)objTemp.position;
                                     // Widening avoids overflow. For example, int.MinValue against
                                     // 1 gives -1, where subtraction would have wrapped.
-                                    return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : (string.CompareOrdinal(_this.dw, objTemp.dw)));
+                                    return (num4 < num5) ? -1 : ((num4 > num5) ? 1 : (string.CompareOrdinal(_this.theme, objTemp.theme)));
                                 }
                             }
                         }

@@ -145,13 +145,13 @@ namespace MellaRa.RallaLix.Engine
         {
             return FuncConvert.ToFSharpFunc<Story, bool> (s =>
             {
-                var op = s.dr;
+                var op = s.sprint;
                 if (op != null)
                 {
                     var v = ((FSharpOption<string>)op).Value;
                     // A story is changed only when its theme is being deleted and the story itself
                     // is not; a story being deleted already gets a delete command.
-                    return List.contains (v, toDelete) && !List.contains (s.di, toDelete);
+                    return List.contains (v, toDelete) && !List.contains (s.id, toDelete);
                 }
                 else
                 {
@@ -171,6 +171,15 @@ namespace MellaRa.RallaLix.Engine
             var sl = m.modelStories;
 
             return ListModule.Filter (CreateStoryDeletionPredicate(keys), sl);
+        }
+
+        // element tree: the object and everything below it, each as (id, parent ids, object)
+        internal static FSharpList<Tuple<string, FSharpList<string>, object>> GetElementTree (object bo, Model m)
+        {
+            // Only the parent link counts, so a story's sprint does not make it part of the sprint's tree.
+            FSharpFunc<object, Tuple<string, FSharpList<string>, object>> elem = FuncConvert.ToFSharpFunc<object, Tuple<string, FSharpList<string>, object>> (x => Tuple.Create (ModelHelper.GetId (x), OptionModule.ToList (ModelHelper.GetParent (x)), x));
+
+            return PruneElementsToFixedPoint (FSharpList<Tuple<string, FSharpList<string>, object>>.Cons (elem.Invoke (bo), FSharpList<Tuple<string, FSharpList<string>, object>>.Empty), ListModule.Map (elem, ModelHelper.GetBos (m)));
         }
 
         internal static Result<bool> Delete (
@@ -193,7 +202,7 @@ namespace MellaRa.RallaLix.Engine
 
             // The replacement story copies every field except the last, which is set to null, so
             // the only difference from the original is the removed theme link.
-            FSharpList<Tuple<Story, Story>> comparisonKeys = ListModule.Map (FuncConvert.ToFSharpFunc<Story, Tuple<Story, Story>> (sbo => Tuple.Create(sbo, new Story(sbo.di, sbo.dj, sbo.dk, sbo.dm, sbo.dn, sbo.dp, sbo.dq, null))), storiesToChange);
+            FSharpList<Tuple<Story, Story>> comparisonKeys = ListModule.Map (FuncConvert.ToFSharpFunc<Story, Tuple<Story, Story>> (sbo => Tuple.Create(sbo, new Story(sbo.id, sbo.name, sbo.description, sbo.position, sbo.points, sbo.priority, sbo.epic, null))), storiesToChange);
             FSharpList<WriteCommand> storyCmds = ListModule.Choose (FuncConvert.ToFSharpFunc<FSharpOption<WriteCommand>, FSharpOption<WriteCommand>> (x => x), ListModule.Map (FuncConvert.ToFSharpFunc<Tuple<Story, Story>, FSharpOption<WriteCommand>> (cmp => Storage.GetUpdateCmd ("V1", cmp.Item1, cmp.Item2)), comparisonKeys));
 
             // create our final flat list of writecommand
@@ -207,6 +216,31 @@ namespace MellaRa.RallaLix.Engine
 
 	        // The write callback is curried: model, then new token id, then the command list.
 	        return (writePersistentModel.Invoke (m)).Invoke (newTokenId).Invoke (ops);
+        }
+
+        internal static Result<bool> Add (
+            FSharpFunc<Model, FSharpFunc<string, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>> writePersistentModel,
+            string id, object bo, Model m, string newTokenId
+        ) {
+            // the new item is inserted at its place among its peers, which are renumbered around it
+            var ops = FSharpList<WriteCommand>.Cons (Storage.GetInsertCmd ("V1", GetAdjustedBo (m, bo)), GetChangePositionCmds (m, bo));
+
+            return (writePersistentModel.Invoke (m)).Invoke (newTokenId).Invoke (ops);
+        }
+
+        internal static Result<bool> Update (
+            FSharpFunc<Model, FSharpFunc<string, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>> writePersistentModel,
+            string id, object bo, Model m, string newTokenId
+        ) {
+            // the stored version of the item decides which columns changed
+            FSharpOption<object> old = ModelHelper.GetBo (m, id);
+            if (old == null) {
+                return Result<bool>.NewFailed ("psg: element not found");
+            }
+
+            var ops = ListModule.Append (OptionModule.ToList (Storage.GetUpdateCmd ("V1", old.Value, GetAdjustedBo (m, bo))), GetChangePositionCmds (m, bo));
+
+            return (writePersistentModel.Invoke (m)).Invoke (newTokenId).Invoke (ops);
         }
 
         internal static FSharpList<WriteCommand> GetChangePositionCmds (Model m, object bo)

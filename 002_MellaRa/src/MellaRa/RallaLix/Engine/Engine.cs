@@ -166,6 +166,13 @@ namespace MellaRa.RallaLix.Engine
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal readonly int _tag;
+
+    public static class Tags
+    {
+      public const int ToDo = 0;
+      public const int InProgress = 1;
+      public const int Done = 2;
+    }
     /// <summary>
     /// Each case has one shared instance, but Equals compares tags, not references. An instance
     /// built separately with the same tag still counts as equal.

@@ -6,6 +6,16 @@ using System.Reflection;
 namespace MellaRa.RallaLix.Engine {
   public static partial class RecordConverter
   {
+    internal static FSharpList<PropertyInfo> GetPropInfos(System.Type t) {
+      return ArrayModule.ToList(FSharpType.GetRecordFields(t, new FSharpOption<BindingFlags>(BindingFlags.Public | BindingFlags.NonPublic)));
+    }
+
+    internal static object RecordAsObjFromStringList(System.Type t, FSharpList<string> strings) {
+      // Values pair with the fields by position; Map2 throws when the counts differ.
+      FSharpList<object> values = ListModule.Map2(FuncConvert.FromFunc<PropertyInfo, string, object>((pi, s) => TypeHelper.StringToValue(s, pi.PropertyType)), GetPropInfos(t), strings);
+      return FSharpValue.MakeRecord(t, ArrayModule.OfList(values), new FSharpOption<BindingFlags>(BindingFlags.Public | BindingFlags.NonPublic));
+    }
+
     internal static string GetValue(string s, object r) {
       // ListModule.Find throws when no property has the given name.
       PropertyInfo pi = ListModule.Find(FuncConvert.FromFunc<PropertyInfo, bool>(pinfo => pinfo.Name == s), GetPropInfos(r.GetType()));

@@ -18,7 +18,7 @@ namespace MellaRa.RallaLix.Engine
             // Open has no try/catch, so unlike Delete, Update and Add, an exception from the
             // engine or from opening storage reaches the caller.
             return Engine.OpenModel(
-                FSharpFuncUtil.ToFSharpFunc(new Func<Model, Result<Unit>>(m_ =>
+                FuncConvert.FromFunc(new Func<Model, Result<Unit>>(m_ =>
                                                                               {
                                                                                   return Persistence.OpenStorage(m_);
                                                                               })),
@@ -43,7 +43,7 @@ namespace MellaRa.RallaLix.Engine
                 // The lambda adapts Persistence.Store into an F# function value so the engine can
                 // hand it the write commands it derives from the business object.
                 result = Engine.Delete(
-                    FSharpFuncUtil.ToFSharpFunc(
+                    FuncConvert.FromFunc(
                         new Func<Model, string, FSharpList<WriteCommand>, Result<bool>>(
                             (m_, nti_, cmds) => { return Persistence.Store(m_, nti_, cmds); })),
                     bo, m, newTokenId);
@@ -65,7 +65,7 @@ namespace MellaRa.RallaLix.Engine
             try
             {
                 result = Engine.Update(
-                    FSharpFuncUtil.ToFSharpFunc(
+                    FuncConvert.FromFunc(
                         new Func<Model, string, FSharpList<WriteCommand>, Result<bool>>(
                             (m_, nti_, cmds) => { return Persistence.Store(m_, nti_, cmds); })),
                     id,
@@ -84,7 +84,7 @@ namespace MellaRa.RallaLix.Engine
             try
             {
                 result = Engine.Add(
-                    FSharpFuncUtil.ToFSharpFunc(
+                    FuncConvert.FromFunc(
                         new Func<Model, string, FSharpList<WriteCommand>, Result<bool>>(
                             (m_, nti_, cmds) => { return Persistence.Store(m_, nti_, cmds); })),
                     id,
@@ -103,6 +103,10 @@ namespace MellaRa.RallaLix.Engine
             internal ModelInitializer()
             {
             }
+            public override Result<Unit> Invoke(Model m)
+            {
+                return Persistence.CreateStorage(m);
+            }
         }
 
         [Serializable]
@@ -110,6 +114,10 @@ namespace MellaRa.RallaLix.Engine
         {
             internal ModelTypeLoader()
             {
+            }
+            public override Result<FSharpList<Tuple<Type, FSharpList<object>>>> Invoke(Model m)
+            {
+                return Persistence.LoadAll(m);
             }
         }
     }

@@ -73,8 +73,12 @@ namespace MellaRa.RallaLix.Engine
             FSharpFunc<bool, string> ConvertBoolean = new BoolToStringFunc();
             FSharpFunc<DateTime, string> ConvertDate = new DateToStringFunc();
             FSharpFunc<State, string> ConvertState = new StateToStringFunc();
-            // This test comes first, so a null object fails every check and reaches the throw
-            // below. It does not become an empty string.
+            // A null object is an F# None (or a null string) and is written as an empty string,
+            // like the None branch of the option converter.
+            if (o == null)
+            {
+                return String.Empty;
+            }
             string s = o as string;
             if (s != null)
             {
@@ -508,6 +512,12 @@ namespace MellaRa.RallaLix.Engine
             internal ListToStringFunc(FSharpFunc<T, string> convert)
             {
                 this.convert = convert;
+            }
+
+            public override string Invoke(FSharpList<T> list)
+            {
+                // Items are joined with "::", the separator StringToListFunc splits on.
+                return String.Join("::", ListModule.Map(this.convert, list));
             }
         }
 

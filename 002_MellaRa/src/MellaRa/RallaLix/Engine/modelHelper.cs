@@ -14,6 +14,20 @@ namespace MellaRa.RallaLix.Engine
         }
 
         /// <summary>
+        /// Every business object of the model, boxed; the token is not one of them.
+        /// </summary>
+        internal static Microsoft.FSharp.Collections.FSharpList<Object> GetBos(Model m)
+        {
+            return Microsoft.FSharp.Collections.ListModule.OfSeq(Microsoft.FSharp.Collections.SeqModule.Concat<System.Collections.Generic.IEnumerable<Object>, Object>(
+                new System.Collections.Generic.IEnumerable<Object>[] { m.modelTasks, m.modelStories, m.modelEpics, m.modelThemes, m.modelSprints, m.modelProjects }));
+        }
+
+        internal static Microsoft.FSharp.Collections.FSharpList<Tuple<String, Object>> GetModelElements(Model m)
+        {
+            return Microsoft.FSharp.Collections.ListModule.Map(FSharpFunc<Object, Tuple<String, Object>>.FromConverter((Object x) => Tuple.Create(GetId(x), x)), GetBos(m));
+        }
+
+        /// <summary>
         /// Returns the element whose id equals the given id, as Some, only when exactly one element
         /// matches. No match or more than one match gives null, which is None for an F# option.
         /// </summary>
@@ -52,19 +66,19 @@ namespace MellaRa.RallaLix.Engine
             {
                 Task tkVar = (Task)bo;
 
-                return FSharpOption<String>.Some(tkVar.Parent);
+                return FSharpOption<String>.Some(tkVar.Story);
             }
             else if (bo is Story)
             {
                 Story sVar = (Story)bo;
 
-                return FSharpOption<String>.Some(sVar.Parent);
+                return FSharpOption<String>.Some(sVar.Epic);
             }
             else if (bo is Epic)
             {
                 Epic eVar = (Epic)bo;
 
-                return FSharpOption<String>.Some(eVar.Parent);
+                return FSharpOption<String>.Some(eVar.Theme);
             }
             else if (bo is Theme)
             {
@@ -200,19 +214,19 @@ namespace MellaRa.RallaLix.Engine
 
                 // Arguments are passed in constructor order, so changing a record's fields means
                 // updating this call as well.
-                return new Task(tkVar.Id, tkVar.Title, tkVar.Description, pos, tkVar.State, tkVar.Content, tkVar.Interruption, tkVar.Mixed, tkVar.Parent);
+                return new Task(tkVar.Id, tkVar.Name, tkVar.Description, pos, tkVar.Owner, tkVar.State, tkVar.Hours, tkVar.Completed, tkVar.Story);
             }
             else if (bo is Story)
             {
                 Story stVar = (Story)bo;
 
-                return new Story(stVar.Id, stVar.Title, stVar.Description, pos, stVar.State, stVar.Value, stVar.Parent, stVar.Tasks);
+                return new Story(stVar.Id, stVar.Name, stVar.Description, pos, stVar.Points, stVar.Priority, stVar.Epic, stVar.Sprint);
             }
             else if (bo is Epic)
             {
                 Epic epVar = (Epic)bo;
 
-                return new Epic(epVar.Id, epVar.Title, epVar.Description, pos, epVar.Parent);
+                return new Epic(epVar.Id, epVar.Name, epVar.Description, pos, epVar.Theme);
             }
             else if (bo is Theme)
             {

@@ -3,6 +3,7 @@ using Microsoft.FSharp.Core;
 using MellaRa.PsiDbEngine;
 using MellaRa.PsiFsLibrary;
 using System;
+using String = System.String;
 using pdb = MellaRa.PsiDbEngine;
 
 namespace MellaRa.RallaLix.Engine
@@ -65,6 +66,10 @@ namespace MellaRa.RallaLix.Engine
             internal StoreCommandWriter()
             {
             }
+            public override Result<Unit> Invoke(String file, FSharpList<WriteCommand> commands)
+            {
+                return pdb.Database.Write(file, commands);
+            }
         }
 
         [Serializable]
@@ -72,6 +77,10 @@ namespace MellaRa.RallaLix.Engine
         {
             internal TableSchemaMapper()
             {
+            }
+            public override Tuple<String, FSharpList<String>> Invoke(Type t)
+            {
+                return Storage.GetTableScheme("V1", t);
             }
         }
 
@@ -81,6 +90,10 @@ namespace MellaRa.RallaLix.Engine
             internal ObjectReader()
             {
             }
+            public override Result<FSharpList<FSharpList<FSharpList<String>>>> Invoke(String file, FSharpList<String> tables)
+            {
+                return pdb.Database.Read(file, tables);
+            }
         }
 
         [Serializable]
@@ -88,6 +101,10 @@ namespace MellaRa.RallaLix.Engine
         {
             internal ManyObjectsReader()
             {
+            }
+            public override Result<FSharpList<FSharpList<FSharpList<String>>>> Invoke(String file, FSharpList<String> tables)
+            {
+                return pdb.Database.Read(file, tables);
             }
         }
 

@@ -2,6 +2,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MellaRa.PsiFsLibrary;
 using System;
+using String = System.String;
 using System.Linq;
 
 namespace MellaRa.RallaLix.Engine
