@@ -59,6 +59,11 @@ namespace MellaRa.PsiDbEngine
             internal SchemaReadFunction()
             {
             }
+
+            public override Result<FSharpList<FSharpList<FSharpList<string>>>> Invoke(string file, FSharpList<string> commandTexts)
+            {
+                return DbOperations.ExecuteDatabaseReads(file, commandTexts);
+            }
         }
 
         internal class EmptyDatabaseCreator : FSharpFunc<string, bool>
@@ -78,12 +83,22 @@ namespace MellaRa.PsiDbEngine
             internal DatabaseWriteFunction()
             {
             }
+
+            public override Result<Unit> Invoke(string file, FSharpList<string> commandTexts)
+            {
+                return DbOperations.ExecuteDatabaseWrites(file, commandTexts);
+            }
         }
 
         internal partial class TableReadFunction : OptimizedClosures.FSharpFunc<string, FSharpList<string>, Result<FSharpList<FSharpList<FSharpList<string>>>>>
         {
             internal TableReadFunction()
             {
+            }
+
+            public override Result<FSharpList<FSharpList<FSharpList<string>>>> Invoke(string file, FSharpList<string> commandTexts)
+            {
+                return DbOperations.ExecuteDatabaseReads(file, commandTexts);
             }
         }
 

@@ -21,6 +21,53 @@ namespace MellaRa.PsiDbEngine
     }
 
     /// <summary>
+    /// Opens the file and hands one command to the operation. Any exception becomes a failure
+    /// carrying its message.
+    /// </summary>
+    internal static Result<T> ExecuteDbOperation<T>(string file, FSharpFunc<SqlCeCommand, T> operation)
+    {
+      try
+      {
+        using (var connection = new SqlCeConnection(ConString(file)))
+        {
+          connection.Open();
+          using (var command = connection.CreateCommand())
+            return Result<T>.NewSucceeded(operation.Invoke(command));
+        }
+      }
+      catch (Exception ex)
+      {
+        return Result<T>.NewFailed(ex.Message);
+      }
+    }
+
+    /// <summary>
+    /// Creates an empty database file; false when it can't, e.g. because the file exists.
+    /// </summary>
+    internal static bool CreateEmptyDatabase(string file)
+    {
+      try
+      {
+        new SqlCeEngine(ConString(file)).CreateDatabase();
+        return true;
+      }
+      catch (Exception)
+      {
+        return false;
+      }
+    }
+
+    internal static void ExecuteDbWrites(FSharpList<string> commandTexts, SqlCeCommand command)
+    {
+      ListModule.Iterate(CreateWriteFunc(command), commandTexts);
+    }
+
+    internal static Result<bool> ExecuteCheckedDatabaseWrites(string file, string table, string column, string oldValue, string newValue, FSharpList<string> commandTexts)
+    {
+      return ExecuteDbOperation<bool>(file, CreateUpdateFunc(table, column, oldValue, newValue, commandTexts));
+    }
+
+    /// <summary>
     /// Conses from index column down to 0, so values come out in column order: with column = 2 the
     /// result is [c0; c1; c2]. GetString expects each value to be a non-null string.
     /// </summary>
@@ -98,6 +145,14 @@ namespace MellaRa.PsiDbEngine
       {
         this.command = command;
       }
+
+      public override FSharpList<FSharpList<string>> Invoke(string commandText)
+      {
+        command.CommandText = commandText;
+        // The reader is closed before the shared command runs the next query.
+        using (var reader = command.ExecuteReader())
+          return ReadAllRows(reader, FSharpList<FSharpList<string>>.Empty);
+      }
     }
 
     internal partial class ReadCommandBatch : FSharpFunc<SqlCeCommand, FSharpList<FSharpList<FSharpList<string>>>>
@@ -107,6 +162,11 @@ namespace MellaRa.PsiDbEngine
       internal ReadCommandBatch(FSharpList<string> commandTexts)
       {
         this.commandTexts = commandTexts;
+      }
+
+      public override FSharpList<FSharpList<FSharpList<string>>> Invoke(SqlCeCommand command)
+      {
+        return ListModule.Map(CreateReadFunc(command), commandTexts);
       }
     }
 

@@ -152,7 +152,7 @@ namespace MellaRa.PsiDbEngine
             var pairs = new Microsoft.FSharp.Collections.FSharpSet<Tuple<string, string>>(
                     Microsoft.FSharp.Collections.ListModule.Collect(new TableColumnsExpander(), scheme));
 
-            var pairsInDb = new Microsoft.FSharp.Collections.FSharpSet<Tuple<string, string>>(an(dbScheme));
+            var pairsInDb = new Microsoft.FSharp.Collections.FSharpSet<Tuple<string, string>>(Microsoft.FSharp.Collections.ListModule.Collect(CreateAdjacentPairs<string>(), dbScheme));
             return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(pairs, pairsInDb);
         }
 
@@ -188,6 +188,25 @@ namespace MellaRa.PsiDbEngine
                 var reason = ((Result<Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Collections.FSharpList<string>>>>.Failed)read).Item;
                 return Result<Unit>.NewFailed(reason);
             }
+        }
+
+        /// <summary>
+        /// Creates the empty file, then one table per scheme entry. A file that can't be created,
+        /// e.g. because it exists, is left alone.
+        /// </summary>
+        public static Result<Unit> CreateDatabase(FSharpFunc<string, bool> createEmptyDatabase, FSharpFunc<string, FSharpFunc<FSharpList<string>, Result<Unit>>> executeDbWrites, string file, Microsoft.FSharp.Collections.FSharpList<T> scheme)
+        {
+            if (createEmptyDatabase.Invoke(file))
+                return FSharpFunc<string, FSharpList<string>>.InvokeFast(executeDbWrites, file, BuildCreateTableStatements(scheme));
+            return Result<Unit>.NewFailed("unable to create database " + file);
+        }
+
+        /// <summary>
+        /// Cuts a value to the column width of nvarchar(4000). Null stays null.
+        /// </summary>
+        internal static string TruncateString(string s)
+        {
+            return s != null && s.Length > 4000 ? s.Substring(0, 4000) : s;
         }
 
         internal static Microsoft.FSharp.Collections.FSharpList<string> BuildCreateTableStatements(Microsoft.FSharp.Collections.FSharpList<T> schema)
@@ -265,12 +284,22 @@ namespace MellaRa.PsiDbEngine
             internal WriteCommandCollector()
             {
             }
+
+            public override FSharpList<string> Invoke(WriteCommand c)
+            {
+                return BuildWriteCommandText(c);
+            }
         }
 
         internal partial class CheckedWriteCommandCollector : FSharpFunc<WriteCommand, FSharpList<string>>
         {
             internal CheckedWriteCommandCollector()
             {
+            }
+
+            public override FSharpList<string> Invoke(WriteCommand c)
+            {
+                return BuildWriteCommandText(c);
             }
         }
 
