@@ -10,68 +10,68 @@ namespace Equality
     internal static class SprintDtoEquality
     {
         /// <summary>
-        /// Combines the hashes of all eighteen fields, fm first and ev last, through the given
+        /// Combines the hashes of all eighteen fields, completedDate first and sprintIdentifier last, through the given
         /// comparer. Any two sprints that EqualsSprintDto calls equal must hash alike, so adding a
         /// field to one of these methods means adding it to the other.
         /// </summary>
         internal static int GetSprintDtoHashCode(IEqualityComparer comp, MellaRa.RallaLix.SprintDto @this, Unit unitVar)
         {
-            // The running value starts at zero, so the shift term adds nothing for fm. For fm the
-            // result is -1640531527 plus fm's hash.
+            // The running value starts at zero, so the shift term adds nothing for completedDate. For completedDate the
+            // result is -1640531527 plus completedDate's hash.
             int _num = 0;
             // Each step adds the constant -1640531527, the field's hash, and the running value
             // shifted left by 6 plus shifted right by 2. The arithmetic is unchecked int and wraps
             // on overflow without throwing. The right shift is arithmetic, so a negative running
             // value stays negative in that term.
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fm) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fl) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fk) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fj) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fi) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fh) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fg) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.ff) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fe) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fd) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fc) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.completedDate) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.hoursDoneTotal) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.hourTotal) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.pointsDoneTotal) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.pointTotal) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storiesDoneCount) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storyCount) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.endDate) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.startDate) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.progressPercent) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.stateValue) + ((_num << 6) + (_num >> 2));
             // This line has no inner parentheses around the shift terms. Addition is associative,
             // so the sum is the same as on the other lines.
-            _num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fb) + (_num << 6) + (_num >> 2);
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.fa) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.ez) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.ey) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.ex) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.ew) + ((_num << 6) + (_num >> 2));
-            // The last field, ev, is folded in and returned directly, so the result depends on
+            _num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.projectName) + (_num << 6) + (_num >> 2);
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.workingDayList) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.availableHoursValue) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintOrder) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintSummary) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintTitle) + ((_num << 6) + (_num >> 2));
+            // The last field, sprintIdentifier, is folded in and returned directly, so the result depends on
             // every field in this fixed order.
-            return -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.ev) + ((_num << 6) + (_num >> 2));
+            return -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintIdentifier) + ((_num << 6) + (_num >> 2));
         }
 
         /// <summary>
-        /// Compares fe through fm, the fields after the first nine. Comparisons stop at the first
+        /// Compares startDate through completedDate, the fields after the first nine. Comparisons stop at the first
         /// difference.
         /// </summary>
         internal static bool EqualsScheduleFields(MellaRa.RallaLix.SprintDto @this, MellaRa.RallaLix.SprintDto that, IEqualityComparer comp, Unit unitVar)
         {
-            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.fe, that.fe))
+            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.startDate, that.startDate))
             {
-                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.ff, that.ff))
+                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.endDate, that.endDate))
                 {
-                    // fg and fh are compared with == rather than the comparer, so the comparer
+                    // storyCount and storiesDoneCount are compared with == rather than the comparer, so the comparer
                     // does not affect these two fields.
-                    if (@this.fg == that.fg)
+                    if (@this.storyCount == that.storyCount)
                     {
-                        if (@this.fh == that.fh)
+                        if (@this.storiesDoneCount == that.storiesDoneCount)
                         {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.fi, that.fi))
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.pointTotal, that.pointTotal))
                             {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.fj, that.fj))
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.pointsDoneTotal, that.pointsDoneTotal))
                                 {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.fk, that.fk))
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.hourTotal, that.hourTotal))
                                     {
-                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.fl, that.fl))
+                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.hoursDoneTotal, that.hoursDoneTotal))
                                         {
-                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.fm, that.fm);
+                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.completedDate, that.completedDate);
                                         }
                                         return false;
                                     }
@@ -96,27 +96,27 @@ namespace Equality
         /// </summary>
         internal static bool EqualsSprintDto(MellaRa.RallaLix.SprintDto @this, MellaRa.RallaLix.SprintDto that, IEqualityComparer comp, Unit unitVar)
         {
-            // string.Equals is ordinal and treats two nulls as equal, so ev, ew, ex and fb ignore
+            // string.Equals is ordinal and treats two nulls as equal, so sprintIdentifier, sprintTitle, sprintSummary and projectName ignore
             // the comparer.
-            if (string.Equals(@this.ev, that.ev))
+            if (string.Equals(@this.sprintIdentifier, that.sprintIdentifier))
             {
-                if (string.Equals(@this.ew, that.ew))
+                if (string.Equals(@this.sprintTitle, that.sprintTitle))
                 {
-                    if (string.Equals(@this.ex, that.ex))
+                    if (string.Equals(@this.sprintSummary, that.sprintSummary))
                     {
-                        if (@this.ey == that.ey)
+                        if (@this.sprintOrder == that.sprintOrder)
                         {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.ez, that.ez))
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.availableHoursValue, that.availableHoursValue))
                             {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.fa, that.fa))
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.workingDayList, that.workingDayList))
                                 {
-                                    if (string.Equals(@this.fb, that.fb))
+                                    if (string.Equals(@this.projectName, that.projectName))
                                     {
-                                        if (@this.fc == that.fc)
+                                        if (@this.stateValue == that.stateValue)
                                         {
-                                            if (@this.fd == that.fd)
+                                            if (@this.progressPercent == that.progressPercent)
                                             {
-                                                // Reached only when ev through fd already match. The
+                                                // Reached only when sprintIdentifier through progressPercent already match. The
                                                 // Unit argument goes in as null.
                                                 return EqualsScheduleFields(@this, that, comp, null);
                                             }
@@ -141,30 +141,30 @@ namespace Equality
 
         /// <summary>
         /// Equality without a comparer, using F# ER semantics for the generic fields. It starts at
-        /// fd and never compares ev through fc, so it holds for more pairs than EqualsSprintDto
+        /// progressPercent and never compares sprintIdentifier through stateValue, so it holds for more pairs than EqualsSprintDto
         /// does.
         /// </summary>
         internal static bool EqualsSprintDtoDefault(MellaRa.RallaLix.SprintDto @this, MellaRa.RallaLix.SprintDto obj, Unit unitVar)
         {
-            if (@this.fd == obj.fd)
+            if (@this.progressPercent == obj.progressPercent)
             {
-                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.fe, obj.fe))
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.startDate, obj.startDate))
                 {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.ff, obj.ff))
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.endDate, obj.endDate))
                     {
-                        if (@this.fg == obj.fg)
+                        if (@this.storyCount == obj.storyCount)
                         {
-                            if (@this.fh == obj.fh)
+                            if (@this.storiesDoneCount == obj.storiesDoneCount)
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.fi, obj.fi))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.pointTotal, obj.pointTotal))
                                 {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.fj, obj.fj))
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.pointsDoneTotal, obj.pointsDoneTotal))
                                     {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.fk, obj.fk))
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.hourTotal, obj.hourTotal))
                                         {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.fl, obj.fl))
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.hoursDoneTotal, obj.hoursDoneTotal))
                                             {
-                                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.fm, obj.fm);
+                                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.completedDate, obj.completedDate);
                                             }
                                             return false;
                                         }
@@ -192,53 +192,53 @@ namespace Equality
     internal static class ThemeDtoEquality
     {
         /// <summary>
-        /// Folds eleven fields, eu first and ei last, using the same step as the sprint hash. el is
-        /// not included.
+        /// Folds all twelve fields, themeCompleted first and themeId last, using the same step as the
+        /// sprint hash.
         /// </summary>
         internal static int GetThemeDtoHashCode(IEqualityComparer comp, MellaRa.RallaLix.ThemeDto @this, Unit unitVar)
         {
             int _num = 0;
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.eu) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.et) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.es) + ((_num << 6) + (_num >> 2));
-            // er, eq, ep and em are added as raw int values rather than hashed, so equal ints
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themeCompleted) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themePointsDone) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themePoints) + ((_num << 6) + (_num >> 2));
+            // themeNrStoriesDone, themeNrStories, themeProgress and themePosition are added as raw int values rather than hashed, so equal ints
             // always contribute equally.
-            _num = -1640531527 + @this.er + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + @this.eq + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + @this.ep + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.eo) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + @this.themeNrStoriesDone + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + @this.themeNrStories + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + @this.themeProgress + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themeState) + ((_num << 6) + (_num >> 2));
             // Reference fields hash as 0 when null, so a null field and a field whose own hash is
             // 0 contribute the same amount.
-            _num = -1640531527 + (@this.en != null ? @this.en.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + @this.em + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + (@this.ek != null ? @this.ek.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + (@this.ej != null ? @this.ej.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
-            return -1640531527 + (@this.ei != null ? @this.ei.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + (@this.themeProject != null ? @this.themeProject.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + @this.themePosition + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + (@this.themeDescription != null ? @this.themeDescription.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
+            _num = -1640531527 + (@this.themeName != null ? @this.themeName.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
+            return -1640531527 + (@this.themeId != null ? @this.themeId.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
         }
 
         /// <summary>
-        /// Compares em through eu, using the comparer only for eo, es, et and eu. It does not look
-        /// at ei, ej, ek or el.
+        /// Compares themePosition through themeCompleted, using the comparer only for themeState, themePoints, themePointsDone and themeCompleted. It does not look
+        /// at themeId, themeName or themeDescription.
         /// </summary>
         internal static bool EqualsThemeFields(MellaRa.RallaLix.ThemeDto @this, MellaRa.RallaLix.ThemeDto that, IEqualityComparer comp, Unit unitVar)
         {
-            if (@this.em == that.em)
+            if (@this.themePosition == that.themePosition)
             {
-                if (string.Equals(@this.en, that.en))
+                if (string.Equals(@this.themeProject, that.themeProject))
                 {
-                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.eo, that.eo))
+                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.themeState, that.themeState))
                     {
-                        if (@this.ep == that.ep)
+                        if (@this.themeProgress == that.themeProgress)
                         {
-                            if (@this.eq == that.eq)
+                            if (@this.themeNrStories == that.themeNrStories)
                             {
-                                if (@this.er == that.er)
+                                if (@this.themeNrStoriesDone == that.themeNrStoriesDone)
                                 {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.es, that.es))
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.themePoints, that.themePoints))
                                     {
-                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.et, that.et))
+                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.themePointsDone, that.themePointsDone))
                                         {
-                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.eu, that.eu);
+                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.themeCompleted, that.themeCompleted);
                                         }
                                         return false;
                                     }
@@ -258,30 +258,30 @@ namespace Equality
         }
 
         /// <summary>
-        /// Equality without a comparer. It checks ek first and then the same fields as
-        /// EqualsThemeFields; ei, ej and el are not compared.
+        /// Equality without a comparer. It checks themeDescription first and then the same fields as
+        /// EqualsThemeFields; themeId and themeName are not compared.
         /// </summary>
         internal static bool EqualsThemeDto(MellaRa.RallaLix.ThemeDto @this, MellaRa.RallaLix.ThemeDto obj, Unit unitVar)
         {
-            if (string.Equals(@this.ek, obj.ek))
+            if (string.Equals(@this.themeDescription, obj.themeDescription))
             {
-                if (@this.em == obj.em)
+                if (@this.themePosition == obj.themePosition)
                 {
-                    if (string.Equals(@this.en, obj.en))
+                    if (string.Equals(@this.themeProject, obj.themeProject))
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.eo, obj.eo))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.themeState, obj.themeState))
                         {
-                            if (@this.ep == obj.ep)
+                            if (@this.themeProgress == obj.themeProgress)
                             {
-                                if (@this.eq == obj.eq)
+                                if (@this.themeNrStories == obj.themeNrStories)
                                 {
-                                    if (@this.er == obj.er)
+                                    if (@this.themeNrStoriesDone == obj.themeNrStoriesDone)
                                     {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.es, obj.es))
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.themePoints, obj.themePoints))
                                         {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.et, obj.et))
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.themePointsDone, obj.themePointsDone))
                                             {
-                                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.eu, obj.eu);
+                                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.themeCompleted, obj.themeCompleted);
                                             }
                                             return false;
                                         }
@@ -300,6 +300,38 @@ namespace Equality
                 return false;
             }
             return false;
+        }
+    }
+
+    /// <summary>
+    /// Ordering for ScrumResult, field by field in record order: false sorts before true, and the
+    /// exception text compares ordinally with null first. The Unit argument is never read.
+    /// </summary>
+    internal static class ResultComparer
+    {
+        internal static int hc(MellaRa.RallaLix.ScrumResult @this, MellaRa.RallaLix.ScrumResult obj, Unit unitVar)
+        {
+            int c = @this.hasException.CompareTo(obj.hasException);
+            if (c != 0)
+            {
+                return c;
+            }
+            c = string.CompareOrdinal(@this.exception, obj.exception);
+            if (c != 0)
+            {
+                return c;
+            }
+            c = @this.isConcurrent.CompareTo(obj.isConcurrent);
+            if (c != 0)
+            {
+                return c;
+            }
+            return @this.isSuccess.CompareTo(obj.isSuccess);
+        }
+
+        internal static int hd(MellaRa.RallaLix.ScrumResult @this, MellaRa.RallaLix.ScrumResult obj, Unit unitVar)
+        {
+            return hc(@this, obj, unitVar);
         }
     }
 }

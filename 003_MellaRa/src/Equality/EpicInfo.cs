@@ -17,26 +17,26 @@ namespace Equality
     // lines changes every hash value. From hash 0, the first step gives -1640531527 + fieldHash.
     // The sums overflow and wrap, which only works in C#'s default unchecked context; a checked
     // build would throw here.
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.eh) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.eg) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.ef) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.epicCompleted) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.epicPointsDone) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.epicPoints) + ((hash << 6) + (hash >> 2)));
     // Int fields are added directly as their own hash; null strings below add 0.
-    hash = -1640531527 + (@this.ee + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.ed + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.ec + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.eb) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.ea)==null?0:@this.ea.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.dz + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dy)==null?0:@this.dy.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dx)==null?0:@this.dx.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dw)==null?0:@this.dw.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.epicNrStoriesDone + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.epicNrStories + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.epicProgress + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.epicState) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.epicTheme)==null?0:@this.epicTheme.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.epicPosition + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.epicDescription)==null?0:@this.epicDescription.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.epicName)==null?0:@this.epicName.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.epicId)==null?0:@this.epicId.GetHashCode()) + ((hash << 6) + (hash >> 2)));
     return hash;
   }
   public static bool EqualsWithComparer(MellaRa.RallaLix.EpicDto @this, MellaRa.RallaLix.EpicDto that, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
-    return (@this.dz == that.dz) && ((System.String.Equals(@this.ea, that.ea) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.eb, that.eb) && ((@this.ec == that.ec) && ((@this.ed == that.ed) && ((@this.ee == that.ee) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.ef, that.ef) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.eg, that.eg) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.eh, that.eh)))))))));
+    return (@this.epicPosition == that.epicPosition) && ((System.String.Equals(@this.epicTheme, that.epicTheme) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.epicState, that.epicState) && ((@this.epicProgress == that.epicProgress) && ((@this.epicNrStories == that.epicNrStories) && ((@this.epicNrStoriesDone == that.epicNrStoriesDone) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.epicPoints, that.epicPoints) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.epicPointsDone, that.epicPointsDone) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.epicCompleted, that.epicCompleted)))))))));
   }
   public static bool EqualsDefault(MellaRa.RallaLix.EpicDto @this, MellaRa.RallaLix.EpicDto obj, Microsoft.FSharp.Core.Unit unitVar) {
-    return (System.String.Equals(@this.dy, obj.dy) && ((@this.dz == obj.dz) && (System.String.Equals(@this.ea, obj.ea) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.eb, obj.eb) && ((@this.ec == obj.ec) && ((@this.ed == obj.ed) && ((@this.ee == obj.ee) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.ef, obj.ef) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.eg, obj.eg) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.eh, obj.eh))))))))));
+    return (System.String.Equals(@this.epicDescription, obj.epicDescription) && ((@this.epicPosition == obj.epicPosition) && (System.String.Equals(@this.epicTheme, obj.epicTheme) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.epicState, obj.epicState) && ((@this.epicProgress == obj.epicProgress) && ((@this.epicNrStories == obj.epicNrStories) && ((@this.epicNrStoriesDone == obj.epicNrStoriesDone) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.epicPoints, obj.epicPoints) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.epicPointsDone, obj.epicPointsDone) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.epicCompleted, obj.epicCompleted))))))))));
   }
     }
 }
@@ -65,11 +65,21 @@ namespace MellaRa.RallaLix.Facade {
   public static Microsoft.FSharp.Core.FSharpOption<int> GetDoneHours(MellaRa.RallaLix.Engine.Story s, MellaRa.RallaLix.Engine.Model m) {
     return MellaRa.RallaLix.Engine.TypeHelper.Add(Microsoft.FSharp.Collections.ListModule.Map(new DoneHoursSelector(), MellaRa.RallaLix.Facade.StoryInfo.GetDoneTasks(s, m)));
   }
+  public static int GetProgress(MellaRa.RallaLix.Engine.Story s, MellaRa.RallaLix.Engine.Model m) {
+    return MellaRa.RallaLix.Facade.TypeConverter.StateToProgress(Microsoft.FSharp.Core.FSharpOption<MellaRa.RallaLix.Engine.State>.Some(MellaRa.RallaLix.Facade.StoryInfo.GetState(s, m)), MellaRa.RallaLix.Facade.StoryInfo.GetHours(s, m), MellaRa.RallaLix.Facade.StoryInfo.GetDoneHours(s, m));
+  }
+  public static Microsoft.FSharp.Core.FSharpOption<System.DateTime> GetCompleted(MellaRa.RallaLix.Engine.Story s, MellaRa.RallaLix.Engine.Model m) {
+    // Only a Done story has a completion date: the latest one among its tasks.
+    if (MellaRa.RallaLix.Facade.StoryInfo.GetState(s, m).IsDone) {
+      return MellaRa.RallaLix.Engine.TypeHelper.GetLatestDate(Microsoft.FSharp.Collections.ListModule.Choose(new CompletedSelector(), MellaRa.RallaLix.Facade.StoryInfo.GetDoneTasks(s, m)));
+    }
+    return null;
+  }
     internal static MellaRa.RallaLix.Engine.Story GetStoryFromDto(MellaRa.RallaLix.StoryDto dto) {
         MellaRa.RallaLix.Engine.Story res;
         try {
-        // dn goes through StringToOpt, so an empty dn becomes None.
-        res = new MellaRa.RallaLix.Engine.Story(dto.df, dto.dg, dto.dh, dto.di, MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.dj), dto.dk, (System.String)MellaRa.RallaLix.Engine.TypeHelper.StringToValue(dto.dl, typeof(System.String)), MellaRa.RallaLix.Facade.TypeConverter.StringToOpt(dto.dn));
+        // storySprint goes through StringToOpt, so an empty storySprint becomes None.
+        res = new MellaRa.RallaLix.Engine.Story(dto.storyId, dto.storyName, dto.storyDescription, dto.storyPosition, MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.storyPoints), dto.storyPriority, (System.String)MellaRa.RallaLix.Engine.TypeHelper.StringToValue(dto.storyEpic, typeof(System.String)), MellaRa.RallaLix.Facade.TypeConverter.StringToOpt(dto.storySprint));
         } catch (System.Exception ex) {
         // A non-Exception object thrown from another language arrives wrapped in
         // RuntimeWrappedException and is unwrapped here. Any Exception is then replaced by the
@@ -170,6 +180,9 @@ namespace MellaRa.RallaLix.Facade {
         internal StateSelector() {
           
         }
+        public override MellaRa.RallaLix.Engine.State Invoke(MellaRa.RallaLix.Engine.Task t) {
+          return t.State;
+        }
       }
       class EpicFilter : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Epic,bool> {
         public MellaRa.RallaLix.Engine.Story Story;
@@ -186,15 +199,24 @@ namespace MellaRa.RallaLix.Facade {
         internal HoursSelector() {
           
         }
+        public override Microsoft.FSharp.Core.FSharpOption<int> Invoke(MellaRa.RallaLix.Engine.Task t) {
+          return t.Hours;
+        }
       }
       partial class DoneHoursSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Task,Microsoft.FSharp.Core.FSharpOption<int>> {
         internal DoneHoursSelector() {
           
         }
+        public override Microsoft.FSharp.Core.FSharpOption<int> Invoke(MellaRa.RallaLix.Engine.Task t) {
+          return t.Hours;
+        }
       }
       partial class CompletedSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Task,Microsoft.FSharp.Core.FSharpOption<System.DateTime>> {
         internal CompletedSelector() {
           
+        }
+        public override Microsoft.FSharp.Core.FSharpOption<System.DateTime> Invoke(MellaRa.RallaLix.Engine.Task t) {
+          return t.Completed;
         }
       }
     }
@@ -204,31 +226,31 @@ namespace Equality {
     {
   public static int ComputeHash(System.Collections.IEqualityComparer comp,StoryDto @this, Microsoft.FSharp.Core.Unit unitVar) {
     int hash = 0;
-    // Same fold as the other comparers, over fields dv back to df. The enum dp is folded in as its
+    // Same fold as the other comparers, over fields storyCompleted back to storyId. The enum storyState is folded in as its
     // underlying int.
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.dv) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.du) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.dt) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.ds + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.dr + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.dq + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + ((int)@this.dp + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dn)==null?0:@this.dn.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dm)==null?0:@this.dm.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dl)==null?0:@this.dl.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.dk + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.dj) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.di + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dh)==null?0:@this.dh.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.dg)==null?0:@this.dg.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.df)==null?0:@this.df.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storyCompleted) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storyHoursDone) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storyHours) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.storyNrTasksDone + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.storyNrTasks + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.storyProgress + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + ((int)@this.storyState + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.storySprint)==null?0:@this.storySprint.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.storyEpicName)==null?0:@this.storyEpicName.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.storyEpic)==null?0:@this.storyEpic.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.storyPriority + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storyPoints) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.storyPosition + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.storyDescription)==null?0:@this.storyDescription.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.storyName)==null?0:@this.storyName.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.storyId)==null?0:@this.storyId.GetHashCode()) + ((hash << 6) + (hash >> 2)));
     return hash;
   }
   public static bool EqualsWithComparer(MellaRa.RallaLix.StoryDto @this, MellaRa.RallaLix.StoryDto that, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
-    return System.String.Equals(@this.dm, that.dm) && ((System.String.Equals(@this.dn, that.dn) && ((@this.dp == that.dp) && ((@this.dq == that.dq) && ((@this.dr == that.dr) && ((@this.ds == that.ds) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.dt, that.dt) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.du, that.du) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.dv, that.dv)))))))));
+    return System.String.Equals(@this.storyEpicName, that.storyEpicName) && ((System.String.Equals(@this.storySprint, that.storySprint) && ((@this.storyState == that.storyState) && ((@this.storyProgress == that.storyProgress) && ((@this.storyNrTasks == that.storyNrTasks) && ((@this.storyNrTasksDone == that.storyNrTasksDone) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.storyHours, that.storyHours) && (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.storyHoursDone, that.storyHoursDone) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.storyCompleted, that.storyCompleted)))))))));
   }
   public static bool EqualsDefault(MellaRa.RallaLix.StoryDto @this, MellaRa.RallaLix.StoryDto obj, Microsoft.FSharp.Core.Unit unitVar) {
-    return System.String.Equals(@this.dl, obj.dl) && System.String.Equals(@this.dm, obj.dm) && System.String.Equals(@this.dn, obj.dn) && (@this.dp == obj.dp) && (@this.dq == obj.dq) && (@this.dr == obj.dr) && (@this.ds == obj.ds) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.dt, obj.dt) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.du, obj.du) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.dv, obj.dv);
+    return System.String.Equals(@this.storyEpic, obj.storyEpic) && System.String.Equals(@this.storyEpicName, obj.storyEpicName) && System.String.Equals(@this.storySprint, obj.storySprint) && (@this.storyState == obj.storyState) && (@this.storyProgress == obj.storyProgress) && (@this.storyNrTasks == obj.storyNrTasks) && (@this.storyNrTasksDone == obj.storyNrTasksDone) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.storyHours, obj.storyHours) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.storyHoursDone, obj.storyHoursDone) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.storyCompleted, obj.storyCompleted);
   }
     }
 }
@@ -240,7 +262,7 @@ namespace MellaRa.RallaLix.Facade {
     try {
         // Owner goes through StringToOpt, so an owner of "" comes back from GetDtoFromTask as
         // null, not "". Hours and completion go from Nullable to option and back unchanged.
-        res = new MellaRa.RallaLix.Engine.Task(dto.cw, dto.cx, dto.cy, dto.cz, MellaRa.RallaLix.Facade.TypeConverter.StringToOpt(dto.da), MellaRa.RallaLix.Facade.TypeConverter.EnumToState(dto.db), MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.dc), MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.dd), dto.de);
+        res = new MellaRa.RallaLix.Engine.Task(dto.taskId, dto.taskName, dto.taskDescription, dto.taskPosition, MellaRa.RallaLix.Facade.TypeConverter.StringToOpt(dto.taskOwner), MellaRa.RallaLix.Facade.TypeConverter.EnumToState(dto.taskState), MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.taskHours), MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.taskCompleted), dto.taskStory);
     } catch (System.Exception _arg1) {
       // Any failure while building the task is replaced by one generic exception, and the original
       // is not kept as an inner exception.
@@ -284,26 +306,26 @@ namespace Equality {
     {
   public static int ComputeHash(System.Collections.IEqualityComparer comp,TaskDto @this, Microsoft.FSharp.Core.Unit unitVar) {
     int hash = 0;
-    // Same fold, over fields de back to cw. Null strings add 0 and the enum db adds its int value.
-    hash = -1640531527 + (((@this.de)==null?0:@this.de.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.dd) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.dc) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + ((int)@this.db + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.da)==null?0:@this.da.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (@this.cz + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.cy)==null?0:@this.cy.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.cx)==null?0:@this.cx.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-    hash = -1640531527 + (((@this.cw)==null?0:@this.cw.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    // Same fold, over fields taskStory back to taskId. Null strings add 0 and the enum taskState adds its int value.
+    hash = -1640531527 + (((@this.taskStory)==null?0:@this.taskStory.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.taskCompleted) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.taskHours) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + ((int)@this.taskState + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.taskOwner)==null?0:@this.taskOwner.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (@this.taskPosition + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.taskDescription)==null?0:@this.taskDescription.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.taskName)==null?0:@this.taskName.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+    hash = -1640531527 + (((@this.taskId)==null?0:@this.taskId.GetHashCode()) + ((hash << 6) + (hash >> 2)));
     return hash;
   }
   public static bool EqualsWithComparer(MellaRa.RallaLix.TaskDto @this, MellaRa.RallaLix.TaskDto that, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
     // That is dereferenced without a null check, so a null argument throws NullReferenceException
     // rather than returning false.
-    return System.String.Equals(@this.cw, that.cw) && System.String.Equals(@this.cx, that.cx) && System.String.Equals(@this.cy, that.cy) && (@this.cz == that.cz) && System.String.Equals(@this.da, that.da) && (@this.db == that.db) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.dc, that.dc) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.dd, that.dd) && System.String.Equals(@this.de, that.de);
+    return System.String.Equals(@this.taskId, that.taskId) && System.String.Equals(@this.taskName, that.taskName) && System.String.Equals(@this.taskDescription, that.taskDescription) && (@this.taskPosition == that.taskPosition) && System.String.Equals(@this.taskOwner, that.taskOwner) && (@this.taskState == that.taskState) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.taskHours, that.taskHours) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.taskCompleted, that.taskCompleted) && System.String.Equals(@this.taskStory, that.taskStory);
   }
   public static bool EqualsDefault(MellaRa.RallaLix.TaskDto @this, MellaRa.RallaLix.TaskDto obj, Microsoft.FSharp.Core.Unit unitVar) {
     // A null obj returns false before any field is read.
-    if ((obj != null) && System.String.Equals(@this.cw, obj.cw) && System.String.Equals(@this.cx, obj.cx) && System.String.Equals(@this.cy, obj.cy) && (@this.cz == obj.cz) && System.String.Equals(@this.da, obj.da) && (@this.db == obj.db) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.dc, obj.dc) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.dd, obj.dd) && System.String.Equals(@this.de, obj.de)) {
+    if ((obj != null) && System.String.Equals(@this.taskId, obj.taskId) && System.String.Equals(@this.taskName, obj.taskName) && System.String.Equals(@this.taskDescription, obj.taskDescription) && (@this.taskPosition == obj.taskPosition) && System.String.Equals(@this.taskOwner, obj.taskOwner) && (@this.taskState == obj.taskState) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.taskHours, obj.taskHours) && Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.taskCompleted, obj.taskCompleted) && System.String.Equals(@this.taskStory, obj.taskStory)) {
     return true;
     } else {
     return false;
@@ -336,7 +358,7 @@ namespace MellaRa.RallaLix.Facade {
       }
     }
     /// <summary>
-    /// Null and the empty string both map to None, so an empty owner or empty dn never reaches the
+    /// Null and the empty string both map to None, so an empty owner or empty storySprint never reaches the
     /// engine as Some "".
     /// </summary>
     public static Microsoft.FSharp.Core.FSharpOption<string> StringToOpt(string s) {

@@ -20,6 +20,34 @@ namespace MellaRa.RallaLix
   {
     internal Model model;
 
+    /// <summary>
+    /// Starts from an empty model with no token, storage or name; Init sets the storage and Load
+    /// fills the rest.
+    /// </summary>
+    public Scrum()
+    {
+      this.model = new Model(FSharpList<Task>.Empty, FSharpList<Story>.Empty, FSharpList<Epic>.Empty, FSharpList<Theme>.Empty, FSharpList<Sprint>.Empty, FSharpList<Project>.Empty, null, null, null);
+    }
+
+    /// <summary>
+    /// Reads every stored record and the current token into the model, so GetTree shows what was
+    /// written and the next write carries the stored token.
+    /// </summary>
+    public ScrumResult Load()
+    {
+      Result<Model> result = Repository.Load(this.model);
+      if (result is Result<Model>.Succeeded)
+      {
+        this.model = ((Result<Model>.Succeeded) result).Item;
+        return new ScrumResult(false, null, false, true);
+      }
+      else
+      {
+        string storageError = ((Result<Model>.Failed) result).Item;
+        return new ScrumResult(true, storageError, false, false);
+      }
+    }
+
     public ScrumResult Init(string name, string path)
     {
       Scrum scrum = this;
@@ -289,6 +317,11 @@ namespace MellaRa.RallaLix.Facade
       }
     }
 
+    internal static TreeRepository GetRepository(Model m)
+    {
+      return new TreeRepository(new RepositoryDto(m.Name, m.Storage), RepositoryInfo.GetTreeProjects(m));
+    }
+
     [Serializable]
     internal class TaskToDtoMapper : FSharpFunc<Task, TaskDto>
     {
@@ -314,6 +347,11 @@ namespace MellaRa.RallaLix.Facade
       {
         this.Model = m;
       }
+
+      public override IEnumerable<TaskDto> Invoke(Story s)
+      {
+        return (IEnumerable<TaskDto>) ListModule.Map<Task, TaskDto>((FSharpFunc<Task, TaskDto>) new RepositoryInfo.TaskToDtoMapper(this.Model), StoryInfo.GetTasks(s, this.Model));
+      }
     }
 
     [Serializable]
@@ -324,6 +362,11 @@ namespace MellaRa.RallaLix.Facade
       internal TreeStoryMapper(Model m)
       {
         this.Model = m;
+      }
+
+      public override TreeStory Invoke(Story s)
+      {
+        return new TreeStory(StoryInfo.GetDtoFromStory(this.Model, s), RepositoryInfo.CreateStoryTaskSelector(this.Model).Invoke(s));
       }
     }
 
@@ -336,6 +379,11 @@ namespace MellaRa.RallaLix.Facade
       {
         this.Model = m;
       }
+
+      public override TreeEpic Invoke(Epic e)
+      {
+        return new TreeEpic(EpicInfo.GetDtoFromEpic(this.Model, e), RepositoryInfo.GetTreeStories(this.Model, EpicInfo.StoriesForEpic(e, this.Model)));
+      }
     }
 
     [Serializable]
@@ -347,6 +395,11 @@ namespace MellaRa.RallaLix.Facade
       {
         this.Model = m;
       }
+
+      public override TreeTheme Invoke(Theme t)
+      {
+        return new TreeTheme(ThemeInfo.GetDtoFromTheme(this.Model, t), RepositoryInfo.GetTreeEpics(this.Model, ThemeInfo.EpicsForTheme(t, this.Model)));
+      }
     }
 
     [Serializable]
@@ -357,6 +410,11 @@ namespace MellaRa.RallaLix.Facade
       internal SprintStoryMatcher(Sprint sp)
       {
         this.Sprint = sp;
+      }
+
+      public override bool Invoke(Story st)
+      {
+        return new SprintInfo.StoryOfSprintFilter(this.Sprint).Invoke(st);
       }
     }
 
@@ -413,6 +471,11 @@ namespace MellaRa.RallaLix.Facade
       {
         this.Sprint = sp;
       }
+
+      public override bool Invoke(Story st)
+      {
+        return new SprintInfo.StoryOfSprintFilter(this.Sprint).Invoke(st);
+      }
     }
 
     [Serializable]
@@ -444,6 +507,14 @@ namespace MellaRa.RallaLix.Facade
         this.Model = m;
         this.Sprint = sp;
       }
+
+      /// <summary>
+      /// A planning candidate: a story of this sprint, or an open story in no sprint.
+      /// </summary>
+      public override bool Invoke(Story st)
+      {
+        return RepositoryInfo.CreateSprintStoryMatcher(this.Sprint).Invoke(st) || RepositoryInfo.CreateOpenStoryPredicate(this.Model, this.Sprint).Invoke(st);
+      }
     }
 
     [Serializable]
@@ -456,6 +527,16 @@ namespace MellaRa.RallaLix.Facade
       {
         this.Model = m;
         this.Project = p;
+      }
+
+      /// <summary>
+      /// Planning holds the project's stories that are in this sprint or open and unassigned, in
+      /// priority order; Stories holds the sprint's stories with their tasks.
+      /// </summary>
+      public override TreeSprint Invoke(Sprint sp)
+      {
+        FSharpList<Story> planning = ListModule.Filter<Story>((FSharpFunc<Story, bool>) new RepositoryInfo.SprintModelStoryPredicate(this.Model, sp), ProjectInfo.StoriesInProject(this.Project, this.Model));
+        return new TreeSprint(SprintInfo.GetDtoFromSprint(this.Model, sp), BurndownInfo.GetBurndownDataOfSprint(this.Model, sp), (IEnumerable<StoryDto>) ListModule.Map<Story, StoryDto>((FSharpFunc<Story, StoryDto>) new RepositoryInfo.StoryDtoMapper(this.Model), planning), RepositoryInfo.GetTreeStories(this.Model, SprintInfo.GetSprintStoriesByPriority(sp, this.Model)));
       }
     }
 

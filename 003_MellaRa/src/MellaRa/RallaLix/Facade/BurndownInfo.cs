@@ -201,14 +201,17 @@ namespace MellaRa.RallaLix.Facade{
                     applicable = GetTotalTaskHours(s, m);
                     Microsoft.FSharp.Core.FSharpOption<int> done;
                     done = GetDoneTaskHours(s, m);
-                    // If either sum is absent the result is 0. A present total of 0 is not guarded
-                    // here.
+                    // If either sum is absent, or the total is 0, the result is 0, so the division
+                    // never runs with a zero divisor.
                     if(applicable != null){
                         if(done != null){
                             int n;
                             n = done.Value;
                             int d;
                             d = applicable.Value;
+                            if(d == 0){
+                                return 0;
+                            }
                             return (n * 100) / d;
                         }
                     }
@@ -223,30 +226,30 @@ namespace MellaRa.RallaLix.Facade{
         /// list; otherwise the collection is copied and sorted, so the engine always holds working
         /// days in date order.
         /// </summary>
-        internal static MellaRa.RallaLix.Engine.Sprint GetSprintFromDto(MellaRa.RallaLix.Facade.SprintDto dto) {
+        internal static MellaRa.RallaLix.Engine.Sprint GetSprintFromDto(MellaRa.RallaLix.SprintDto dto) {
             MellaRa.RallaLix.Engine.Sprint returnValue;
             // Any failure while reading the DTO or building the Sprint is replaced by a generic
             // exception, and the inner exception is not kept.
             try {
                 string id;
-                id = dto.ev;
+                id = dto.sprintIdentifier;
                 string name;
-                name = dto.ew;
+                name = dto.sprintTitle;
                 string description;
-                description = dto.ex;
+                description = dto.sprintSummary;
                 int position;
-                position = dto.ey;
+                position = dto.sprintOrder;
                 Microsoft.FSharp.Core.FSharpOption<int> availableHours;
-                availableHours = MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt<int>(dto.ez);
+                availableHours = MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt<int>(dto.availableHoursValue);
                 Microsoft.FSharp.Collections.FSharpList<System.DateTime> workingDays;
-                if(Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<System.Collections.Generic.IEnumerable<System.DateTime>>(dto.fa, null)) {
+                if(Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<System.Collections.Generic.IEnumerable<System.DateTime>>(dto.workingDayList, null)) {
                     workingDays = Microsoft.FSharp.Collections.FSharpList<System.DateTime>.Empty;
                 }
                 else {
-                    workingDays = Microsoft.FSharp.Collections.ListModule.Sort<System.DateTime>(Microsoft.FSharp.Collections.SeqModule.ToList<System.DateTime>(dto.fa));
+                    workingDays = Microsoft.FSharp.Collections.ListModule.Sort<System.DateTime>(Microsoft.FSharp.Collections.SeqModule.ToList<System.DateTime>(dto.workingDayList));
                 }
                 string project;
-                project = dto.fb;
+                project = dto.projectName;
                 returnValue = new MellaRa.RallaLix.Engine.Sprint(id, name, description, position, availableHours, workingDays, project);
             } catch (System.Exception) {
                 throw new System.Exception("psg: not supported type");
@@ -258,8 +261,8 @@ namespace MellaRa.RallaLix.Facade{
         /// Fills a SprintDto from the sprint and model. Every aggregate is recomputed here, so the
         /// story and task lists are rebuilt several times per call.
         /// </summary>
-        internal static MellaRa.RallaLix.Facade.SprintDto GetDtoFromSprint(MellaRa.RallaLix.Engine.Model m, MellaRa.RallaLix.Engine.Sprint s) {
-            MellaRa.RallaLix.Facade.SprintDto returnValue;
+        internal static MellaRa.RallaLix.SprintDto GetDtoFromSprint(MellaRa.RallaLix.Engine.Model m, MellaRa.RallaLix.Engine.Sprint s) {
+            MellaRa.RallaLix.SprintDto returnValue;
             try {
                 string id;
                 id = s.Id;
@@ -277,20 +280,20 @@ namespace MellaRa.RallaLix.Facade{
                 workingDays = Microsoft.FSharp.Collections.ListModule.Sort<System.DateTime>(s.WorkingDays);
                 string project;
                 project = s.Project;
-                MellaRa.RallaLix.Facade.StateEnum state;
-                // The same Tag mapping as GetCompletionPercent. Any unknown Tag is shown as Open.
+                MellaRa.RallaLix.StateEnum state;
+                // The same Tag mapping as GetCompletionPercent. Any unknown Tag is shown as ToDo.
                 switch(GetSprintState(s, m).Tag){
                     case 0:
-                        state = MellaRa.RallaLix.Facade.StateEnum.Open;
+                        state = MellaRa.RallaLix.StateEnum.ToDo;
                         break;
                     case 2:
-                        state = MellaRa.RallaLix.Facade.StateEnum.Done;
+                        state = MellaRa.RallaLix.StateEnum.Done;
                         break;
                     case 1:
-                        state = MellaRa.RallaLix.Facade.StateEnum.InProgress;
+                        state = MellaRa.RallaLix.StateEnum.InProgress;
                         break;
                     default:
-                        state = MellaRa.RallaLix.Facade.StateEnum.Open;
+                        state = MellaRa.RallaLix.StateEnum.ToDo;
                         break;
                 }
                 int completedPercentage;
@@ -318,11 +321,35 @@ namespace MellaRa.RallaLix.Facade{
                 hoursDone = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetDoneTaskHours(s, m));
                 System.Nullable<System.DateTime> lastTask;
                 lastTask = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<System.DateTime>(SprintInfo.iq(s, m));
-                returnValue = new MellaRa.RallaLix.Facade.SprintDto(id, name, description, position, availableHours, workingDays, project, state, completedPercentage, fromDate, toDate, count_stories, count_finished_stories, estimatedHoursForDoneStories, estimatedHoursForNotCanceledStories, applicableHours, hoursDone, lastTask);
+                returnValue = new MellaRa.RallaLix.SprintDto(id, name, description, position, availableHours, workingDays, project, state, completedPercentage, fromDate, toDate, count_stories, count_finished_stories, estimatedHoursForDoneStories, estimatedHoursForNotCanceledStories, applicableHours, hoursDone, lastTask);
             } catch (System.Exception) {
                 throw new System.Exception("psg: not supported type");
             }
             return returnValue;
+        }
+        
+        /// <summary>
+        /// The burndown's last day: the latest working day on or before the latest completion date
+        /// of the sprint's done tasks; None when no done task has a date or no working day lies on or
+        /// before it.
+        /// </summary>
+        internal static FSharpOption<DateTime> ir(Sprint s, Model m) {
+            var lastDone = TypeHelper.GetLatestDate(ListModule.Choose<Task, DateTime>(new TaskCompletionDateSelector(), GetDoneSprintTasks(s, m)));
+            if(lastDone != null){
+                return TypeHelper.GetLatestDate(ListModule.Filter<DateTime>(new WorkingDayOnOrBeforeLimitFilter(lastDone.Value), s.WorkingDays));
+            }
+            return null;
+        }
+        
+        /// <summary>
+        /// The sprint's completion date: the latest completion date of its stories once the sprint
+        /// is Done, otherwise None.
+        /// </summary>
+        internal static FSharpOption<DateTime> iq(Sprint s, Model m) {
+            if(GetSprintState(s, m).IsDone){
+                return TypeHelper.GetLatestDate(ListModule.Choose<Story, DateTime>(new StoryCompletionDateSelector(m), GetSprintStoriesByPriority(s, m)));
+            }
+            return null;
         }
         
         internal class StoryPrioritySelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Story, int> {
@@ -337,6 +364,14 @@ namespace MellaRa.RallaLix.Facade{
             public MellaRa.RallaLix.Engine.Sprint Sprint;
             internal StoryOfSprintFilter(MellaRa.RallaLix.Engine.Sprint s) {
                 this.Sprint = s;
+            }
+            public override bool Invoke(Story st) {
+                // None is null, so a story in no sprint never matches.
+                FSharpOption<string> sprint = st.Sprint;
+                if(sprint != null) {
+                    return string.Equals(sprint.Value, Sprint.Id);
+                }
+                return false;
             }
         }
         
@@ -361,15 +396,24 @@ namespace MellaRa.RallaLix.Facade{
             internal StoryStateSelector(MellaRa.RallaLix.Engine.Model m) {
                 this.Model = m;
             }
+            public override State Invoke(Story st) {
+                return StoryInfo.GetState(st, Model);
+            }
         }
         
         internal partial class StoryEstimateSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Story, Microsoft.FSharp.Core.FSharpOption<int>> {
             internal StoryEstimateSelector() {
             }
+            public override FSharpOption<int> Invoke(Story st) {
+                return st.Points;
+            }
         }
         
         internal partial class DoneStoryEstimateSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Story, Microsoft.FSharp.Core.FSharpOption<int>> {
             internal DoneStoryEstimateSelector() {
+            }
+            public override FSharpOption<int> Invoke(Story st) {
+                return st.Points;
             }
         }
         
@@ -377,6 +421,9 @@ namespace MellaRa.RallaLix.Facade{
             public MellaRa.RallaLix.Engine.Model Model;
             internal StoryTasksSelector(MellaRa.RallaLix.Engine.Model m) {
                 this.Model = m;
+            }
+            public override FSharpList<Task> Invoke(Story st) {
+                return StoryInfo.GetTasks(st, Model);
             }
         }
         
@@ -396,10 +443,16 @@ namespace MellaRa.RallaLix.Facade{
         internal partial class TaskEstimateSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Task, Microsoft.FSharp.Core.FSharpOption<int>> {
             internal TaskEstimateSelector() {
             }
+            public override FSharpOption<int> Invoke(Task t) {
+                return t.Hours;
+            }
         }
         
         internal partial class DoneTaskHoursSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Task, Microsoft.FSharp.Core.FSharpOption<int>> {
             internal DoneTaskHoursSelector() {
+            }
+            public override FSharpOption<int> Invoke(Task t) {
+                return t.Hours;
             }
         }
         
@@ -407,6 +460,9 @@ namespace MellaRa.RallaLix.Facade{
             public MellaRa.RallaLix.Engine.Model Model;
             internal StoryCompletionDateSelector(MellaRa.RallaLix.Engine.Model m) {
                 this.Model = m;
+            }
+            public override FSharpOption<DateTime> Invoke(Story st) {
+                return StoryInfo.GetCompleted(st, Model);
             }
         }
         
@@ -434,12 +490,18 @@ namespace MellaRa.RallaLix.Facade{
         internal partial class TaskCompletionDateSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Task, Microsoft.FSharp.Core.FSharpOption<System.DateTime>> {
             internal TaskCompletionDateSelector() {
             }
+            public override FSharpOption<DateTime> Invoke(Task t) {
+                return t.Completed;
+            }
         }
         
         internal partial class DateLimitFilter : Microsoft.FSharp.Core.FSharpFunc<System.DateTime, bool> {
             public System.DateTime Limit;
             internal DateLimitFilter(System.DateTime d) {
                 this.Limit = d;
+            }
+            public override bool Invoke(DateTime d) {
+                return LanguagePrimitives.HashCompare.GenericLessOrEqualIntrinsic<DateTime>(d, Limit);
             }
         }
     }

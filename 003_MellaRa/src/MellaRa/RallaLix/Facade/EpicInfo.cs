@@ -57,6 +57,49 @@ namespace MellaRa.RallaLix.Facade
             return dto;
         }
 
+        /// <summary>
+        /// The epic's state from its stories' states; None when the epic has no stories.
+        /// </summary>
+        internal static FSharpOption<State> jo(Epic e, Model m)
+        {
+            FSharpList<Story> stories = StoriesForEpic(e, m);
+            if (stories.IsEmpty)
+            {
+                return null;
+            }
+            return FSharpOption<State>.Some(TypeHelper.GetState(ListModule.Map(new EpicStoryStateSelector(m), stories)));
+        }
+
+        internal static int ju(Epic e, Model m)
+        {
+            return TypeConverter.StateToProgress(jo(e, m), EpicEstimateTotal(e, m), EpicDoneEstimateTotal(e, m));
+        }
+
+        /// <summary>
+        /// The latest completion date of the epic's stories once the epic is Done, otherwise None.
+        /// </summary>
+        internal static FSharpOption<DateTime> jt(Epic e, Model m)
+        {
+            FSharpOption<State> state = jo(e, m);
+            if (state != null && state.Value.IsDone)
+            {
+                return TypeHelper.GetLatestDate(ListModule.Choose(new StoryDateSelector(m), StoriesForEpic(e, m)));
+            }
+            return null;
+        }
+
+        internal static Epic GetEpicFromDto(EpicDto dto)
+        {
+            try
+            {
+                return new Epic(dto.epicId, dto.epicName, dto.epicDescription, dto.epicPosition, dto.epicTheme);
+            }
+            catch (Exception)
+            {
+                throw new Exception("psg: not supported type");
+            }
+        }
+
         internal class StoryPositionSelector : FSharpFunc<Story, int>
         {
             internal StoryPositionSelector()
@@ -106,6 +149,10 @@ namespace MellaRa.RallaLix.Facade
             {
                 Model = model;
             }
+            public override State Invoke(Story s)
+            {
+                return StoryInfo.GetState(s, Model);
+            }
         }
 
         internal partial class StoryEstimateSelector : FSharpFunc<Story, FSharpOption<int>>
@@ -113,12 +160,20 @@ namespace MellaRa.RallaLix.Facade
             internal StoryEstimateSelector()
             {
             }
+            public override FSharpOption<int> Invoke(Story s)
+            {
+                return s.Points;
+            }
         }
 
         internal partial class DoneStoryEstimateSelector : FSharpFunc<Story, FSharpOption<int>>
         {
             internal DoneStoryEstimateSelector()
             {
+            }
+            public override FSharpOption<int> Invoke(Story s)
+            {
+                return s.Points;
             }
         }
 
@@ -128,6 +183,10 @@ namespace MellaRa.RallaLix.Facade
             internal StoryDateSelector(Model model)
             {
                 Model = model;
+            }
+            public override FSharpOption<DateTime> Invoke(Story s)
+            {
+                return StoryInfo.GetCompleted(s, Model);
             }
         }
     }

@@ -90,13 +90,13 @@ namespace MellaRa.RallaLix.Facade
         }
         
         /// <summary>
-        /// Progress is 0 for Planned and 100 for Done. For InProgress it is the share of the
+        /// Progress is 0 for ToDo and 100 for Done. For InProgress it is the share of the
         /// estimate already spent. Any other state gives 0.
         /// </summary>
         internal static int ProjectProgressPercent(Project p, Model m)
         {
             MellaRa.RallaLix.Engine.State state = ProjectInfo.ProjectState(p, m);
-            if (state.Tag == MellaRa.RallaLix.Engine.State.Tags.Planned)
+            if (state.Tag == MellaRa.RallaLix.Engine.State.Tags.ToDo)
             {
                 return 0;
             }
@@ -150,7 +150,7 @@ namespace MellaRa.RallaLix.Facade
         {
             try
             {
-                Project project = new Project(dto.fr, dto.fs, dto.ft, dto.fu, TypeConverter.NullableToOpt(dto.fv), TypeConverter.NullableToOpt(dto.fw));
+                Project project = new Project(dto.projectIdentifier, dto.projectTitle, dto.projectSummary, dto.projectOrder, TypeConverter.NullableToOpt(dto.projectStartDate), TypeConverter.NullableToOpt(dto.projectEndDate));
                 return project;
             }
             catch (System.Exception)
@@ -178,7 +178,7 @@ namespace MellaRa.RallaLix.Facade
                 MellaRa.RallaLix.Engine.State projectState = ProjectInfo.ProjectState(p, m);
                 StateEnum state;
                 // The engine state is mapped onto the transfer enum. Any tag other than InProgress
-                // or Done ends up as Planned.
+                // or Done ends up as ToDo.
                 if (projectState.Tag == MellaRa.RallaLix.Engine.State.Tags.InProgress)
                 {
                     state = StateEnum.InProgress;
@@ -191,7 +191,7 @@ namespace MellaRa.RallaLix.Facade
                     }
                     else
                     {
-                        state = StateEnum.Planned;
+                        state = StateEnum.ToDo;
                     }
                 }
                 // Progress derives the project state a second time. It therefore agrees with the
@@ -522,6 +522,11 @@ namespace MellaRa.RallaLix.Facade
             {
                 this.Model = m;
             }
+            
+            public override FSharpList<Epic> Invoke(Theme t)
+            {
+                return ThemeInfo.EpicsForTheme(t, this.Model);
+            }
         }
         
         [System.SerializableAttribute()]
@@ -580,6 +585,11 @@ namespace MellaRa.RallaLix.Facade
             {
                 this.Model = m;
             }
+            
+            public override FSharpList<Story> Invoke(Epic e)
+            {
+                return EpicInfo.StoriesForEpic(e, this.Model);
+            }
         }
         
         [System.SerializableAttribute()]
@@ -589,6 +599,11 @@ namespace MellaRa.RallaLix.Facade
             internal StoryStateSelector(Model m)
             {
                 this.Model = m;
+            }
+            
+            public override MellaRa.RallaLix.Engine.State Invoke(Story s)
+            {
+                return StoryInfo.GetState(s, this.Model);
             }
         }
         
@@ -600,6 +615,11 @@ namespace MellaRa.RallaLix.Facade
             {
                 this.Model = m;
             }
+            
+            public override FSharpOption<int> Invoke(Theme t)
+            {
+                return ThemeInfo.ThemeEstimateTotal(t, this.Model);
+            }
         }
         
         [System.SerializableAttribute()]
@@ -609,6 +629,14 @@ namespace MellaRa.RallaLix.Facade
             internal ThemeSpentSelector(Model m)
             {
                 this.Model = m;
+            }
+            
+            /// <summary>
+            /// The theme's done points, which fill PointsDone.
+            /// </summary>
+            public override FSharpOption<int> Invoke(Theme t)
+            {
+                return ThemeInfo.ThemeRemainingTotal(t, this.Model);
             }
         }
         
@@ -737,22 +765,22 @@ namespace Equality
         internal static int ProjectDtoHash(System.Collections.IEqualityComparer comp, MellaRa.RallaLix.ProjectDto dto, Unit unitVar)
         {
             int hash = 0;
-            hash = -1640531527 + ((dto.gg + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((dto.gf + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<int>>(comp, dto.ge) + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<int>>(comp, dto.gd) + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((dto.gc + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((dto.gb + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((dto.ga + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((dto.fz + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((dto.fy + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((((int)dto.fx) + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<System.DateTime>>(comp, dto.fw) + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<System.DateTime>>(comp, dto.fv) + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + ((dto.fu + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + (((object.ReferenceEquals(dto.ft, null) ? 0 : dto.ft.GetHashCode()) + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + (((object.ReferenceEquals(dto.fs, null) ? 0 : dto.fs.GetHashCode()) + ((hash << 6) + (hash >> 2))));
-            hash = -1640531527 + (((object.ReferenceEquals(dto.fr, null) ? 0 : dto.fr.GetHashCode()) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.daysGoneCount + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.pointsGoneCount + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<int>>(comp, dto.projectPointsDoneTotal) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<int>>(comp, dto.projectPointTotal) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.projectStoriesDoneCount + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.projectStoryCount + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.epicCount + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.themeCount + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.projectProgressPercent + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((((int)dto.projectStateValue) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<System.DateTime>>(comp, dto.projectEndDate) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<System.Nullable<System.DateTime>>(comp, dto.projectStartDate) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + ((dto.projectOrder + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + (((object.ReferenceEquals(dto.projectSummary, null) ? 0 : dto.projectSummary.GetHashCode()) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + (((object.ReferenceEquals(dto.projectTitle, null) ? 0 : dto.projectTitle.GetHashCode()) + ((hash << 6) + (hash >> 2))));
+            hash = -1640531527 + (((object.ReferenceEquals(dto.projectIdentifier, null) ? 0 : dto.projectIdentifier.GetHashCode()) + ((hash << 6) + (hash >> 2))));
             return hash;
         }
         
@@ -762,23 +790,23 @@ namespace Equality
         /// </summary>
         internal static bool ProjectDtoEqualsWithComparer(MellaRa.RallaLix.ProjectDto dto, MellaRa.RallaLix.ProjectDto that, System.Collections.IEqualityComparer comp, Unit unitVar)
         {
-            if (dto.fy == that.fy)
+            if (dto.projectProgressPercent == that.projectProgressPercent)
             {
-                if (dto.fz == that.fz)
+                if (dto.themeCount == that.themeCount)
                 {
-                    if (dto.ga == that.ga)
+                    if (dto.epicCount == that.epicCount)
                     {
-                        if (dto.gb == that.gb)
+                        if (dto.projectStoryCount == that.projectStoryCount)
                         {
-                            if (dto.gc == that.gc)
+                            if (dto.projectStoriesDoneCount == that.projectStoriesDoneCount)
                             {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<System.Nullable<int>>(comp, dto.gd, that.gd))
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<System.Nullable<int>>(comp, dto.projectPointTotal, that.projectPointTotal))
                                 {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<System.Nullable<int>>(comp, dto.ge, that.ge))
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<System.Nullable<int>>(comp, dto.projectPointsDoneTotal, that.projectPointsDoneTotal))
                                     {
-                                        if (dto.gf == that.gf)
+                                        if (dto.pointsGoneCount == that.pointsGoneCount)
                                         {
-                                            return dto.gg == that.gg;
+                                            return dto.daysGoneCount == that.daysGoneCount;
                                         }
                                         else
                                         {
@@ -827,25 +855,25 @@ namespace Equality
         /// </summary>
         internal static bool ProjectDtoEquals(MellaRa.RallaLix.ProjectDto dto, MellaRa.RallaLix.ProjectDto obj, Unit unitVar)
         {
-            if (dto.fx == obj.fx)
+            if (dto.projectStateValue == obj.projectStateValue)
             {
-                if (dto.fy == obj.fy)
+                if (dto.projectProgressPercent == obj.projectProgressPercent)
                 {
-                    if (dto.fz == obj.fz)
+                    if (dto.themeCount == obj.themeCount)
                     {
-                        if (dto.ga == obj.ga)
+                        if (dto.epicCount == obj.epicCount)
                         {
-                            if (dto.gb == obj.gb)
+                            if (dto.projectStoryCount == obj.projectStoryCount)
                             {
-                                if (dto.gc == obj.gc)
+                                if (dto.projectStoriesDoneCount == obj.projectStoriesDoneCount)
                                 {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<System.Nullable<int>>(dto.gd, obj.gd))
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<System.Nullable<int>>(dto.projectPointTotal, obj.projectPointTotal))
                                     {
-                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<System.Nullable<int>>(dto.ge, obj.ge))
+                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<System.Nullable<int>>(dto.projectPointsDoneTotal, obj.projectPointsDoneTotal))
                                         {
-                                            if (dto.gf == obj.gf)
+                                            if (dto.pointsGoneCount == obj.pointsGoneCount)
                                             {
-                                                return dto.gg == obj.gg;
+                                                return dto.daysGoneCount == obj.daysGoneCount;
                                             }
                                             else
                                             {

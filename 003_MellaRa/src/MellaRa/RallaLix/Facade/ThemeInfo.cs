@@ -57,6 +57,59 @@ namespace MellaRa.RallaLix.Facade
             return dto;
         }
 
+        /// <summary>
+        /// The theme's state from the states of its epics' stories; None when it has no stories.
+        /// </summary>
+        internal static FSharpOption<State> ja(Theme t, Model m)
+        {
+            FSharpList<Story> stories = StoriesForTheme(t, m);
+            if (stories.IsEmpty)
+            {
+                return null;
+            }
+            return FSharpOption<State>.Some(TypeHelper.GetState(ListModule.Map(new ThemeStoryStateSelector(m), stories)));
+        }
+
+        internal static int ji(Theme t, Model m)
+        {
+            return TypeConverter.StateToProgress(ja(t, m), ThemeEstimateTotal(t, m), ThemeRemainingTotal(t, m));
+        }
+
+        internal static int jc(Theme t, Model m)
+        {
+            return StoriesForTheme(t, m).Length;
+        }
+
+        internal static int je(Theme t, Model m)
+        {
+            return ListModule.Filter(new EpicInfo.DoneStoryFilter(m), StoriesForTheme(t, m)).Length;
+        }
+
+        /// <summary>
+        /// The latest completion date of the theme's epics once the theme is Done, otherwise None.
+        /// </summary>
+        internal static FSharpOption<DateTime> jh(Theme t, Model m)
+        {
+            FSharpOption<State> state = ja(t, m);
+            if (state != null && state.Value.IsDone)
+            {
+                return TypeHelper.GetLatestDate(ListModule.Choose(new EpicDateSelector(m), EpicsForTheme(t, m)));
+            }
+            return null;
+        }
+
+        internal static Theme GetThemeFromDto(ThemeDto dto)
+        {
+            try
+            {
+                return new Theme(dto.themeId, dto.themeName, dto.themeDescription, dto.themePosition, dto.themeProject);
+            }
+            catch (Exception)
+            {
+                throw new Exception("psg: not supported type");
+            }
+        }
+
         internal class EpicPositionSelector : FSharpFunc<Epic, int>
         {
             internal EpicPositionSelector()
@@ -90,6 +143,10 @@ namespace MellaRa.RallaLix.Facade
             {
                 Model = model;
             }
+            public override FSharpList<Story> Invoke(Epic e)
+            {
+                return EpicInfo.StoriesForEpic(e, Model);
+            }
         }
 
         internal partial class ThemeStoryStateSelector : FSharpFunc<Story, State>
@@ -98,6 +155,10 @@ namespace MellaRa.RallaLix.Facade
             internal ThemeStoryStateSelector(Model model)
             {
                 Model = model;
+            }
+            public override State Invoke(Story s)
+            {
+                return StoryInfo.GetState(s, Model);
             }
         }
 
@@ -108,6 +169,10 @@ namespace MellaRa.RallaLix.Facade
             {
                 Model = model;
             }
+            public override FSharpOption<int> Invoke(Epic e)
+            {
+                return EpicInfo.EpicEstimateTotal(e, Model);
+            }
         }
 
         internal partial class EpicRemainingSelector : FSharpFunc<Epic, FSharpOption<int>>
@@ -117,6 +182,10 @@ namespace MellaRa.RallaLix.Facade
             {
                 Model = model;
             }
+            public override FSharpOption<int> Invoke(Epic e)
+            {
+                return EpicInfo.EpicDoneEstimateTotal(e, Model);
+            }
         }
 
         internal partial class EpicDateSelector : FSharpFunc<Epic, FSharpOption<DateTime>>
@@ -125,6 +194,10 @@ namespace MellaRa.RallaLix.Facade
             internal EpicDateSelector(Model model)
             {
                 Model = model;
+            }
+            public override FSharpOption<DateTime> Invoke(Epic e)
+            {
+                return EpicInfo.jt(e, Model);
             }
         }
     }
