@@ -1,6 +1,5 @@
 namespace MellaRa.RallaLix
 {
-    using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Media;
 
@@ -45,7 +44,7 @@ namespace MellaRa.RallaLix
             // Results hold the hours done up to each day, so the hours left are Hours minus them.
             Point last = new Point(Gap, Gap);
             int day = 0;
-            foreach (int done in new List<int>(this.data.Results ?? new int[0]))
+            foreach (int done in this.data.Results ?? new int[0])
             {
                 day++;
                 Point next = new Point(Gap + day * dayStep, Gap + done * hourStep);
