@@ -14,6 +14,9 @@ namespace MellaRa.RallaLix
 
         public App()
         {
+            // Keeps a bound text box's text as typed instead of rewriting it with the reformatted value after each key.
+            FrameworkCompatibilityPreferences.KeepTextBoxDisplaySynchronizedWithTextProperty = false;
+
             if (!Mutex.WaitOne(TimeSpan.Zero, true))
             {
                 MessageBox.Show("Application is already running");
