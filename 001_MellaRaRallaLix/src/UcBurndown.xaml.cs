@@ -31,10 +31,10 @@ namespace MellaRa.RallaLix
 		#region event handling
 		void TextChanged(object sender, TextChangedEventArgs e)
 		{
-			// Redraw only when the offset binding accepted the text; an exception in the setter
-			// marks the box as in error and the stale chart stays.
+			// Redraw only when the offset binding accepted the text and a burndown is shown; an
+			// exception in the setter marks the box as in error and the stale chart stays.
 			bool error = (bool)txtOffset.GetValue(Validation.HasErrorProperty);
-			if (!error)
+			if (!error && burndown != null)
 			{
 				chart.DrawChart(burndown.Data, burndown.Offset);
 			}

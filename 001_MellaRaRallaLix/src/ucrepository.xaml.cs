@@ -28,8 +28,9 @@ namespace MellaRa.RallaLix
 
       DataContext = repo;
       SetStorageTextInputs( );
-      // The label colour is captured after binding so that ResetAlert can restore it after a
-      // failed save turned the labels red.
+      // A failed save's alert on the previous repository is cleared first, so the colour
+      // captured here is never the red one and ResetAlert can restore it.
+      ResetAlert( );
       defaultForeground = lblPath.Foreground;
     }
 

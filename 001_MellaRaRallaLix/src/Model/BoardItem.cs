@@ -35,6 +35,7 @@ namespace MellaRa.RallaLix.Model
         {
             this.origOwner = this.owner;
             this.origHours = this.Hours;
+            this.currentHours = this.origHours;
 
             this.OnPropertyChanged("OwnerChanged");
             this.OnPropertyChanged("HoursChanged");

@@ -42,7 +42,9 @@ namespace MellaRa.RallaLix.Model
         public void Saved()
         {
             this.origPoints = this.Points;
+            this.currentPoints = this.origPoints;
             this.origPriority = this.Priority;
+            this.currentPriority = this.origPriority;
 
             this.OnPropertyChanged("PointsChanged");
             this.OnPropertyChanged("PriorityChanged");

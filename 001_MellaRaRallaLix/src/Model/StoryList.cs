@@ -83,13 +83,15 @@ namespace MellaRa.RallaLix.Model
         }
 
         /// <summary>
-        /// Called after a save; the current text becomes the new baseline, so the changed flags
-        /// clear.
+        /// Called after a save; the saved values' text becomes both the baseline and the current
+        /// text, so the changed flags clear even when the typed text had a leading zero.
         /// </summary>
         public void Saved()
         {
             this.origPoints = this.Points;
+            this.currentPoints = this.origPoints;
             this.origPriority = this.Priority;
+            this.currentPriority = this.origPriority;
 
             this.OnPropertyChanged("PointsChanged");
             this.OnPropertyChanged("PriorityChanged");
