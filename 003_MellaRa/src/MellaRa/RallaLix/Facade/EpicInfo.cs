@@ -52,7 +52,7 @@ namespace MellaRa.RallaLix.Facade
             }
             catch (Exception e2)
             {
-                throw new Exception("psg: not supported type");
+                throw new Exception("psg: not supported type", e2);
             }
             return dto;
         }

@@ -52,7 +52,7 @@ namespace MellaRa.RallaLix.Facade
             }
             catch (Exception ex)
             {
-                throw new Exception("psg: not supported type");
+                throw new Exception("psg: not supported type", ex);
             }
             return dto;
         }
