@@ -309,7 +309,7 @@ namespace Equality
     /// </summary>
     internal static class ResultComparer
     {
-        internal static int hc(MellaRa.RallaLix.ScrumResult @this, MellaRa.RallaLix.ScrumResult obj, Unit unitVar)
+        internal static int CompareResults(MellaRa.RallaLix.ScrumResult @this, MellaRa.RallaLix.ScrumResult obj, Unit unitVar)
         {
             int c = @this.hasException.CompareTo(obj.hasException);
             if (c != 0)
@@ -329,9 +329,9 @@ namespace Equality
             return @this.isSuccess.CompareTo(obj.isSuccess);
         }
 
-        internal static int hd(MellaRa.RallaLix.ScrumResult @this, MellaRa.RallaLix.ScrumResult obj, Unit unitVar)
+        internal static int CompareResultsWithComparer(MellaRa.RallaLix.ScrumResult @this, MellaRa.RallaLix.ScrumResult obj, Unit unitVar)
         {
-            return hc(@this, obj, unitVar);
+            return CompareResults(@this, obj, unitVar);
         }
     }
 }

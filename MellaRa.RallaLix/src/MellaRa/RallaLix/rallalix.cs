@@ -811,7 +811,7 @@ namespace MellaRa.RallaLix
 
         /// <summary>
         /// Null sorts before any instance, and two nulls compare as 0. Non-null pairs are passed to
-        /// Equality.ResultComparer.hc.
+        /// Equality.ResultComparer.CompareResults.
         /// </summary>
         public int CompareTo(ScrumResult obj)
         {
@@ -819,7 +819,7 @@ namespace MellaRa.RallaLix
             {
                 return ((obj == null) ? 0 : -1);
             }
-            return ((obj == null) ? 1 : Equality.ResultComparer.hc(this, obj, null));
+            return ((obj == null) ? 1 : Equality.ResultComparer.CompareResults(this, obj, null));
         }
 
         /// <summary>
@@ -833,12 +833,12 @@ namespace MellaRa.RallaLix
 
         /// <summary>
         /// Same null ordering as CompareTo(ScrumResult), but non-null pairs go to
-        /// Equality.ResultComparer.hd.
+        /// Equality.ResultComparer.CompareResultsWithComparer.
         /// </summary>
         public int CompareTo(object obj, IComparer comp)
         {
             ScrumResult result = (ScrumResult) obj;
-            return ((this == null) ? (((ScrumResult) obj == null) ? 0 : -1) : (((ScrumResult) obj != null) ? Equality.ResultComparer.hd(this, result, null) : 1));
+            return ((this == null) ? (((ScrumResult) obj == null) ? 0 : -1) : (((ScrumResult) obj != null) ? Equality.ResultComparer.CompareResultsWithComparer(this, result, null) : 1));
         }
 
         /// <summary>

@@ -1,1073 +1,265 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-
-using Microsoft.FSharp.Collections;
+using System.IO;
 using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using MellaRa.PsiFsLibrary;
+using MellaRa.PsiDbEngine;
 
 namespace MellaRa.RallaLix.Engine
 {
-  #region Agile data structures
-
-  /// <summary>
-  /// A record holding one identifier string. Equality, ordering and hashing all use only that id,
-  /// and all of them are ordinal and case-sensitive.
-  /// </summary>
-  [global::System.Serializable]
-  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
-  public sealed class Token : global::System.IEquatable<Token>, global::System.Collections.IStructuralEquatable, global::System.IComparable<Token>, global::System.IComparable, global::System.Collections.IStructuralComparable
-  {
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string id;
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
-    public string Id
+    internal static partial class Engine
     {
-      get
-      {
-        return this.id;
-      }
-    }
-
-    public Token(string id)
-    {
-      this.id = id;
-    }
-
-    public int CompareTo(Token obj)
-    {
-      if (object.ReferenceEquals(this, null))
-      {
-        if (object.ReferenceEquals(obj, null))
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        // A null argument ranks below any token.
-        if (object.ReferenceEquals(obj, null))
-          return 1;
-        else
+        /// <summary>
+        /// Renumbers peers in their current position order as 2, 4, 6, ...; e.g. positions 5, 1, 9
+        /// become 4, 2, 6, leaving odd gaps for an item to be placed between two others.
+        /// </summary>
+        internal static FSharpList<Tuple<object, object>> AdjustPositions (FSharpList<object> bol)
         {
-          // This is an ordinal comparison, so it matches the String.Equals test used for equality:
-          // equal ids compare as 0. Uppercase sorts before lowercase, so "B" comes before "a" (66
-          // < 97).
-          return global::System.String.CompareOrdinal(this.id, obj.id);
+            // Captured by the lambda, so numbering depends on Map visiting the sorted list from
+            // the front.
+            int count = 0;
+            return
+                ListModule.Map (FuncConvert.ToFSharpFunc<object, Tuple<object, object>> (bo => { count += 2; return Tuple.Create (bo, ModelHelper.SetPosition (bo, count)); }),
+                                ListModule.SortBy (FuncConvert.ToFSharpFunc<object, int> (bo => ModelHelper.GetPosition (bo)), bol));
         }
-      }
-    }
-    
-    public int CompareTo(object obj)
-    {
-      // A non-Token argument throws InvalidCastException. A null argument passes the cast and
-      // ranks below this token.
-      return this.CompareTo((Token)obj);
-    }
-    
-    /// <summary>
-    /// The comparer is not used here, because ordering depends only on the ordinal order of the id.
-    /// </summary>
-    public int CompareTo(object obj, global::System.Collections.IComparer comp)
-    {
-      // The cast runs before the null checks, so a non-Token argument throws instead of returning
-      // a result.
-      Token obj1 = (Token)obj;
-      if (object.ReferenceEquals(this, null))
-      {
-        // Token defines no == operator, so this is a reference check for null.
-        if ((Token)obj == null)
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        if ((Token)obj == null)
-          return 1;
-        else
-          return global::System.String.CompareOrdinal(this.id, obj1.id);
-      }
-    }
 
-    /// <summary>
-    /// The comparer is ignored. The hash covers only the id, which keeps it consistent with Equals,
-    /// since that compares only the id too.
-    /// </summary>
-    public int GetHashCode(global::System.Collections.IEqualityComparer comp)
-    {
-      if (object.ReferenceEquals(this, null))
-        return 0;
-      else
-      {
-        int num = 0;
-        // num is 0 at this point, so both shifts add nothing and the result is -1640531527 plus
-        // the id's hash. A null id hashes as 0, which gives -1640531527.
-        num = -1640531527 + ((this.id == null ? 0 : this.id.GetHashCode()) + ((num << 6) + (num >> 2)));
-        return num;
-      }
-    }
-    
-    public override int GetHashCode()
-    {
-      // Routes through the structural overload, so the plain and structural hashes are always
-      // equal.
-      return ((global::System.Collections.IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
-    }
-    
-    /// <summary>
-    /// The comparer is ignored. Any object that is not a Token, including null, is unequal.
-    /// </summary>
-    public bool Equals(object obj, global::System.Collections.IEqualityComparer comp)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        Token tmp = obj as Token;
-        if (tmp != null)
-          return global::System.String.Equals(this.id, tmp.id);
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-
-    public bool Equals(Token obj)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        if (!object.ReferenceEquals(obj, null))
-          return global::System.String.Equals(this.id, obj.id);
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    /// <summary>
-    /// Null and objects of other types return false before the typed Equals runs.
-    /// </summary>
-    public override bool Equals(object obj)
-    {
-      Token tmp = obj as Token;
-      if (tmp != null)
-        return ((IEquatable<Token>)this).Equals(tmp);
-      else
-        return false;
-    }
-  }
-
-  [global::System.Serializable]
-  [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
-  [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
-  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
-  public class State : global::System.IEquatable<State>, global::System.Collections.IStructuralEquatable, global::System.IComparable<State>, global::System.IComparable, global::System.Collections.IStructuralComparable
-  {
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal readonly int _tag;
-
-    public static class Tags
-    {
-      public const int ToDo = 0;
-      public const int InProgress = 1;
-      public const int Done = 2;
-    }
-    /// <summary>
-    /// Each case has one shared instance, but Equals compares tags, not references. An instance
-    /// built separately with the same tag still counts as equal.
-    /// </summary>
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly State _unique_ToDo = new State(0);
-
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public static State ToDo
-    {
-      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
-      get
-      {
-        return State._unique_ToDo;
-      }
-    }
-    
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public bool IsToDo
-    {
-      [global::System.Diagnostics.DebuggerNonUserCode]
-      get
-      {
-        // Tag is compared instead of the reference, for the same reason as in Equals.
-        return this.Tag == 0;
-      }
-    }
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly State _unique_InProgress = new State(1);
-    
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public static State InProgress
-    {
-      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
-      get
-      {
-        return State._unique_InProgress;
-      }
-    }
-    
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public bool IsInProgress
-    {
-      [global::System.Diagnostics.DebuggerNonUserCode]
-      get
-      {
-        return this.Tag == 1;
-      }
-    }
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly State _unique_Done = new State(2);
-    
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public static State Done
-    {
-      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
-      get
-      {
-        return State._unique_Done;
-      }
-    }
-    
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public bool IsDone
-    {
-      [global::System.Diagnostics.DebuggerNonUserCode]
-      get
-      {
-        return this.Tag == 2;
-      }
-    }
-
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    public int Tag
-    {
-      [global::System.Diagnostics.DebuggerNonUserCode]
-      get
-      {
-        return this._tag;
-      }
-    }
-
-    [global::System.Runtime.CompilerServices.SpecialName]
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    internal object __DebugDisplay()
-    {
-      // Builds the debugger text with F# structured formatting, so the debugger shows the case
-      // name.
-      return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<State, string>>(new PrintfFormat<FSharpFunc<State, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
-    }
-
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    internal State(int _tag)
-    {
-      this._tag = _tag;
-    }
-
-    public int CompareTo(State obj)
-    {
-      // Null ranks below every state, the same rule Token uses.
-      if (object.ReferenceEquals(this, null))
-      {
-        if (object.ReferenceEquals(obj, null))
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        if (object.ReferenceEquals(obj, null))
-          return 1;
-        else
+        // make commands from base object list
+        internal static FSharpList<WriteCommand> BuildWriteCommands (FSharpList<Tuple<object, object>> ol)
         {
-          int num1 = this._tag;
-          int num2 = obj._tag;
-          if (num1 == num2)
-            return 0;
-          else
-            return num1 - num2;
+            // Choose drops the None results, so a pair whose old and new object give no update
+            // command adds nothing to the list.
+            return
+                ListModule.Choose (FuncConvert.ToFSharpFunc<FSharpOption<WriteCommand>, FSharpOption<WriteCommand>> (x => x),
+                                   ListModule.Map (FuncConvert.ToFSharpFunc<Tuple<object, object>, FSharpOption<WriteCommand>> (tupledArg => Storage.GetUpdateCmd ("V1", tupledArg.Item1, tupledArg.Item2)), 
+                                                   ol));
         }
-      }
-    }
-    
-    public int CompareTo(object obj)
-    {
-      return this.CompareTo((State)obj);
-    }
-    
-    /// <summary>
-    /// The comparer is ignored. The cast runs before the null checks, so a non-State argument
-    /// throws.
-    /// </summary>
-    public int CompareTo(object obj, global::System.Collections.IComparer comp)
-    {
-      State obj1 = (State)obj;
-      if (object.ReferenceEquals(this, null))
-      {
-        if ((State)obj == null)
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        if ((State)obj == null)
-          return 1;
-        else
+
+        // base methods which take functions which then get called 
+
+        internal static Result<Unit> OpenModel (FSharpFunc<Model, Result<Unit>> openModel,
+                                                 FSharpFunc<Model, Result<Unit>> createModel, Model m)
         {
-          int num1 = this._tag;
-          int num2 = obj1._tag;
-          if (num1 == num2)
-            return 0;
-          else
-            return num1 - num2;
-        }
-      }
-    }
+            Result<Unit> ret;
 
-    public int GetHashCode(global::System.Collections.IEqualityComparer comp)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        int num;
-        switch (this._tag)
+			try
+			{
+              // The storage path decides whether to open or create; any exception from either
+              // callback turns into a failed result with its message.
+              if (File.Exists (m.modelStorage)){
+                	ret = openModel.Invoke (m);
+              } else {
+                	ret = createModel.Invoke (m);
+              }
+			}
+			catch (Exception e)
+			{
+				ret = Result<Unit>.NewFailed (e.Message);
+			}
+
+            return ret;
+        }
+
+        // transfer database read data to live model
+        internal static Model WithListItems (Model m, Type t, FSharpList<object> ol, Unit unitVar)
         {
-          case 0:
-            num = 0;
-            break;
-          case 1:
-            num = 1;
-            break;
-          case 2:
-            num = 2;
-            break;
-          default:
-            num = 0;
-            break;
+            if( t == typeof(Sprint)){
+				return new Model (m.modelTasks, m.modelStories, m.modelEpics, m.modelThemes, List.cast <Sprint>(ol), m.modelProjects, m.modelToken, m.modelStorage, m.modelName);
+			} else if (t == typeof(Project)) {
+				return new Model (m.modelTasks, m.modelStories, m.modelEpics, m.modelThemes, m.modelSprints, List.cast <Project>(ol), m.modelToken, m.modelStorage, m.modelName);
+			} else if (t == typeof(Token)) {
+				// Only the first token in the list is kept; an empty list makes Head throw, which
+				// LoadModel reports as a failure.
+				return new Model (m.modelTasks, m.modelStories, m.modelEpics, m.modelThemes, m.modelSprints, m.modelProjects, ((Token)ListModule.Head(ol)), m.modelStorage, m.modelName);
+			} else {
+				// An unknown type throws here, and LoadModel reports it as a failed build.
+				throw new Exception ("psg: unsupported record type");
+			}
         }
-        return num;
-      }
-      else
-        return 0;
-    }
 
-    /// <summary>
-    /// Sealed, so a derived class cannot change hashing away from the tag.
-    /// </summary>
-    public sealed override int GetHashCode()
-    {
-      return ((global::System.Collections.IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
-    }
-    
-    public bool Equals(object obj, global::System.Collections.IEqualityComparer comp)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        // Also accepts derived instances, because only the tag is compared.
-        State tmp = obj as State;
-        if (tmp != null)
+        // apply one database read result to the model
+        internal static Model UpdateModelRecords (Model m, Type t, FSharpList<object> ol)
         {
-          int num1 = this._tag;
-          int num2 = tmp._tag;
-          return num1 == num2;
+            if( t == typeof(Task)){
+				return new Model (List.cast <Task>(ol), m.modelStories, m.modelEpics, m.modelThemes, m.modelSprints, m.modelProjects, m.modelToken, m.modelStorage, m.modelName);
+			} else if (t == typeof(Story)) {
+				return new Model (m.modelTasks, List.cast <Story>(ol), m.modelEpics, m.modelThemes, m.modelSprints, m.modelProjects, m.modelToken, m.modelStorage, m.modelName);
+			} else if (t == typeof(Epic)) {
+				return new Model (m.modelTasks, m.modelStories, List.cast <Epic>(ol), m.modelThemes, m.modelSprints, m.modelProjects, m.modelToken, m.modelStorage, m.modelName);
+			} else if (t == typeof(Theme)) {
+				return new Model (m.modelTasks, m.modelStories, m.modelEpics, List.cast <Theme>(ol), m.modelSprints, m.modelProjects, m.modelToken, m.modelStorage, m.modelName);
+			} else {
+				// Types past the first four are handled by WithListItems.
+				return WithListItems (m, t, ol, null);
+			}
         }
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    public bool Equals(State obj)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        if (!object.ReferenceEquals(obj, null))
+
+        internal static Result<Model> LoadModel (FSharpFunc<Model, Result<FSharpList<Tuple<Type, FSharpList<object>>>>> readPersistentModel, Model m)
         {
-          int num1 = this._tag;
-          int num2 = obj._tag;
-          return num1 == num2;
+            // Curried folder: each database result replaces one collection, so the model is
+            // rebuilt one type at a time, starting from m.
+            FSharpFunc<Model, FSharpFunc<Tuple<Type, FSharpList<object>>, Model>> fn	= FuncConvert.ToFSharpFunc<Model, FSharpFunc<Tuple<Type, FSharpList<object>>, Model>> (
+                mdl => FuncConvert.ToFSharpFunc<Tuple<Type, FSharpList<object>>, Model> (tupledArg => UpdateModelRecords (mdl, tupledArg.Item1, tupledArg.Item2)));
+            Result<FSharpList<Tuple<Type, FSharpList<object>>>> rs = readPersistentModel.Invoke (m);
+
+            if (rs is Result<FSharpList <Tuple <Type, FSharpList <object>>>>.Succeeded) {
+                var s = (Result<FSharpList <Tuple <Type, FSharpList <object>>>>.Succeeded)rs;
+                var ol = s.Item;
+
+                try {
+                    // A cast or type mismatch during the fold comes back as a failed result
+                    // instead of an exception.
+                    return Result<Model>.NewSucceeded (
+                            ListModule.Fold (fn, m, ol));
+                } catch (Exception) {
+                    return Result<Model>.NewFailed ("can't build model from database result");
+                }
+            } else {
+                var f = (Result <FSharpList <Tuple <Type, FSharpList <object>>>>.Failed)rs;
+                return Result<Model>.NewFailed (f.Item);
+            }
         }
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    /// <summary>
-    /// Sealed for the same reason as GetHashCode: equality stays tied to the tag.
-    /// </summary>
-    public sealed override bool Equals(object obj)
-    {
-      State tmp = obj as State;
-      if (tmp != null)
-        return ((IEquatable<State>) this).Equals(tmp);
-      else
-        return false;
-    }
-  }
 
-  /// <summary>
-  /// A work item with nine planning fields. Owner, Hours and Completed are optional, and Story
-  /// holds a story id as a plain string. Ordering, hashing and the typed equality are handled by
-  /// ComparisonHelpers.
-  /// </summary>
-  [global::System.Serializable]
-  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
-  public sealed class Task : global::System.IEquatable<Task>, global::System.Collections.IStructuralEquatable, global::System.IComparable<Task>, global::System.IComparable, global::System.Collections.IStructuralComparable
-  {
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string id;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string name;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string description;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal int position;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal FSharpOption<string> owner;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal State state;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal FSharpOption<int> hours;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal FSharpOption<System.DateTime> completed;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string story;
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
-    public string Id
-    {
-      get
-      {
-        return this.id;
-      }
-    }
+        // transform full element trees into element ids (names / tokens) and their downstream relatives
+        internal static FSharpList<Tuple<string, FSharpList<string>, object>> PruneElementsToFixedPoint (
+            FSharpList<Tuple<string, FSharpList<string>, object>> el, FSharpList<Tuple<string, FSharpList<string>, object>> ml
+        ) {
 
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-    public string Name
-    {
-      get
-      {
-        return this.name;
-      }
-    }
+            while (true)
+            {
+                FSharpList<string> keys = ListModule.Map (FuncConvert.ToFSharpFunc<Tuple<string, FSharpList<string>, object>, string> (tupledArg => tupledArg.Item1), el);
+                FSharpList<Tuple<string, FSharpList<string>, object>> ol = ListModule.Filter (FuncConvert.ToFSharpFunc<Tuple<string, FSharpList<string>, object>, bool> (tupledArg => List.containsAny (keys, tupledArg.Item2)), ml);
+                FSharpList<Tuple<string, FSharpList<string>, object>> nel = List.appendNew (FuncConvert.ToFSharpFunc<Tuple<string, FSharpList<string>, object>, string> (tupledArg => tupledArg.Item1), el, ol);
 
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
-    public string Description
-    {
-      get
-      {
-        return this.description;
-      }
-    }
+                // Stops once a pass adds no new element, so every transitive dependant of the
+                // starting elements is collected; relies on appendNew leaving the list equal when
+                // nothing new is found.
+                if (!nel.Equals (el)) {
+                    el = nel;
+                } else {
+                    return nel;
+                }
+            }
+        }
 
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
-    public int Position
-    {
-      get
-      {
-        return this.position;
-      }
-    }
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
-    public FSharpOption<string> Owner
-    {
-      get
-      {
-        return this.owner;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
-    public State State
-    {
-      get
-      {
-        return this.state;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6)]
-    public FSharpOption<int> Hours
-    {
-      get
-      {
-        return this.hours;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 7)]
-    public FSharpOption<System.DateTime> Completed
-    {
-      get
-      {
-        return this.completed;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 8)]
-    public string Story
-    {
-      get
-      {
-        return this.story;
-      }
-    }
-    
-    /// <summary>
-    /// Every argument is stored as given, with no validation.
-    /// </summary>
-    public Task(string id, string name, string description, int position, FSharpOption<string> owner, State state, FSharpOption<int> hours, FSharpOption<System.DateTime> completed, string story)
-    {
-      this.id = id;
-      this.name = name;
-      this.description = description;
-      this.position = position;
-      this.owner = owner;
-      this.state = state;
-      this.hours = hours;
-      this.completed = completed;
-      this.story = story;
-    }
-
-    public int CompareTo(Task obj)
-    {
-      if (object.ReferenceEquals(this, null))
-      {
-        if (object.ReferenceEquals(obj, null))
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        // A null argument ranks below any task.
-        if (object.ReferenceEquals(obj, null))
-          return 1;
-        else
-          return global::Comparers.ComparisonHelpers.CompareTasks(this, obj, null);
-      }
-    }
-    
-    public int CompareTo(object obj)
-    {
-      return this.CompareTo((Task)obj);
-    }
-    
-    /// <summary>
-    /// The cast runs before the null checks, so a non-Task argument throws InvalidCastException.
-    /// </summary>
-    public int CompareTo(object obj, global::System.Collections.IComparer comp)
-    {
-      Task obj1 = (Task)obj;
-      if (object.ReferenceEquals(this, null))
-      {
-        if ((Task)obj == null)
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        if ((Task)obj == null)
-          return 1;
-        else
-          return global::Comparers.ComparisonHelpers.CompareTasksWith(comp, this, obj1, null);
-      }
-    }
-
-    public int GetHashCode(global::System.Collections.IEqualityComparer comp)
-    {
-      if (object.ReferenceEquals(this, null))
-        return 0;
-      else
-        return global::Comparers.ComparisonHelpers.HashTask(comp, this, null);
-    }
-
-    public override int GetHashCode()
-    {
-      // Routes through the structural overload, so both hash paths give the same result.
-      return ((global::System.Collections.IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
-    }
-    
-    public bool Equals(object obj, global::System.Collections.IEqualityComparer comp)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        Task tmp = obj as Task;
-        // Tasks with different ids are never structurally equal. The id test runs first, so the
-        // helper is only called when the ids match.
-        if (tmp != null && global::System.String.Equals(this.id, tmp.id))
-          return global::Comparers.ComparisonHelpers.TaskEqualsWith(this, tmp, comp, null);
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    public bool Equals(Task obj)
-    {
-      if (!object.ReferenceEquals(this, null))
-        return global::Comparers.ComparisonHelpers.TaskEquals(this, obj, null);
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-
-    /// <summary>
-    /// Null and objects of other types return false before the typed Equals runs.
-    /// </summary>
-    public override bool Equals(object obj)
-    {
-      Task tmp = obj as Task;
-      if (tmp != null)
-        return ((System.IEquatable<Task>) this).Equals(tmp);
-      else
-        return false;
-    }
-  }
-
-  /// <summary>
-  /// A story with eight fields. Points and Sprint are optional, and Epic holds an epic id as a
-  /// string. Equals compares all eight fields.
-  /// </summary>
-  [global::System.Serializable]
-  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
-  public sealed class Story : global::System.IEquatable<Story>, global::System.Collections.IStructuralEquatable, global::System.IComparable<Story>, global::System.IComparable, global::System.Collections.IStructuralComparable
-  {
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string id;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string name;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string description;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal int position;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal FSharpOption<int> points;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal int priority;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string epic;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal FSharpOption<string> sprint;
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
-    public string Id
-    {
-      get
-      {
-        return this.id;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-    public string Name
-    {
-      get
-      {
-        return this.name;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
-    public string Description
-    {
-      get
-      {
-        return this.description;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
-    public int Position
-    {
-      get
-      {
-        return this.position;
-      }
-    }
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
-    public FSharpOption<int> Points
-    {
-      get
-      {
-        return this.points;
-      }
-    }
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
-    public int Priority
-    {
-      get
-      {
-        return this.priority;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6)]
-    public string Epic
-    {
-      get
-      {
-        return this.epic;
-      }
-    }
-
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 7)]
-    public FSharpOption<string> Sprint
-    {
-      get
-      {
-        return this.sprint;
-      }
-    }
-    
-    public Story(string id, string name, string description, int position, FSharpOption<int> points, int priority, string epic, FSharpOption<string> sprint)
-    {
-      this.id = id;
-      this.name = name;
-      this.description = description;
-      this.position = position;
-      this.points = points;
-      this.priority = priority;
-      this.epic = epic;
-      this.sprint = sprint;
-    }
-
-    public int CompareTo(Story obj)
-    {
-      if (object.ReferenceEquals(this, null))
-      {
-        if (object.ReferenceEquals(obj, null))
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        // A null argument ranks below any story.
-        if (object.ReferenceEquals(obj, null))
-          return 1;
-        else
+        internal static FSharpFunc<Story, bool> CreateStoryDeletionPredicate (FSharpList<string> toDelete)
         {
-          // Sort keys run in this order: id, then name, then description, each compared ordinally.
-          // A difference in an earlier key decides the result before later fields are examined.
-          int num1 = global::System.String.CompareOrdinal(this.id, obj.id);
-          if (num1 != 0)
-            return num1;
-          int num2 = global::System.String.CompareOrdinal(this.name, obj.name);
-          if (num2 != 0)
-            return num2;
-          int num3 = global::System.String.CompareOrdinal(this.description, obj.description);
-          if (num3 != 0)
-            return num3;
-          // The helper is reached only when id, name and description are equal under ordinal
-          // comparison.
-          return global::Comparers.ComparisonHelpers.CompareStories(this, obj, null);
+            return FuncConvert.ToFSharpFunc<Story, bool> (s =>
+            {
+                var op = s.sprint;
+                if (op != null)
+                {
+                    var v = ((FSharpOption<string>)op).Value;
+                    // A story is changed only when its theme is being deleted and the story itself
+                    // is not; a story being deleted already gets a delete command.
+                    return List.contains (v, toDelete) && !List.contains (s.id, toDelete);
+                }
+                else
+                {
+                    // A null option means the story has no theme, so it never needs an update.
+                    return false; // many stories have no theme
+                }
+            });
         }
-      }
-    }
-    
-    public int CompareTo(object obj)
-    {
-      return this.CompareTo((Story)obj);
-    }
-    
-    /// <summary>
-    /// The cast runs before the null checks, so a non-Story argument throws.
-    /// </summary>
-    public int CompareTo(object obj, global::System.Collections.IComparer comp)
-    {
-      Story obj1 = (Story)obj;
-      if (!object.ReferenceEquals(this, null))
-      {
-        if ((Story)obj != null)
+
+        // map full element trees into ids only
+        // check the story's theme id against the id list
+        // exclude the story if its token id is also there 
+        internal static FSharpList<Story> GetStoriesToChange (
+            FSharpList<Tuple<string, FSharpList<string>, object>> elemsToDelete, Model m
+        ) {
+            FSharpList<string> keys = ListModule.Map (FuncConvert.ToFSharpFunc<Tuple<string, FSharpList<string>, object>, string> (tupledArg => tupledArg.Item1), elemsToDelete);
+            var sl = m.modelStories;
+
+            return ListModule.Filter (CreateStoryDeletionPredicate(keys), sl);
+        }
+
+        // element tree: the object and everything below it, each as (id, parent ids, object)
+        internal static FSharpList<Tuple<string, FSharpList<string>, object>> GetElementTree (object bo, Model m)
         {
-          int num1 = global::System.String.CompareOrdinal(this.id, obj1.id);
-          if (num1 != 0)
-            return num1;
-          int num2 = global::System.String.CompareOrdinal(this.name, obj1.name);
-          if (num2 != 0)
-            return num2;
-          int num3 = global::System.String.CompareOrdinal(this.description, obj1.description);
-          if (num3 != 0)
-            return num3;
-          // The comparer is passed on for the fields after description. The first three fields are
-          // always compared ordinally.
-          return global::Comparers.ComparisonHelpers.CompareStoriesWith(comp, this, obj1, null);
+            // Only the parent link counts, so a story's sprint does not make it part of the sprint's tree.
+            FSharpFunc<object, Tuple<string, FSharpList<string>, object>> elem = FuncConvert.ToFSharpFunc<object, Tuple<string, FSharpList<string>, object>> (x => Tuple.Create (ModelHelper.GetId (x), OptionModule.ToList (ModelHelper.GetParent (x)), x));
+
+            return PruneElementsToFixedPoint (FSharpList<Tuple<string, FSharpList<string>, object>>.Cons (elem.Invoke (bo), FSharpList<Tuple<string, FSharpList<string>, object>>.Empty), ListModule.Map (elem, ModelHelper.GetBos (m)));
         }
-        else
-          return 1;
-      }
-      else
-      {
-        if ((Story)obj != null)
-          return -1;
-        else
-          return 0;
-      }
-    }
 
-    public int GetHashCode(global::System.Collections.IEqualityComparer comp)
-    {
-      if (!object.ReferenceEquals(this, null))
-        return global::Comparers.ComparisonHelpers.HashStory(comp, this, null);
-      else
-        return 0;
-    }
+        internal static Result<bool> Delete (
+            FSharpFunc<Model, FSharpFunc<string, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>> writePersistentModel, 
+            object bo, Model m, string newTokenId
+        ) {
+            // The tree includes the deleted object and, via the fixed-point pruning, its
+            // dependants; every element in it gets a delete command.
+            var elemsToDelete = GetElementTree (bo, m);
 
-    public override int GetHashCode()
-    {
-      // Routes through the structural overload, so both hash paths agree.
-      return ((global::System.Collections.IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
-    }
-    
-    public bool Equals(object obj, global::System.Collections.IEqualityComparer comp)
-    {
-      if (!object.ReferenceEquals(this, null))
-        return global::Comparers.ComparisonHelpers.StoryEquals(this, obj, comp, null);
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    public bool Equals(Story obj)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        // Compares all eight fields in record order and stops at the first mismatch. The optional
-        // Points and Sprint compare structurally, so two None values count as equal.
-        if (!object.ReferenceEquals(obj, null) && global::System.String.Equals(this.id, obj.id) && (global::System.String.Equals(this.name, obj.name) && global::System.String.Equals(this.description, obj.description)) && (this.position == obj.position && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(this.points, obj.points)) && (this.priority == obj.priority && global::System.String.Equals(this.epic, obj.epic)))
-          return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(this.sprint, obj.sprint);
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    /// <summary>
-    /// Null and objects of other types return false before the typed Equals runs.
-    /// </summary>
-    public override bool Equals(object obj)
-    {
-      Story tmp = obj as Story;
-      if (tmp != null)
-        return ((IEquatable<Story>) this).Equals(tmp);
-      else
-        return false;
-    }
-  }
+            FSharpList<WriteCommand> elemDestroyCmds = ListModule.Map (
+                FuncConvert.ToFSharpFunc<Tuple<string, FSharpList<string>, object>, WriteCommand> (tupledArg => Storage.GetDeleteCmd ("V1", tupledArg.Item3)), 		// get db commands
+                elemsToDelete
+            );
 
-  /// <summary>
-  /// An epic with five fields. Theme holds a plain string. Equality and hashing both cover all five
-  /// fields, so equal epics always hash alike.
-  /// </summary>
-  [global::System.Serializable]
-  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
-  public sealed class Epic : global::System.IEquatable<Epic>, global::System.Collections.IStructuralEquatable, global::System.IComparable<Epic>, global::System.IComparable, global::System.Collections.IStructuralComparable
-  {
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string id;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string name;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string description;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal int position;
-    [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal string theme;
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
-    public string Id
-    {
-      get
-      {
-        return this.id;
-      }
-    }
+            // work out required commands for changes in positions
+            FSharpList<WriteCommand> positionCmds = BuildWriteCommands(AdjustPositions(ModelHelper.GetPeers(m, bo)));
+			// work out required commands for data changes (story -> theme)
+            FSharpList<Story> storiesToChange = GetStoriesToChange(elemsToDelete, m);
 
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-    public string Name
-    {
-      get
-      {
-        return this.name;
-      }
-    }
+            // The replacement story copies every field except the last, which is set to null, so
+            // the only difference from the original is the removed theme link.
+            FSharpList<Tuple<Story, Story>> comparisonKeys = ListModule.Map (FuncConvert.ToFSharpFunc<Story, Tuple<Story, Story>> (sbo => Tuple.Create(sbo, new Story(sbo.id, sbo.name, sbo.description, sbo.position, sbo.points, sbo.priority, sbo.epic, null))), storiesToChange);
+            FSharpList<WriteCommand> storyCmds = ListModule.Choose (FuncConvert.ToFSharpFunc<FSharpOption<WriteCommand>, FSharpOption<WriteCommand>> (x => x), ListModule.Map (FuncConvert.ToFSharpFunc<Tuple<Story, Story>, FSharpOption<WriteCommand>> (cmp => Storage.GetUpdateCmd ("V1", cmp.Item1, cmp.Item2)), comparisonKeys));
 
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
-    public string Description
-    {
-      get
-      {
-        return this.description;
-      }
-    }
+            // create our final flat list of writecommand
+            var ops = ListModule.Collect (FuncConvert.ToFSharpFunc<FSharpList<WriteCommand>, FSharpList<WriteCommand>> (x => x),
+                FSharpList<FSharpList<WriteCommand>>.Cons (elemDestroyCmds,
+				FSharpList<FSharpList<WriteCommand>>.Cons (positionCmds,
+                FSharpList<FSharpList<WriteCommand>>.Cons (storyCmds,
+                FSharpList<FSharpList<WriteCommand>>.Empty
+			)))
+			);
 
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
-    public int Position
-    {
-      get
-      {
-        return this.position;
-      }
-    }
-    
-    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
-    public string Theme
-    {
-      get
-      {
-        return this.theme;
-      }
-    }
+	        // The write callback is curried: model, then new token id, then the command list.
+	        return (writePersistentModel.Invoke (m)).Invoke (newTokenId).Invoke (ops);
+        }
 
-    public Epic(string id, string name, string description, int position, string theme)
-    {
-      this.id = id;
-      this.name = name;
-      this.description = description;
-      this.position = position;
-      this.theme = theme;
-    }
+        internal static Result<bool> Add (
+            FSharpFunc<Model, FSharpFunc<string, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>> writePersistentModel,
+            string id, object bo, Model m, string newTokenId
+        ) {
+            // the new item is inserted at its place among its peers, which are renumbered around it
+            var ops = FSharpList<WriteCommand>.Cons (Storage.GetInsertCmd ("V1", GetAdjustedBo (m, bo)), GetChangePositionCmds (m, bo));
 
-    public int CompareTo(Epic obj)
-    {
-      if (object.ReferenceEquals(this, null))
-      {
-        if (object.ReferenceEquals(obj, null))
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        // A null argument ranks below any epic.
-        if (object.ReferenceEquals(obj, null))
-          return 1;
-        else
-          return global::Comparers.ComparisonHelpers.CompareEpics(this, obj, null);
-      }
-    }
-    
-    public int CompareTo(object obj)
-    {
-      return this.CompareTo((Epic)obj);
-    }
-    
-    /// <summary>
-    /// The cast runs before the null checks, so a non-Epic argument throws.
-    /// </summary>
-    public int CompareTo(object obj, global::System.Collections.IComparer comp)
-    {
-      Epic obj1 = (Epic)obj;
-      if (object.ReferenceEquals(this, null))
-      {
-        if ((Epic)obj == null)
-          return 0;
-        else
-          return -1;
-      }
-      else
-      {
-        if ((Epic)obj == null)
-          return 1;
-        else
-          return global::Comparers.ComparisonHelpers.CompareEpicsWith(this, obj1, null);
-      }
-    }
+            return (writePersistentModel.Invoke (m)).Invoke (newTokenId).Invoke (ops);
+        }
 
-    /// <summary>
-    /// The comparer is ignored. A null string field contributes 0.
-    /// </summary>
-    public int GetHashCode(global::System.Collections.IEqualityComparer comp)
-    {
-      if (object.ReferenceEquals(this, null))
-        return 0;
-      else
-      {
-        // Each step folds one field into the running value: num = -1640531527 + field + (num << 6)
-        // + (num >> 2). The first step starts from 0, so an empty theme gives -1640531527.
-        int num = 0;
-        // Fields are folded in reverse record order, theme first and id last. Reordering these
-        // lines changes every hash.
-        num = -1640531527 + ((this.theme == null ? 0 : this.theme.GetHashCode()) + ((num << 6) + (num >> 2)));
-        // Position is added as its raw value, so epics that differ only by position get different
-        // hashes.
-        num = -1640531527 + (this.position + ((num << 6) + (num >> 2)));
-        num = -1640531527 + ((this.description == null ? 0 : this.description.GetHashCode()) + ((num << 6) + (num >> 2)));
-        num = -1640531527 + ((this.name == null ? 0 : this.name.GetHashCode()) + ((num << 6) + (num >> 2)));
-        num = -1640531527 + ((this.id == null ? 0 : this.id.GetHashCode()) + ((num << 6) + (num >> 2)));
-        return num;
-      }
-    }
+        internal static Result<bool> Update (
+            FSharpFunc<Model, FSharpFunc<string, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>> writePersistentModel,
+            string id, object bo, Model m, string newTokenId
+        ) {
+            // the stored version of the item decides which columns changed
+            FSharpOption<object> old = ModelHelper.GetBo (m, id);
+            if (old == null) {
+                return Result<bool>.NewFailed ("psg: element not found");
+            }
 
-    public override int GetHashCode()
-    {
-      // Routes through the structural overload, so both hash paths agree.
-      return ((global::System.Collections.IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            var ops = ListModule.Append (OptionModule.ToList (Storage.GetUpdateCmd ("V1", old.Value, GetAdjustedBo (m, bo))), GetChangePositionCmds (m, bo));
+
+            return (writePersistentModel.Invoke (m)).Invoke (newTokenId).Invoke (ops);
+        }
+
+        internal static FSharpList<WriteCommand> GetChangePositionCmds (Model m, object bo)
+        {
+            // The moved item is put at the head before sorting; if its position ties with a peer,
+            // the outcome rests on SortBy keeping the original order for equal keys.
+            FSharpList<Tuple<object,object>> newPositions = AdjustPositions(ListModule.Append (FSharpList<object>.Cons (bo, FSharpList<object>.Empty), ModelHelper.GetPeers(m, bo)));
+
+            // The moved item is filtered out, so only its peers get position updates here.
+            return BuildWriteCommands
+                 (ListModule.Filter (FuncConvert.ToFSharpFunc<Tuple<object, object>, bool> (tupledArg => !Equals (tupledArg.Item1, bo)), newPositions));
+        }
+
+        internal static object GetAdjustedBo (Model m, object bo)        {
+            FSharpList<Tuple<object, object>> ol = AdjustPositions(ListModule.Append (FSharpList<object>.Cons (bo, FSharpList<object>.Empty), ModelHelper.GetPeers(m, bo)));
+
+            // Pick throws if no pair matches, but bo was added to the list just above, so one
+            // always does.
+            return ListModule.Pick<Tuple<object, object>, object> (FuncConvert.ToFSharpFunc<Tuple<object, object>, FSharpOption<object>> (tupledArg => Equals (tupledArg.Item1, bo) ? FSharpOption<object>.Some (tupledArg.Item2) : null), ol);
+        }
     }
-    
-    /// <summary>
-    /// The comparer is ignored. This returns the same result as the typed Equals.
-    /// </summary>
-    public bool Equals(object obj, global::System.Collections.IEqualityComparer comp)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        Epic tmp = obj as Epic;
-        // All five fields must match, and strings are compared ordinally.
-        if (tmp != null && global::System.String.Equals(this.id, tmp.id) && (global::System.String.Equals(this.name, tmp.name) && global::System.String.Equals(this.description, tmp.description)) && (this.position == tmp.position && global::System.String.Equals(this.theme, tmp.theme)))
-          return true;
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    public bool Equals(Epic obj)
-    {
-      if (!object.ReferenceEquals(this, null))
-      {
-        if (!object.ReferenceEquals(obj, null) && global::System.String.Equals(this.id, obj.id) && (global::System.String.Equals(this.name, obj.name) && global::System.String.Equals(this.description, obj.description)) && (this.position == obj.position && global::System.String.Equals(this.theme, obj.theme)))
-          return true;
-        else
-          return false;
-      }
-      else
-        return object.ReferenceEquals(obj, null);
-    }
-    
-    /// <summary>
-    /// Null and objects of other types return false before the typed Equals runs.
-    /// </summary>
-    public override bool Equals(object obj)
-    {
-      Epic tmp = obj as Epic;
-      if (tmp != null)
-        return ((IEquatable<Epic>) this).Equals(tmp);
-      else
-        return false;
-    }
-  }
-  #endregion
 }

@@ -33,14 +33,14 @@ namespace MellaRa.RallaLix.Facade{
         
         /// <summary>
         /// Returns the working-day count, the total task estimate (0 when unknown) and one value
-        /// per working day up to the date from SprintInfo.ir. When that date is absent, the series
-        /// is empty and no date is passed.
+        /// per working day up to the date from SprintInfo.GetBurndownLastDay. When that date is
+        /// absent, the series is empty and no date is passed.
         /// </summary>
         internal static BurndownDto GetBurndownDataOfSprint(Model m, Sprint sprint){
             var n = sprint.WorkingDays.Length;
             var totalHours = SprintInfo.GetTotalTaskHours(sprint, m);
             var estimated = totalHours != null ? totalHours.Value : 0;
-            var today = SprintInfo.ir(sprint, m);
+            var today = SprintInfo.GetBurndownLastDay(sprint, m);
             if(today != null){
                 var d = today.Value;
                 // The days are sorted first so the series comes out in date order; only working
@@ -320,7 +320,7 @@ namespace MellaRa.RallaLix.Facade{
                 System.Nullable<int> hoursDone;
                 hoursDone = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetDoneTaskHours(s, m));
                 System.Nullable<System.DateTime> lastTask;
-                lastTask = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<System.DateTime>(SprintInfo.iq(s, m));
+                lastTask = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<System.DateTime>(SprintInfo.GetSprintCompletionDate(s, m));
                 returnValue = new MellaRa.RallaLix.SprintDto(id, name, description, position, availableHours, workingDays, project, state, completedPercentage, fromDate, toDate, count_stories, count_finished_stories, estimatedHoursForDoneStories, estimatedHoursForNotCanceledStories, applicableHours, hoursDone, lastTask);
             } catch (System.Exception) {
                 throw new System.Exception("psg: not supported type");
@@ -333,7 +333,7 @@ namespace MellaRa.RallaLix.Facade{
         /// of the sprint's done tasks; None when no done task has a date or no working day lies on or
         /// before it.
         /// </summary>
-        internal static FSharpOption<DateTime> ir(Sprint s, Model m) {
+        internal static FSharpOption<DateTime> GetBurndownLastDay(Sprint s, Model m) {
             var lastDone = TypeHelper.GetLatestDate(ListModule.Choose<Task, DateTime>(new TaskCompletionDateSelector(), GetDoneSprintTasks(s, m)));
             if(lastDone != null){
                 return TypeHelper.GetLatestDate(ListModule.Filter<DateTime>(new WorkingDayOnOrBeforeLimitFilter(lastDone.Value), s.WorkingDays));
@@ -345,7 +345,7 @@ namespace MellaRa.RallaLix.Facade{
         /// The sprint's completion date: the latest completion date of its stories once the sprint
         /// is Done, otherwise None.
         /// </summary>
-        internal static FSharpOption<DateTime> iq(Sprint s, Model m) {
+        internal static FSharpOption<DateTime> GetSprintCompletionDate(Sprint s, Model m) {
             if(GetSprintState(s, m).IsDone){
                 return TypeHelper.GetLatestDate(ListModule.Choose<Story, DateTime>(new StoryCompletionDateSelector(m), GetSprintStoriesByPriority(s, m)));
             }

@@ -48,7 +48,7 @@ namespace MellaRa.RallaLix.Facade
                 string theme = TypeHelper.ValueToString(e.Theme);
                 // The story count and done count each recompute the filter and sort over the whole
                 // model. The DTO takes the Length of each list.
-                dto = new EpicDto(id, name, desc, position, theme, TypeConverter.StateOptToNullableEnum(jo(e, m)), ju(e, m), StoriesForEpic(e, m).Length, DoneStoriesForEpic(e, m).Length, TypeConverter.OptToNullable<int>(EpicEstimateTotal(e, m)), TypeConverter.OptToNullable<int>(EpicDoneEstimateTotal(e, m)), TypeConverter.OptToNullable<DateTime>(jt(e, m)));
+                dto = new EpicDto(id, name, desc, position, theme, TypeConverter.StateOptToNullableEnum(GetEpicState(e, m)), GetEpicProgress(e, m), StoriesForEpic(e, m).Length, DoneStoriesForEpic(e, m).Length, TypeConverter.OptToNullable<int>(EpicEstimateTotal(e, m)), TypeConverter.OptToNullable<int>(EpicDoneEstimateTotal(e, m)), TypeConverter.OptToNullable<DateTime>(GetEpicCompletionDate(e, m)));
             }
             catch (Exception e2)
             {
@@ -60,7 +60,7 @@ namespace MellaRa.RallaLix.Facade
         /// <summary>
         /// The epic's state from its stories' states; None when the epic has no stories.
         /// </summary>
-        internal static FSharpOption<State> jo(Epic e, Model m)
+        internal static FSharpOption<State> GetEpicState(Epic e, Model m)
         {
             FSharpList<Story> stories = StoriesForEpic(e, m);
             if (stories.IsEmpty)
@@ -70,17 +70,17 @@ namespace MellaRa.RallaLix.Facade
             return FSharpOption<State>.Some(TypeHelper.GetState(ListModule.Map(new EpicStoryStateSelector(m), stories)));
         }
 
-        internal static int ju(Epic e, Model m)
+        internal static int GetEpicProgress(Epic e, Model m)
         {
-            return TypeConverter.StateToProgress(jo(e, m), EpicEstimateTotal(e, m), EpicDoneEstimateTotal(e, m));
+            return TypeConverter.StateToProgress(GetEpicState(e, m), EpicEstimateTotal(e, m), EpicDoneEstimateTotal(e, m));
         }
 
         /// <summary>
         /// The latest completion date of the epic's stories once the epic is Done, otherwise None.
         /// </summary>
-        internal static FSharpOption<DateTime> jt(Epic e, Model m)
+        internal static FSharpOption<DateTime> GetEpicCompletionDate(Epic e, Model m)
         {
-            FSharpOption<State> state = jo(e, m);
+            FSharpOption<State> state = GetEpicState(e, m);
             if (state != null && state.Value.IsDone)
             {
                 return TypeHelper.GetLatestDate(ListModule.Choose(new StoryDateSelector(m), StoriesForEpic(e, m)));

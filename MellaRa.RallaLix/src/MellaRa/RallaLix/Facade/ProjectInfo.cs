@@ -636,7 +636,7 @@ namespace MellaRa.RallaLix.Facade
             /// </summary>
             public override FSharpOption<int> Invoke(Theme t)
             {
-                return ThemeInfo.ThemeRemainingTotal(t, this.Model);
+                return ThemeInfo.ThemeDoneEstimateTotal(t, this.Model);
             }
         }
         

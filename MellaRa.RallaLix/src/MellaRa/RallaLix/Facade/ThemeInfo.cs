@@ -31,9 +31,9 @@ namespace MellaRa.RallaLix.Facade
         {
             return TypeHelper.Add(ListModule.Map(new EpicEstimateSelector(m), EpicsForTheme(t, m)));
         }
-        internal static FSharpOption<int> ThemeRemainingTotal(Theme t, Model m)
+        internal static FSharpOption<int> ThemeDoneEstimateTotal(Theme t, Model m)
         {
-            return TypeHelper.Add(ListModule.Map(new EpicRemainingSelector(m), EpicsForTheme(t, m)));
+            return TypeHelper.Add(ListModule.Map(new EpicDoneEstimateSelector(m), EpicsForTheme(t, m)));
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace MellaRa.RallaLix.Facade
             {
                 // Options become nullable values, so an estimate that TypeHelper.Add returns as
                 // None shows as null in the DTO.
-                dto = new ThemeDto(t.Id, t.Name, t.Description, t.Position, t.Project, TypeConverter.StateOptToNullableEnum(ja(t, m)), ji(t, m), jc(t, m), je(t, m), TypeConverter.OptToNullable<int>(ThemeEstimateTotal(t, m)), TypeConverter.OptToNullable<int>(ThemeRemainingTotal(t, m)), TypeConverter.OptToNullable<DateTime>(jh(t, m)));
+                dto = new ThemeDto(t.Id, t.Name, t.Description, t.Position, t.Project, TypeConverter.StateOptToNullableEnum(GetThemeState(t, m)), GetThemeProgress(t, m), CountThemeStories(t, m), CountDoneThemeStories(t, m), TypeConverter.OptToNullable<int>(ThemeEstimateTotal(t, m)), TypeConverter.OptToNullable<int>(ThemeDoneEstimateTotal(t, m)), TypeConverter.OptToNullable<DateTime>(GetThemeCompletionDate(t, m)));
             }
             catch (Exception ex)
             {
@@ -60,7 +60,7 @@ namespace MellaRa.RallaLix.Facade
         /// <summary>
         /// The theme's state from the states of its epics' stories; None when it has no stories.
         /// </summary>
-        internal static FSharpOption<State> ja(Theme t, Model m)
+        internal static FSharpOption<State> GetThemeState(Theme t, Model m)
         {
             FSharpList<Story> stories = StoriesForTheme(t, m);
             if (stories.IsEmpty)
@@ -70,17 +70,17 @@ namespace MellaRa.RallaLix.Facade
             return FSharpOption<State>.Some(TypeHelper.GetState(ListModule.Map(new ThemeStoryStateSelector(m), stories)));
         }
 
-        internal static int ji(Theme t, Model m)
+        internal static int GetThemeProgress(Theme t, Model m)
         {
-            return TypeConverter.StateToProgress(ja(t, m), ThemeEstimateTotal(t, m), ThemeRemainingTotal(t, m));
+            return TypeConverter.StateToProgress(GetThemeState(t, m), ThemeEstimateTotal(t, m), ThemeDoneEstimateTotal(t, m));
         }
 
-        internal static int jc(Theme t, Model m)
+        internal static int CountThemeStories(Theme t, Model m)
         {
             return StoriesForTheme(t, m).Length;
         }
 
-        internal static int je(Theme t, Model m)
+        internal static int CountDoneThemeStories(Theme t, Model m)
         {
             return ListModule.Filter(new EpicInfo.DoneStoryFilter(m), StoriesForTheme(t, m)).Length;
         }
@@ -88,9 +88,9 @@ namespace MellaRa.RallaLix.Facade
         /// <summary>
         /// The latest completion date of the theme's epics once the theme is Done, otherwise None.
         /// </summary>
-        internal static FSharpOption<DateTime> jh(Theme t, Model m)
+        internal static FSharpOption<DateTime> GetThemeCompletionDate(Theme t, Model m)
         {
-            FSharpOption<State> state = ja(t, m);
+            FSharpOption<State> state = GetThemeState(t, m);
             if (state != null && state.Value.IsDone)
             {
                 return TypeHelper.GetLatestDate(ListModule.Choose(new EpicDateSelector(m), EpicsForTheme(t, m)));
@@ -175,10 +175,10 @@ namespace MellaRa.RallaLix.Facade
             }
         }
 
-        internal partial class EpicRemainingSelector : FSharpFunc<Epic, FSharpOption<int>>
+        internal partial class EpicDoneEstimateSelector : FSharpFunc<Epic, FSharpOption<int>>
         {
             public Model Model;
-            internal EpicRemainingSelector(Model model)
+            internal EpicDoneEstimateSelector(Model model)
             {
                 Model = model;
             }
@@ -197,7 +197,7 @@ namespace MellaRa.RallaLix.Facade
             }
             public override FSharpOption<DateTime> Invoke(Epic e)
             {
-                return EpicInfo.jt(e, Model);
+                return EpicInfo.GetEpicCompletionDate(e, Model);
             }
         }
     }
