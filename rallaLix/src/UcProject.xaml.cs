@@ -73,7 +73,7 @@ namespace MellaRa.RallaLix
       bool error = false;
       
       // Each check stops at the first error found; a field that fails validation keeps OK and
-      // Clear disabled even if the project reports changes.
+      // Cancel disabled even if the project reports changes.
       error = error || (bool)txtName.GetValue(Validation.HasErrorProperty);
       error = error || (bool)txtDescription.GetValue(Validation.HasErrorProperty);
       error = error || (bool)txtStart.GetValue(Validation.HasErrorProperty);
@@ -81,7 +81,7 @@ namespace MellaRa.RallaLix
       
       bool enable = project.Changed && !error;
       btnOk.IsEnabled = enable;
-      btnClear.IsEnabled = enable;
+      btnCancel.IsEnabled = enable;
     }
   }
 }

@@ -107,7 +107,7 @@ namespace MellaRa.RallaLix
       
       bool enable = repo.Changed && !error;
       btnOk.IsEnabled = enable;
-      btnClear.IsEnabled = enable;
+      btnCancel.IsEnabled = enable;
     }
 
     /// <summary>

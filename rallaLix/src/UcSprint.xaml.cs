@@ -60,7 +60,7 @@ namespace MellaRa.RallaLix
       bool error = false;
       
       // Working days and available hours are validated by their bindings; any error here blocks
-      // both Save and Clear.
+      // both Save and Cancel.
       error = error || (bool)txtName.GetValue(Validation.HasErrorProperty);
       error = error || (bool)txtDescription.GetValue(Validation.HasErrorProperty);
       error = error || (bool)txtWorkingDays.GetValue(Validation.HasErrorProperty);
@@ -68,7 +68,7 @@ namespace MellaRa.RallaLix
       
       bool enable = sprint.Changed && !error;
       btnOk.IsEnabled = enable;
-      btnClear.IsEnabled = enable;
+      btnCancel.IsEnabled = enable;
     }
   }
 }

@@ -74,13 +74,13 @@ namespace MellaRa.RallaLix
       error = error || (bool)txtName.GetValue(Validation.HasErrorProperty);
       error = error || (bool)txtDescription.GetValue(Validation.HasErrorProperty);
       // Points and priority are checked along with the text fields; any one error disables OK and
-      // Clear.
+      // Cancel.
       error = error || (bool)txtPoints.GetValue(Validation.HasErrorProperty);
       error = error || (bool)txtPriority.GetValue(Validation.HasErrorProperty);
       
       bool enable = story.Changed && !error;
       btnOk.IsEnabled = enable;
-      btnClear.IsEnabled = enable;
+      btnCancel.IsEnabled = enable;
     }
   }
 }

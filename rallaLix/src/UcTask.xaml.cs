@@ -69,7 +69,7 @@ namespace MellaRa.RallaLix
     {
       bool error = false;
       
-      // Five fields are checked; an error in any of them keeps OK and Clear disabled even while
+      // Five fields are checked; an error in any of them keeps OK and Cancel disabled even while
       // the task reports changes.
       error = error || (bool)txtName.GetValue(Validation.HasErrorProperty);
       error = error || (bool)txtDescription.GetValue(Validation.HasErrorProperty);
@@ -79,7 +79,7 @@ namespace MellaRa.RallaLix
       
       bool enable = task.Changed && !error;
       btnOk.IsEnabled = enable;
-      btnClear.IsEnabled = enable;
+      btnCancel.IsEnabled = enable;
     }
   }
 }

@@ -79,7 +79,7 @@ namespace MellaRa.RallaLix
 
 			bool changed = theme.Changed && !errors;
 			btnOk.IsEnabled = changed;
-			btnClear.IsEnabled = changed;
+			btnCancel.IsEnabled = changed;
 		}
 	}
 }
