@@ -22,7 +22,7 @@ namespace MellaRa.RallaLix
         /// <summary>
         /// One step forward; null at the newest entry.
         /// </summary>
-        public string Up()
+        public string Forward()
         {
             if (this.current + 1 >= this.history.Count) return null;
             this.current++;
@@ -32,7 +32,7 @@ namespace MellaRa.RallaLix
         /// <summary>
         /// One step back; null at the oldest entry.
         /// </summary>
-        public string Down()
+        public string Back()
         {
             if (this.current <= 0) return null;
             this.current--;

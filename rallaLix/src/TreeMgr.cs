@@ -70,7 +70,7 @@ namespace MellaRa.RallaLix
             // from. A pending refresh runs before selecting, so the id resolves against the new
             // tree.
             navDisabled = true;
-            string id = nav.Up();
+            string id = nav.Forward();
             if (id != null)
             {
                 if (refreshRequired) BuildTree(false);
@@ -82,7 +82,7 @@ namespace MellaRa.RallaLix
         public void NavigateBack()
         {
             navDisabled = true;
-            string id = nav.Down();
+            string id = nav.Back();
             if (id != null)
             {
                 if (refreshRequired) BuildTree(false);
