@@ -58,18 +58,18 @@ namespace MellaRa.RallaLix.Model {
 
         public void AddAboveCmd() {
             // Position minus one places the new project just before this one in the ordering.
-            ProjectDto parsed = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", Content.Position - 1, null, null, StateEnum.ToDo, 0, 0, 0, 0, 0, null, null, 0, 0);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            ProjectDto dto = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", Content.Position - 1, null, null, StateEnum.ToDo, 0, 0, 0, 0, 0, null, null, 0, 0);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
 
         }
 
         public void AddSprintCmd() {
             // Position 10000 puts the new sprint after existing ones, as long as their positions
             // stay below it.
-            SprintDto parsed = new SprintDto(Guid.NewGuid().ToString(), "new Sprint", "", 10000, null, new List<DateTime>(), Content.Id, StateEnum.ToDo, 0, null, null, 0, 0, null, null, null, null, null);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            SprintDto dto = new SprintDto(Guid.NewGuid().ToString(), "new Sprint", "", 10000, null, new List<DateTime>(), Content.Id, StateEnum.ToDo, 0, null, null, 0, 0, null, null, null, null, null);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
         public void SelectSprint(String id) {

@@ -55,9 +55,9 @@ namespace MellaRa.RallaLix.Model {
         }
 
         public void AddProjectCmd() {
-            ProjectDto parsed = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", 10000, null, null, StateEnum.ToDo, 0, 0, 0, 0, 0, null, null, 0, 0);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            ProjectDto dto = new ProjectDto(Guid.NewGuid().ToString(), "new Project", "", 10000, null, null, StateEnum.ToDo, 0, 0, 0, 0, 0, null, null, 0, 0);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
         #region Editing

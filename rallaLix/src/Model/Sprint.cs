@@ -51,9 +51,9 @@ namespace MellaRa.RallaLix.Model {
 
         public void AddAboveCmd() {
             // Position minus one places the new sprint just before this one in the same project.
-            SprintDto parsed = new SprintDto(Guid.NewGuid().ToString(), "new Sprint", "", Content.Position - 1, null, new List<DateTime>(), Content.Project, StateEnum.ToDo, 0, null, null, 0, 0, null, null, null, null, null);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            SprintDto dto = new SprintDto(Guid.NewGuid().ToString(), "new Sprint", "", Content.Position - 1, null, new List<DateTime>(), Content.Project, StateEnum.ToDo, 0, null, null, 0, 0, null, null, null, null, null);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
         #endregion
 

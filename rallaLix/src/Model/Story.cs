@@ -74,23 +74,23 @@ namespace MellaRa.RallaLix.Model {
 
         public void AddAboveCmd() {
             // Position minus one places the new story just before this one within the same epic.
-            StoryDto parsed = new StoryDto(Guid.NewGuid().ToString(), "new Story", "", Content.Position - 1, null, 1, Content.Epic, "", null, StateEnum.ToDo, 0, 0, 0, null, null, null);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            StoryDto dto = new StoryDto(Guid.NewGuid().ToString(), "new Story", "", Content.Position - 1, null, 1, Content.Epic, "", null, StateEnum.ToDo, 0, 0, 0, null, null, null);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
         public void AddTaskCmd() {
-            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", 10000, null, StateEnum.ToDo, null, null, Content.Id);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            TaskDto dto = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", 10000, null, StateEnum.ToDo, null, null, Content.Id);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
         public void AddDefaultTaskCmd() {
             // Hours are estimated at 8 per point, e.g. 3 points give 24 hours; no points leaves
             // hours empty.
-            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), Content.Name, Content.Description, 10000, null, StateEnum.ToDo, (Content.Points == null) ? null : (int?)(Content.Points.Value * 8), null, Content.Id);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            TaskDto dto = new TaskDto(Guid.NewGuid().ToString(), Content.Name, Content.Description, 10000, null, StateEnum.ToDo, (Content.Points == null) ? null : (int?)(Content.Points.Value * 8), null, Content.Id);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
         /// <summary>

@@ -10,9 +10,9 @@ namespace MellaRa.RallaLix.Model {
         #region Commands
         public void AddAboveCmd() {
             // Position minus one places the new task just before this one in the same story.
-            TaskDto parsed = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", Content.Position - 1, null, StateEnum.ToDo, null, null, Content.Story);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            TaskDto dto = new TaskDto(Guid.NewGuid().ToString(), "new Task", "", Content.Position - 1, null, StateEnum.ToDo, null, null, Content.Story);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
 

@@ -76,17 +76,17 @@ namespace MellaRa.RallaLix.Model {
 
         public void AddAboveCmd() {
             // Position minus one places the new theme just before this one in the same project.
-            ThemeDto parsed = new ThemeDto(Guid.NewGuid().ToString(), "new Theme", "", Content.Position - 1, Content.Project, StateEnum.ToDo, 0, 0, 0, null, null, null);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            ThemeDto dto = new ThemeDto(Guid.NewGuid().ToString(), "new Theme", "", Content.Position - 1, Content.Project, StateEnum.ToDo, 0, 0, 0, null, null, null);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
         public void AddEpicCmd() {
             // Position 10000 puts the new epic after existing ones, as long as their positions
             // stay below it.
-            EpicDto parsed = new EpicDto(Guid.NewGuid().ToString(), "new Epic", "", 10000, Content.Id, StateEnum.ToDo, 0, 0, 0, null, null, null);
-            mgr.Add(parsed);
-            TreeMgr.Instance.RefreshTree(parsed.Id);
+            EpicDto dto = new EpicDto(Guid.NewGuid().ToString(), "new Epic", "", 10000, Content.Id, StateEnum.ToDo, 0, 0, 0, null, null, null);
+            mgr.Add(dto);
+            TreeMgr.Instance.RefreshTree(dto.Id);
         }
 
         public void SelectEpic(String id) {
