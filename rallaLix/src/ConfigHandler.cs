@@ -142,11 +142,11 @@ namespace MellaRa.RallaLix
 				// Writes go to the exe configuration file and the section is refreshed so the next
 				// ReadSetting sees the new value; failures are swallowed.
 				var conf = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-				var asc = conf.AppSettings.Settings;
-				if (asc[key] == null)
-					asc.Add(key, value);
+				var settings = conf.AppSettings.Settings;
+				if (settings[key] == null)
+					settings.Add(key, value);
 				else
-					asc[key].Value = value;
+					settings[key].Value = value;
 				conf.Save(ConfigurationSaveMode.Modified);
 				ConfigurationManager.RefreshSection(conf.AppSettings.SectionInformation.Name);
 			}

@@ -72,7 +72,7 @@ namespace MellaRa.RallaLix
 		{
 			helpFile = theHelpFile;
 			
-			var sbPath = new LinkedList<UIElement>();
+			var path = new LinkedList<UIElement>();
 			BaseTItem currItem = item;
 			while (currItem != null)
 			{
@@ -80,7 +80,7 @@ namespace MellaRa.RallaLix
 				
 				// Prepending icon then label while walking upward leaves each label before its
 				// icon and the outermost ancestor first.
-				sbPath.AddFirst(img);
+				path.AddFirst(img);
 				var tb = new TextBlock() { 
 					Text = currItem.DisplayName
 					, Margin = new Thickness(10, 0, 1, 0)
@@ -89,7 +89,7 @@ namespace MellaRa.RallaLix
 				// The label carries the node Id so a click can re-select that node in the tree.
 				tb.Tag = currItem.Id;
 				tb.MouseLeftButtonDown += ItemClicked;
-				sbPath.AddFirst(tb);
+				path.AddFirst(tb);
 				
 				currItem = currItem.TreeParent;
 				// Checked after moving to the parent, so the starting item is always shown even if
@@ -100,7 +100,7 @@ namespace MellaRa.RallaLix
 			
 			// Children are replaced only after the full path is built.
 			spHeader.Children.Clear();
-			foreach (UIElement uie in sbPath)
+			foreach (UIElement uie in path)
 			{
 				spHeader.Children.Add(uie);
 			}

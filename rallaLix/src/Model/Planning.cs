@@ -109,13 +109,13 @@ namespace MellaRa.RallaLix.Model
             TreeMgr.Instance.ScheduleRefresh();
         }
 
-        private void InitList(IEnumerable<StoryDto> storieList)
+        private void InitList(IEnumerable<StoryDto> stories)
         {
             // set values for flags
             bool first = true;
 
             // build item list
-            foreach (StoryDto s in storieList)
+            foreach (StoryDto s in stories)
             {
                 // wrap model data to prepare view consumption
                 PlanningItem i = new PlanningItem(s, this.sprint.Sprint.Id, first);

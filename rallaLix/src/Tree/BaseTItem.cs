@@ -322,7 +322,7 @@ namespace MellaRa.RallaLix.Tree
             }
             // The handler is the delegate read when the menu was built; later changes to the
             // action property do not reach an existing menu.
-            mi.Click += (param0, param1) => handler();
+            mi.Click += (s, e) => handler();
             menu.Items.Add(mi);
         }
 
