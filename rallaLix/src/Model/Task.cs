@@ -99,8 +99,7 @@ namespace MellaRa.RallaLix.Model {
         public IEnumerable<StateEnum> StateValues {
             get {
                 // Lists every StateEnum value for the state choice.
-                var values = from StateEnum state in Enum.GetValues(typeof(StateEnum)) select state;
-                return values;
+                return from StateEnum state in Enum.GetValues(typeof(StateEnum)) select state;
             }
         }
 
