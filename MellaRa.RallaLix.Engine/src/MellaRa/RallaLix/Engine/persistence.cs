@@ -109,7 +109,7 @@ namespace MellaRa.RallaLix.Engine
         }
 
         /// <summary>
-        /// Turns the four connection strings into a writer bound to the given file.
+        /// Turns the four token-check values into a writer bound to the given file.
         /// </summary>
         [Serializable]
         internal class CheckedWriterFactory : OptimizedClosures.FSharpFunc<String, Tuple<String, String, String, String>, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>
@@ -119,19 +119,19 @@ namespace MellaRa.RallaLix.Engine
             }
             public override FSharpFunc<FSharpList<WriteCommand>, Result<bool>> Invoke(String file, Tuple<String, String, String, String> tupledArg)
             {
-                // The tuple order is server, user name, password and schema, and it has to match
-                // the constructor order of CheckedWriter.
-                String item = tupledArg.Item1;
-                String item1 = tupledArg.Item2;
-                String item2 = tupledArg.Item3;
-                String item3 = tupledArg.Item4;
+                // The tuple order is token table, key column, current token id and new token id, and
+                // it has to match the constructor order of CheckedWriter.
+                String tokenTable = tupledArg.Item1;
+                String keyColumn = tupledArg.Item2;
+                String tokenId = tupledArg.Item3;
+                String newTokenId = tupledArg.Item4;
 
-                return new CheckedWriter(file, item, item1, item2, item3);
+                return new CheckedWriter(file, tokenTable, keyColumn, tokenId, newTokenId);
             }
         }
 
         /// <summary>
-        /// Holds the connection values so the write commands can be applied later in one call.
+        /// Holds the token-check values so the write commands can be applied later in one call.
         /// </summary>
         [Serializable]
         internal class CheckedWriter : FSharpFunc<FSharpList<WriteCommand>, Result<bool>>
@@ -142,30 +142,30 @@ namespace MellaRa.RallaLix.Engine
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public string file;
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public string Server;
+            public string TokenTable;
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public string UserName;
+            public string KeyColumn;
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public string Password;
+            public string TokenId;
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public string Schema;
+            public string NewTokenId;
 
-            internal CheckedWriter(string file, string item, string item1, string item2, string item3)
+            internal CheckedWriter(string file, string tokenTable, string keyColumn, string tokenId, string newTokenId)
             {
                 this.file = file;
-                this.Server = item;
-                this.UserName = item1;
-                this.Password = item2;
-                this.Schema = item3;
+                this.TokenTable = tokenTable;
+                this.KeyColumn = keyColumn;
+                this.TokenId = tokenId;
+                this.NewTokenId = newTokenId;
             }
 
             /// <summary>
             /// Each call passes the whole command list to Database.WriteChecked with the stored
-            /// connection values.
+            /// token-check values.
             /// </summary>
             public override Result<bool> Invoke(FSharpList<WriteCommand> commands)
             {
-                return pdb.Database.WriteChecked(file, Server, UserName, Password, Schema, commands);
+                return pdb.Database.WriteChecked(file, TokenTable, KeyColumn, TokenId, NewTokenId, commands);
             }
         }
     }
