@@ -16,19 +16,17 @@ namespace MellaRa.RallaLix.Engine
             FSharpFunc<String, FSharpFunc<FSharpList<String>, Result<FSharpList<FSharpList<FSharpList<String>>>>>> dbReadFunction,
             Model m)
         {
-            Result<FSharpList<FSharpList<Object>>> lOEr = Storage.RetrieveObjectsMany(dbReadFunction, "V1", m.modelStorage, ModelInfo.Types);
+            Result<FSharpList<FSharpList<Object>>> readResult = Storage.RetrieveObjectsMany(dbReadFunction, "V1", m.modelStorage, ModelInfo.Types);
 
-            if (lOEr is Result<FSharpList<FSharpList<Object>>>.Succeeded)
+            if (readResult is Result<FSharpList<FSharpList<Object>>>.Succeeded)
             {
-                FSharpList<FSharpList<Object>> loVar = ((Result<FSharpList<FSharpList<Object>>>.Succeeded)lOEr).Item;
+                FSharpList<FSharpList<Object>> objectLists = ((Result<FSharpList<FSharpList<Object>>>.Succeeded)readResult).Item;
 
                 try
                 {
                     // Zip pairs the types and the lists by position and throws when the counts
                     // differ. That throw is reported as a failed result rather than passed on.
-                    Result<FSharpList<Tuple<Type, FSharpList<Object>>>> tloEr = Result<FSharpList<Tuple<Type, FSharpList<Object>>>>.NewSucceeded(Microsoft.FSharp.Collections.ListModule.Zip(ModelInfo.Types, loVar));
-
-                    return tloEr;
+                    return Result<FSharpList<Tuple<Type, FSharpList<Object>>>>.NewSucceeded(Microsoft.FSharp.Collections.ListModule.Zip(ModelInfo.Types, objectLists));
 
                 }
                 catch (Exception)
@@ -39,7 +37,7 @@ namespace MellaRa.RallaLix.Engine
             else
             {
                 // A failed read passes its message through unchanged.
-                return Result<FSharpList<Tuple<Type, FSharpList<object>>>>.NewFailed(((Result<FSharpList<FSharpList<Object>>>.Failed)lOEr).Item);
+                return Result<FSharpList<Tuple<Type, FSharpList<object>>>>.NewFailed(((Result<FSharpList<FSharpList<Object>>>.Failed)readResult).Item);
             }
         }
     }
