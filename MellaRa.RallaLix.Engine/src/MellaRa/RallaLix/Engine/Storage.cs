@@ -18,9 +18,9 @@ namespace MellaRa.RallaLix.Engine {
     /// "Order2"; columns follow the record field order.
     /// </summary>
     internal static Tuple<string, FSharpList<string>> GetTableScheme(string version, Type t) {
-      FSharpList<PropertyInfo> pi2 = ArrayModule.ToList(FSharpType.GetRecordFields(t, new FSharpOption<BindingFlags>(BindingFlags.Public | BindingFlags.NonPublic)));
-      FSharpList<string> rl2 = ListModule.Map(FuncConvert.FromFunc<PropertyInfo, string>((pi) => pi.Name), pi2);
-      return new Tuple<string, FSharpList<string>>(t.Name + version, rl2);
+      FSharpList<PropertyInfo> fields = ArrayModule.ToList(FSharpType.GetRecordFields(t, new FSharpOption<BindingFlags>(BindingFlags.Public | BindingFlags.NonPublic)));
+      FSharpList<string> columns = ListModule.Map(FuncConvert.FromFunc<PropertyInfo, string>((pi) => pi.Name), fields);
+      return new Tuple<string, FSharpList<string>>(t.Name + version, columns);
     }
 
     internal static Result<Unit> InitDatabase(
@@ -59,13 +59,13 @@ namespace MellaRa.RallaLix.Engine {
     internal static Result<FSharpList<r>> RetrieveObjects<r>(FSharpFunc<string, FSharpFunc<FSharpList<string>, Result<FSharpList<FSharpList<FSharpList<string>>>>>> retrieveValues, string version, string file) {
       Type type = typeof(r);
       string tableName = type.Name + version;
-      Result<FSharpList<FSharpList<FSharpList<string>>>> valueOpt = retrieveValues.Invoke(file).Invoke(FSharpList<string>.Cons(tableName, FSharpList<string>.Empty));
-      Result<FSharpList<r>> objectOpt;
+      Result<FSharpList<FSharpList<FSharpList<string>>>> readResult = retrieveValues.Invoke(file).Invoke(FSharpList<string>.Cons(tableName, FSharpList<string>.Empty));
+      Result<FSharpList<r>> objectsResult;
       // Row conversion can throw on malformed strings; any such exception becomes a Failed result
       // rather than escaping.
       try {
-        if (valueOpt.IsSucceeded) {
-          Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded s = (Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded)valueOpt;
+        if (readResult.IsSucceeded) {
+          Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded s = (Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded)readResult;
           // An empty result list means not even the requested table came back.
           if (s.Item.TailOrNull != null) {
             FSharpList<FSharpList<FSharpList<string>>> results = s.Item;
@@ -73,36 +73,36 @@ namespace MellaRa.RallaLix.Engine {
             // anything more is treated as a conversion failure.
             if (results.TailOrNull.TailOrNull == null) {
               FSharpList<FSharpList<string>> rowList = results.HeadOrDefault;
-              objectOpt = Result<FSharpList<r>>.NewSucceeded(
+              objectsResult = Result<FSharpList<r>>.NewSucceeded(
                 ListModule.Map(FuncConvert.FromFunc<FSharpList<string>, r>((strings) => (r)RecordConverter.RecordAsObjFromStringList(type, strings)), rowList));
             } else {
-              objectOpt = Result<FSharpList<r>>.NewFailed("unable to convert result to business objects");
+              objectsResult = Result<FSharpList<r>>.NewFailed("unable to convert result to business objects");
             }
           } else {
-            objectOpt = Result<FSharpList<r>>.NewFailed("unable to convert result to business objects");
+            objectsResult = Result<FSharpList<r>>.NewFailed("unable to convert result to business objects");
           }
         } else {
-          string errorMessage = ((Result<FSharpList<FSharpList<FSharpList<string>>>>.Failed)valueOpt).Item;
-          objectOpt = Result<FSharpList<r>>.NewFailed(errorMessage);
+          string errorMessage = ((Result<FSharpList<FSharpList<FSharpList<string>>>>.Failed)readResult).Item;
+          objectsResult = Result<FSharpList<r>>.NewFailed(errorMessage);
         }
       }
-      catch (Exception e) {
-        objectOpt = Result<FSharpList<r>>.NewFailed("unable to convert result to business objects");
+      catch (Exception) {
+        objectsResult = Result<FSharpList<r>>.NewFailed("unable to convert result to business objects");
       }
 
-      return objectOpt;
+      return objectsResult;
     }
       
     internal static Result<FSharpList<FSharpList<object>>> RetrieveObjectsMany(
       FSharpFunc<string, FSharpFunc<FSharpList<string>, Result<FSharpList<FSharpList<FSharpList<string>>>>>> retrieveValues, string version, string file, FSharpList<Type> types) {
       // call retrieve
       FSharpList<string> tableNames = ListModule.Map(FuncConvert.FromFunc<Type, string>((t) => t.Name + version), types);
-      Result<FSharpList<FSharpList<FSharpList<string>>>> valueOpt = retrieveValues.Invoke(file).Invoke(tableNames);
+      Result<FSharpList<FSharpList<FSharpList<string>>>> readResult = retrieveValues.Invoke(file).Invoke(tableNames);
 
-      Result<FSharpList<FSharpList<object>>> objectOpt;
+      Result<FSharpList<FSharpList<object>>> objectsResult;
       try {
-        if (valueOpt.IsSucceeded) {
-          Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded s = (Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded)valueOpt;
+        if (readResult.IsSucceeded) {
+          Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded s = (Result<FSharpList<FSharpList<FSharpList<string>>>>.Succeeded)readResult;
           FSharpList<FSharpList<FSharpList<string>>> rowLists = s.Item;
 
           FSharpFunc<Type, FSharpFunc<FSharpList<FSharpList<string>>, FSharpList<object>>> makeObjects =
@@ -111,16 +111,16 @@ namespace MellaRa.RallaLix.Engine {
 
           // Map2 pairs each type with its row list by position, so the caller's type order must
           // match the order of the returned tables; a length mismatch throws and is caught below.
-          objectOpt = Result<FSharpList<FSharpList<object>>>.NewSucceeded(ListModule.Map2(makeObjects, types, rowLists));
+          objectsResult = Result<FSharpList<FSharpList<object>>>.NewSucceeded(ListModule.Map2(makeObjects, types, rowLists));
         } else {
-          Result<FSharpList<FSharpList<FSharpList<string>>>>.Failed f = (Result<FSharpList<FSharpList<FSharpList<string>>>>.Failed)valueOpt;
-          objectOpt = Result<FSharpList<FSharpList<object>>>.NewFailed(f.Item);
+          Result<FSharpList<FSharpList<FSharpList<string>>>>.Failed f = (Result<FSharpList<FSharpList<FSharpList<string>>>>.Failed)readResult;
+          objectsResult = Result<FSharpList<FSharpList<object>>>.NewFailed(f.Item);
         }
       }
-      catch (Exception e) {
-        objectOpt = Result<FSharpList<FSharpList<object>>>.NewFailed("unable to convert result to business objects");
+      catch (Exception) {
+        objectsResult = Result<FSharpList<FSharpList<object>>>.NewFailed("unable to convert result to business objects");
       }
-      return objectOpt;
+      return objectsResult;
     }
       
     internal static Result<bool> StoreObjects(
