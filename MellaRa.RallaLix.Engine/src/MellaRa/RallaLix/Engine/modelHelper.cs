@@ -37,9 +37,7 @@ namespace MellaRa.RallaLix.Engine
             // match.
             var pairs = Microsoft.FSharp.Collections.ListModule.Filter(FSharpFunc<Tuple<String, Object>, bool>.FromConverter((Tuple<String, Object> tupledArg) =>
             {
-                String item = tupledArg.Item1;
-
-                return System.String.Equals(item, id);
+                return System.String.Equals(tupledArg.Item1, id);
             }), GetModelElements(m));
 
             // A non-null tail means the list has at least one element, and a null tail of that
@@ -47,9 +45,7 @@ namespace MellaRa.RallaLix.Engine
             if (pairs.TailOrNull != null
                 && pairs.TailOrNull.TailOrNull == null)
             {
-                Object bo = pairs.HeadOrDefault.Item2;
-
-                return FSharpOption<Object>.Some(bo);
+                return FSharpOption<Object>.Some(pairs.HeadOrDefault.Item2);
 
             }
 
@@ -64,39 +60,39 @@ namespace MellaRa.RallaLix.Engine
         {
             if (bo is Task)
             {
-                Task tkVar = (Task)bo;
+                Task task = (Task)bo;
 
-                return FSharpOption<String>.Some(tkVar.Story);
+                return FSharpOption<String>.Some(task.Story);
             }
             else if (bo is Story)
             {
-                Story sVar = (Story)bo;
+                Story story = (Story)bo;
 
-                return FSharpOption<String>.Some(sVar.Epic);
+                return FSharpOption<String>.Some(story.Epic);
             }
             else if (bo is Epic)
             {
-                Epic eVar = (Epic)bo;
+                Epic epic = (Epic)bo;
 
-                return FSharpOption<String>.Some(eVar.Theme);
+                return FSharpOption<String>.Some(epic.Theme);
             }
             else if (bo is Theme)
             {
-                Theme tVar = (Theme)bo;
+                Theme theme = (Theme)bo;
 
-                return FSharpOption<String >.Some(tVar.themeProject);
+                return FSharpOption<String >.Some(theme.themeProject);
             }
             else if (bo is Sprint)
             {
-                Sprint spVar = (Sprint)bo;
+                Sprint sprint = (Sprint)bo;
 
-                return FSharpOption<String>.Some(spVar.sprintProject);
+                return FSharpOption<String>.Some(sprint.sprintProject);
             }
             else if (bo is Project)
             {
                 // A null option is None, so every project compares equal to every other project as
                 // a parent in GetPeers.
-                return (FSharpOption<String>)null;
+                return null;
             }
             else
             {
@@ -114,39 +110,39 @@ namespace MellaRa.RallaLix.Engine
         {
             if (bo is Task)
             {
-                Task tkVar = (Task)bo;
+                Task task = (Task)bo;
 
-                return tkVar.Id;
+                return task.Id;
             }
             else if (bo is Story)
             {
-                Story sVar = (Story)bo;
+                Story story = (Story)bo;
 
-                return sVar.Id;
+                return story.Id;
             }
             else if (bo is Epic)
             {
-                Epic eVar = (Epic)bo;
+                Epic epic = (Epic)bo;
 
-                return eVar.Id;
+                return epic.Id;
             }
             else if (bo is Theme)
             {
-                Theme tVar = (Theme)bo;
+                Theme theme = (Theme)bo;
 
-                return tVar.themeId;
+                return theme.themeId;
             }
             else if (bo is Sprint)
             {
-                Sprint spVar = (Sprint)bo;
+                Sprint sprint = (Sprint)bo;
 
-                return spVar.sprintId;
+                return sprint.sprintId;
             }
             else if (bo is Project)
             {
-                Project pVar = (Project)bo;
+                Project project = (Project)bo;
 
-                return pVar.projectId;
+                return project.projectId;
             }
             else
             {
@@ -162,39 +158,39 @@ namespace MellaRa.RallaLix.Engine
         {
             if (bo is Task)
             {
-                Task tkVar = (Task)bo;
+                Task task = (Task)bo;
 
-                return tkVar.Position;
+                return task.Position;
             }
             else if (bo is Story)
             {
-                Story sVar = (Story)bo;
+                Story story = (Story)bo;
 
-                return sVar.Position;
+                return story.Position;
             }
             else if (bo is Epic)
             {
-                Epic eVar = (Epic)bo;
+                Epic epic = (Epic)bo;
 
-                return eVar.Position;
+                return epic.Position;
             }
             else if (bo is Theme)
             {
-                Theme tVar = (Theme)bo;
+                Theme theme = (Theme)bo;
 
-                return tVar.themePosition;
+                return theme.themePosition;
             }
             else if (bo is Sprint)
             {
-                Sprint spVar = (Sprint)bo;
+                Sprint sprint = (Sprint)bo;
 
-                return spVar.sprintPosition;
+                return sprint.sprintPosition;
             }
             else if (bo is Project)
             {
-                Project pVar = (Project)bo;
+                Project project = (Project)bo;
 
-                return pVar.projectPosition;
+                return project.projectPosition;
             }
             else
             {
@@ -210,41 +206,41 @@ namespace MellaRa.RallaLix.Engine
         {
             if (bo is Task)
             {
-                Task tkVar = (Task)bo;
+                Task task = (Task)bo;
 
                 // Arguments are passed in constructor order, so changing a record's fields means
                 // updating this call as well.
-                return new Task(tkVar.Id, tkVar.Name, tkVar.Description, pos, tkVar.Owner, tkVar.State, tkVar.Hours, tkVar.Completed, tkVar.Story);
+                return new Task(task.Id, task.Name, task.Description, pos, task.Owner, task.State, task.Hours, task.Completed, task.Story);
             }
             else if (bo is Story)
             {
-                Story stVar = (Story)bo;
+                Story story = (Story)bo;
 
-                return new Story(stVar.Id, stVar.Name, stVar.Description, pos, stVar.Points, stVar.Priority, stVar.Epic, stVar.Sprint);
+                return new Story(story.Id, story.Name, story.Description, pos, story.Points, story.Priority, story.Epic, story.Sprint);
             }
             else if (bo is Epic)
             {
-                Epic epVar = (Epic)bo;
+                Epic epic = (Epic)bo;
 
-                return new Epic(epVar.Id, epVar.Name, epVar.Description, pos, epVar.Theme);
+                return new Epic(epic.Id, epic.Name, epic.Description, pos, epic.Theme);
             }
             else if (bo is Theme)
             {
-                Theme tVar = (Theme)bo;
+                Theme theme = (Theme)bo;
 
-                return new Theme(tVar.themeId, tVar.themeName, tVar.themeDescription, pos, tVar.themeProject);
+                return new Theme(theme.themeId, theme.themeName, theme.themeDescription, pos, theme.themeProject);
             }
             else if (bo is Sprint)
             {
-                Sprint spVar = (Sprint)bo;
+                Sprint sprint = (Sprint)bo;
 
-                return new Sprint(spVar.sprintId, spVar.sprintName, spVar.sprintDescription, pos, spVar.sprintAvailableHours, spVar.sprintWorkingDays, spVar.sprintProject);
+                return new Sprint(sprint.sprintId, sprint.sprintName, sprint.sprintDescription, pos, sprint.sprintAvailableHours, sprint.sprintWorkingDays, sprint.sprintProject);
             }
             else if (bo is Project)
             {
-                Project pVar = (Project)bo;
+                Project project = (Project)bo;
 
-                return new Project(pVar.projectId, pVar.projectName, pVar.projectDescription, pos, pVar.projectStart, pVar.projectEnd);
+                return new Project(project.projectId, project.projectName, project.projectDescription, pos, project.projectStart, project.projectEnd);
             }
             else
             {
