@@ -120,7 +120,7 @@ namespace MellaRa.RallaLix.Engine
         }
 
         // transform full element trees into element ids (names / tokens) and their downstream relatives
-        internal static FSharpList<Tuple<string, FSharpList<string>, object>> PruneElementsToFixedPoint (
+        internal static FSharpList<Tuple<string, FSharpList<string>, object>> CollectDependantsToFixedPoint (
             FSharpList<Tuple<string, FSharpList<string>, object>> el, FSharpList<Tuple<string, FSharpList<string>, object>> ml
         ) {
 
@@ -141,14 +141,14 @@ namespace MellaRa.RallaLix.Engine
             }
         }
 
-        internal static FSharpFunc<Story, bool> CreateStoryDeletionPredicate (FSharpList<string> toDelete)
+        internal static FSharpFunc<Story, bool> CreateStoryToChangePredicate (FSharpList<string> toDelete)
         {
             return FuncConvert.ToFSharpFunc<Story, bool> (s =>
             {
                 var op = s.sprint;
                 if (op != null)
                 {
-                    var v = ((FSharpOption<string>)op).Value;
+                    var v = op.Value;
                     // A story is changed only when its theme is being deleted and the story itself
                     // is not; a story being deleted already gets a delete command.
                     return List.contains (v, toDelete) && !List.contains (s.id, toDelete);
@@ -170,7 +170,7 @@ namespace MellaRa.RallaLix.Engine
             FSharpList<string> keys = ListModule.Map (FuncConvert.ToFSharpFunc<Tuple<string, FSharpList<string>, object>, string> (tupledArg => tupledArg.Item1), elemsToDelete);
             var sl = m.modelStories;
 
-            return ListModule.Filter (CreateStoryDeletionPredicate(keys), sl);
+            return ListModule.Filter (CreateStoryToChangePredicate(keys), sl);
         }
 
         // element tree: the object and everything below it, each as (id, parent ids, object)
@@ -179,14 +179,14 @@ namespace MellaRa.RallaLix.Engine
             // Only the parent link counts, so a story's sprint does not make it part of the sprint's tree.
             FSharpFunc<object, Tuple<string, FSharpList<string>, object>> elem = FuncConvert.ToFSharpFunc<object, Tuple<string, FSharpList<string>, object>> (x => Tuple.Create (ModelHelper.GetId (x), OptionModule.ToList (ModelHelper.GetParent (x)), x));
 
-            return PruneElementsToFixedPoint (FSharpList<Tuple<string, FSharpList<string>, object>>.Cons (elem.Invoke (bo), FSharpList<Tuple<string, FSharpList<string>, object>>.Empty), ListModule.Map (elem, ModelHelper.GetBos (m)));
+            return CollectDependantsToFixedPoint (FSharpList<Tuple<string, FSharpList<string>, object>>.Cons (elem.Invoke (bo), FSharpList<Tuple<string, FSharpList<string>, object>>.Empty), ListModule.Map (elem, ModelHelper.GetBos (m)));
         }
 
         internal static Result<bool> Delete (
             FSharpFunc<Model, FSharpFunc<string, FSharpFunc<FSharpList<WriteCommand>, Result<bool>>>> writePersistentModel, 
             object bo, Model m, string newTokenId
         ) {
-            // The tree includes the deleted object and, via the fixed-point pruning, its
+            // The tree includes the deleted object and, via the fixed-point collection, its
             // dependants; every element in it gets a delete command.
             var elemsToDelete = GetElementTree (bo, m);
 
