@@ -30,12 +30,10 @@ namespace MellaRa.RallaLix.Engine
 
         internal static string DateToDayString(DateTime d)
         {
-            int showDate;
             // TimeSpan.Days keeps only whole days and drops any time of day, so ten and a half
             // days after the base day is written as "10". A date before the base day gives a
             // negative count.
-            showDate = (d - baseDay).Days;
-            return showDate.ToString();
+            return (d - baseDay).Days.ToString();
         }
 
         internal static string StateToString(State s)
@@ -272,7 +270,7 @@ namespace MellaRa.RallaLix.Engine
         /// Reached only from ParseExtendedValue, after the plain and option types have been tried.
         /// The unit argument is not used.
         /// </summary>
-        internal static object ParseStateCollection(string s, Type t, FSharpFunc<string, int> StringToInt, FSharpFunc<string, double> StringToFloat, FSharpFunc<string, bool> StringToBool, FSharpFunc<string, DateTime> StringToDate, FSharpFunc<string, State> StringToState, Unit unitVar)
+        internal static object ParseStateOptionOrList(string s, Type t, FSharpFunc<string, int> StringToInt, FSharpFunc<string, double> StringToFloat, FSharpFunc<string, bool> StringToBool, FSharpFunc<string, DateTime> StringToDate, FSharpFunc<string, State> StringToState, Unit unitVar)
         {
             if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Type>(t, typeof(FSharpOption<State>)))
             {
@@ -308,7 +306,7 @@ namespace MellaRa.RallaLix.Engine
         }
 
         /// <summary>
-        /// Handles dates, states and option types. Anything else goes on to ParseStateCollection,
+        /// Handles dates, states and option types. Anything else goes on to ParseStateOptionOrList,
         /// which throws if the type is still not matched.
         /// </summary>
         internal static object ParseExtendedValue(string s, Type t, FSharpFunc<string, int> StringToInt, FSharpFunc<string, double> StringToFloat, FSharpFunc<string, bool> StringToBool, FSharpFunc<string, DateTime> StringToDate, FSharpFunc<string, State> StringToState, Unit unitVar)
@@ -343,7 +341,7 @@ namespace MellaRa.RallaLix.Engine
             {
                 return CreateOptionParser<DateTime>(StringToDate).Invoke(s);
             }
-            return ParseStateCollection(s, t, StringToInt, StringToFloat, StringToBool, StringToDate, StringToState, null);
+            return ParseStateOptionOrList(s, t, StringToInt, StringToFloat, StringToBool, StringToDate, StringToState, null);
         }
 
         [CompilationArgumentCounts(new int[] { 1, 1 })]
