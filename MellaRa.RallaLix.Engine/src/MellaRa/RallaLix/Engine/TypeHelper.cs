@@ -89,32 +89,19 @@ namespace MellaRa.RallaLix.Engine
             FSharpList<bool> lb;
             FSharpList<DateTime> lt;
             FSharpList<State> ls2;
-            FSharpOption<State> if_State;
-            FSharpOption<DateTime> if_Date;
-            FSharpOption<bool> if_Boolean;
-            FSharpOption<double> if_Float;
-            FSharpOption<int> if_Integer;
-            FSharpOption<string> if_String;
-            DateTime r3;
-            bool r2;
-            double r1;
-            int r0;
             if (o is int)
             {
-                r0 = (int)o;
                 // Int uses the current culture's ToString with no format, while double uses the
                 // invariant culture. ParseInt reads with the current culture as well.
-                return r0.ToString();
+                return ((int)o).ToString();
             }
             if (o is double)
             {
-                r1 = (double)o;
-                return r1.ToString(CultureInfo.InvariantCulture);
+                return ((double)o).ToString(CultureInfo.InvariantCulture);
             }
             if (o is bool)
             {
-                r2 = (bool)o;
-                if (r2)
+                if ((bool)o)
                 {
                     return "true";
                 }
@@ -122,8 +109,7 @@ namespace MellaRa.RallaLix.Engine
             }
             if (o is DateTime)
             {
-                r3 = (DateTime)o;
-                return DateToDayString(r3);
+                return DateToDayString((DateTime)o);
             }
             state = o as State;
             if (state != null)
@@ -134,33 +120,27 @@ namespace MellaRa.RallaLix.Engine
             // the throw rather than giving an empty string.
             if (o is FSharpOption<string>)
             {
-                if_String = (FSharpOption<string>)o;
-                return CreateOptionConverter<string>(new OptionStringIdentityFunc()).Invoke(if_String);
+                return CreateOptionConverter<string>(new OptionStringIdentityFunc()).Invoke((FSharpOption<string>)o);
             }
             if (o is FSharpOption<int>)
             {
-                if_Integer = (FSharpOption<int>)o;
-                return CreateOptionConverter<int>(CreateGenericToString<int>()).Invoke(if_Integer);
+                return CreateOptionConverter<int>(CreateGenericToString<int>()).Invoke((FSharpOption<int>)o);
             }
             if (o is FSharpOption<double>)
             {
-                if_Float = (FSharpOption<double>)o;
-                return CreateOptionConverter<double>(ConvertFloat).Invoke(if_Float);
+                return CreateOptionConverter<double>(ConvertFloat).Invoke((FSharpOption<double>)o);
             }
             if (o is FSharpOption<bool>)
             {
-                if_Boolean = (FSharpOption<bool>)o;
-                return CreateOptionConverter<bool>(ConvertBoolean).Invoke(if_Boolean);
+                return CreateOptionConverter<bool>(ConvertBoolean).Invoke((FSharpOption<bool>)o);
             }
             if (o is FSharpOption<DateTime>)
             {
-                if_Date = (FSharpOption<DateTime>)o;
-                return CreateOptionConverter<DateTime>(ConvertDate).Invoke(if_Date);
+                return CreateOptionConverter<DateTime>(ConvertDate).Invoke((FSharpOption<DateTime>)o);
             }
             if (o is FSharpOption<State>)
             {
-                if_State = (FSharpOption<State>)o;
-                return CreateOptionConverter<State>(ConvertState).Invoke(if_State);
+                return CreateOptionConverter<State>(ConvertState).Invoke((FSharpOption<State>)o);
             }
             ls = o as FSharpList<string>;
             if (ls != null)
