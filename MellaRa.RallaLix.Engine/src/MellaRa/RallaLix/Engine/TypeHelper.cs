@@ -355,8 +355,7 @@ namespace MellaRa.RallaLix.Engine
 
         public static State GetState(FSharpList<State> sl)
         {
-            FSharpList<State> e = FSharpList<State>.Empty;
-            if (sl.Equals(e, LanguagePrimitives.GenericEqualityComparer))
+            if (sl.Equals(FSharpList<State>.Empty, LanguagePrimitives.GenericEqualityComparer))
             {
                 return State.ToDo;
             }
@@ -469,11 +468,9 @@ namespace MellaRa.RallaLix.Engine
 
             public override string Invoke(FSharpOption<T> op)
             {
-                FSharpOption<T> option;
                 if (op != null)
                 {
-                    option = op;
-                    return this.convert.Invoke(option.Value);
+                    return this.convert.Invoke(op.Value);
                 }
                 // None is written as an empty string. StringToOptionFunc reads an empty string
                 // back as None, so the pair keeps missing values apart from present ones, except
@@ -672,8 +669,7 @@ namespace MellaRa.RallaLix.Engine
 
             public override bool Invoke(State s)
             {
-                State e = State.ToDo;
-                return s.Equals(e, LanguagePrimitives.GenericEqualityComparer);
+                return s.Equals(State.ToDo, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -686,8 +682,7 @@ namespace MellaRa.RallaLix.Engine
 
             public override bool Invoke(State s)
             {
-                State e = State.Done;
-                return s.Equals(e, LanguagePrimitives.GenericEqualityComparer);
+                return s.Equals(State.Done, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -705,21 +700,15 @@ namespace MellaRa.RallaLix.Engine
             /// </summary>
             public override FSharpOption<int> Invoke(FSharpOption<int> i1, FSharpOption<int> i2)
             {
-                FSharpOption<int> option;
                 if (i1 == null)
                 {
-                    option = i2;
-                    return option;
+                    return i2;
                 }
-                option = i1;
                 if (i2 == null)
                 {
-                    return FSharpOption<int>.Some(option.Value);
+                    return FSharpOption<int>.Some(i1.Value);
                 }
-                FSharpOption<int> option2 = i2;
-                int num = option2.Value;
-                int num2 = option.Value;
-                return FSharpOption<int>.Some(num2 + num);
+                return FSharpOption<int>.Some(i1.Value + i2.Value);
             }
         }
 
@@ -736,8 +725,7 @@ namespace MellaRa.RallaLix.Engine
                 {
                     return FSharpOption<DateTime>.Some(d2);
                 }
-                FSharpOption<DateTime> option = d1;
-                DateTime time = option.Value;
+                DateTime time = d1.Value;
                 // Strict less-than keeps the value already held when two dates are equal.
                 // Comparison uses the full DateTime, ticks included.
                 if (LanguagePrimitives.HashCompare.GenericLessThanIntrinsic<DateTime>(time, d2))
@@ -761,8 +749,7 @@ namespace MellaRa.RallaLix.Engine
                 {
                     return FSharpOption<DateTime>.Some(d2);
                 }
-                FSharpOption<DateTime> option = d1;
-                DateTime time = option.Value;
+                DateTime time = d1.Value;
                 // This mirrors LatestDateFolder. Strict greater-than keeps the earlier value held,
                 // and an empty list gives None.
                 if (LanguagePrimitives.HashCompare.GenericGreaterThanIntrinsic<DateTime>(time, d2))
