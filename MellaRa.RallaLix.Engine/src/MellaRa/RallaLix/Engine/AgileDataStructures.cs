@@ -178,7 +178,7 @@ namespace MellaRa.RallaLix.Engine
     /// built separately with the same tag still counts as equal.
     /// </summary>
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly State _unique_ToDo = new State(0);
+    internal static readonly State _unique_ToDo = new State(Tags.ToDo);
 
     [global::System.Diagnostics.DebuggerNonUserCode]
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -199,11 +199,11 @@ namespace MellaRa.RallaLix.Engine
       get
       {
         // Tag is compared instead of the reference, for the same reason as in Equals.
-        return this.Tag == 0;
+        return this.Tag == Tags.ToDo;
       }
     }
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly State _unique_InProgress = new State(1);
+    internal static readonly State _unique_InProgress = new State(Tags.InProgress);
     
     [global::System.Diagnostics.DebuggerNonUserCode]
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -223,11 +223,11 @@ namespace MellaRa.RallaLix.Engine
       [global::System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.Tag == 1;
+        return this.Tag == Tags.InProgress;
       }
     }
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly State _unique_Done = new State(2);
+    internal static readonly State _unique_Done = new State(Tags.Done);
     
     [global::System.Diagnostics.DebuggerNonUserCode]
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -247,7 +247,7 @@ namespace MellaRa.RallaLix.Engine
       [global::System.Diagnostics.DebuggerNonUserCode]
       get
       {
-        return this.Tag == 2;
+        return this.Tag == Tags.Done;
       }
     }
 
