@@ -16,9 +16,9 @@ namespace MellaRa.RallaLix.Engine {
       return FSharpValue.MakeRecord(t, ArrayModule.OfList(values), new FSharpOption<BindingFlags>(BindingFlags.Public | BindingFlags.NonPublic));
     }
 
-    internal static string GetValue(string s, object r) {
+    internal static string GetValue(string fieldName, object r) {
       // ListModule.Find throws when no property has the given name.
-      PropertyInfo pi = ListModule.Find(FuncConvert.FromFunc<PropertyInfo, bool>(pinfo => pinfo.Name == s), GetPropInfos(r.GetType()));
+      PropertyInfo pi = ListModule.Find(FuncConvert.FromFunc<PropertyInfo, bool>(pinfo => pinfo.Name == fieldName), GetPropInfos(r.GetType()));
       return TypeHelper.ValueToString(pi.GetValue(r, null));
     }
     
