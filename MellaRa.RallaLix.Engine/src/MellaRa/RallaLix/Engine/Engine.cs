@@ -149,20 +149,20 @@ namespace MellaRa.RallaLix.Engine
                 if (op != null)
                 {
                     var v = op.Value;
-                    // A story is changed only when its theme is being deleted and the story itself
+                    // A story is changed only when its sprint is being deleted and the story itself
                     // is not; a story being deleted already gets a delete command.
                     return List.contains (v, toDelete) && !List.contains (s.id, toDelete);
                 }
                 else
                 {
-                    // A null option means the story has no theme, so it never needs an update.
-                    return false; // many stories have no theme
+                    // A null option means the story has no sprint, so it never needs an update.
+                    return false; // many stories are in no sprint
                 }
             });
         }
 
         // map full element trees into ids only
-        // check the story's theme id against the id list
+        // check the story's sprint id against the id list
         // exclude the story if its token id is also there 
         internal static FSharpList<Story> GetStoriesToChange (
             FSharpList<Tuple<string, FSharpList<string>, object>> elemsToDelete, Model m
@@ -197,11 +197,11 @@ namespace MellaRa.RallaLix.Engine
 
             // work out required commands for changes in positions
             FSharpList<WriteCommand> positionCmds = BuildWriteCommands(AdjustPositions(ModelHelper.GetPeers(m, bo)));
-			// work out required commands for data changes (story -> theme)
+			// work out required commands for data changes (story -> sprint)
             FSharpList<Story> storiesToChange = GetStoriesToChange(elemsToDelete, m);
 
             // The replacement story copies every field except the last, which is set to null, so
-            // the only difference from the original is the removed theme link.
+            // the only difference from the original is the removed sprint link.
             FSharpList<Tuple<Story, Story>> comparisonKeys = ListModule.Map (FuncConvert.ToFSharpFunc<Story, Tuple<Story, Story>> (sbo => Tuple.Create(sbo, new Story(sbo.id, sbo.name, sbo.description, sbo.position, sbo.points, sbo.priority, sbo.epic, null))), storiesToChange);
             FSharpList<WriteCommand> storyCmds = ListModule.Choose (FuncConvert.ToFSharpFunc<FSharpOption<WriteCommand>, FSharpOption<WriteCommand>> (x => x), ListModule.Map (FuncConvert.ToFSharpFunc<Tuple<Story, Story>, FSharpOption<WriteCommand>> (cmp => Storage.GetUpdateCmd ("V1", cmp.Item1, cmp.Item2)), comparisonKeys));
 
