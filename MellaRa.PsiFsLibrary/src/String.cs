@@ -12,23 +12,15 @@ namespace MellaRa.PsiFsLibrary
         internal static string JoinWith(string infix, FSharpList<string> list, string result)
         {
             // An empty list skips the loop and returns result unchanged.
-            while ((object)list.TailOrNull != null)
+            while (list.TailOrNull != null)
             {
-                FSharpList<string> source = list;
-                string str2 = source.HeadOrDefault;
-                if ((object)source.TailOrNull.TailOrNull == null)
+                string head = list.HeadOrDefault;
+                if (list.TailOrNull.TailOrNull == null)
                 {
-                    return result + str2;
+                    return result + head;
                 }
-                string str1 = source.HeadOrDefault;
-                FSharpList<string> tailOrNull = source.TailOrNull;
-
-
-                string _arg2 = infix;
-                FSharpList<string> _arg3 = tailOrNull;
-                result = result + str1 + _arg2;
-                list = _arg3;
-                infix = _arg2;
+                result = result + head + infix;
+                list = list.TailOrNull;
             }
             return result;
         }
@@ -41,9 +33,9 @@ namespace MellaRa.PsiFsLibrary
         /// <summary>
         /// The prefix and suffix are always added, even when the list is empty.
         /// </summary>
-        public static string combine(string prefix, string infix, string sufix, FSharpList<string> list)
+        public static string combine(string prefix, string infix, string suffix, FSharpList<string> list)
         {
-            return prefix + chain(infix, list) + sufix;
+            return prefix + chain(infix, list) + suffix;
         }
     }
 }
