@@ -29,9 +29,9 @@ namespace MellaRa.PsiFsLibrary
         /// <summary>
         /// The conversion of each element is left to CastMapper.
         /// </summary>
-        public static FSharpList<r> cast<r>(FSharpList<object> rl)
+        public static FSharpList<r> cast<r>(FSharpList<object> list)
         {
-            return ListModule.Map(new CastMapper<r>(), rl);
+            return ListModule.Map(new CastMapper<r>(), list);
         }
 
         /// <summary>
@@ -47,17 +47,16 @@ namespace MellaRa.PsiFsLibrary
         /// <summary>
         /// Throws when the list is empty. A one-element list returns its only element.
         /// </summary>
-        public static a last<a>(FSharpList<a> _arg1)
+        public static a last<a>(FSharpList<a> list)
         {
             // Only the empty list has a null TailOrNull, so the loop never runs for an empty list
             // and the method falls through to the throw.
-            while ((object)_arg1.TailOrNull != null)
+            while (list.TailOrNull != null)
             {
-                FSharpList<a> source = _arg1;
                 // A null tail of the tail means the current node holds one element. For [1;2;3],
                 // the loop steps through [2;3] and returns 3 at [3].
-                if ((object)source.TailOrNull.TailOrNull == null) { return source.HeadOrDefault; }
-                _arg1 = source.TailOrNull;
+                if (list.TailOrNull.TailOrNull == null) { return list.HeadOrDefault; }
+                list = list.TailOrNull;
             }
             throw new Exception("branerex: Empty list.");
         }
@@ -132,10 +131,10 @@ namespace MellaRa.PsiFsLibrary
             public FSharpFunc<a, b> identifier;
             public FSharpList<b> Identifiers;
 
-            internal IdentifierInListPredicate(FSharpFunc<a, b> identifier, FSharpList<b> ids1)
+            internal IdentifierInListPredicate(FSharpFunc<a, b> identifier, FSharpList<b> identifiers)
             {
                 this.identifier = identifier;
-                this.Identifiers = ids1;
+                this.Identifiers = identifiers;
             }
 
             public override bool Invoke(a x)
