@@ -69,8 +69,7 @@ namespace MellaRa.PsiFsLibrary
             [DebuggerNonUserCode]
             get
             {
-                Result<a> UnionCase = this;
-                if (UnionCase is Failed) { return 1; }
+                if (this is Failed) { return 1; }
                 return 0;
             }
         }
@@ -94,13 +93,11 @@ namespace MellaRa.PsiFsLibrary
             {
                 if (obj != null)
                 {
-                    Result<a> thisUnionCase = this;
                     int thisTag;
-                    if (thisUnionCase is Failed) { thisTag = 1; }
+                    if (this is Failed) { thisTag = 1; }
                     else { thisTag = 0; }
-                    Result<a> objUnionCase = obj;
                     int objTag;
-                    if (objUnionCase is Failed) { objTag = 1; }
+                    if (obj is Failed) { objTag = 1; }
                     else { objTag = 0; }
                     if (thisTag == objTag)
                     {
@@ -154,15 +151,13 @@ namespace MellaRa.PsiFsLibrary
             Result<a> objTyped = (Result<a>)obj;
             if (this != null)
             {
-                if ((Result<a>)obj != null)
+                if (objTyped != null)
                 {
-                    Result<a> thisUnionCase = this;
                     int thisTag;
-                    if (thisUnionCase is Failed) { thisTag = 1; }
+                    if (this is Failed) { thisTag = 1; }
                     else { thisTag = 0; }
-                    Result<a> objUnionCase = objTyped;
                     int objTag;
-                    if (objUnionCase is Failed) { objTag = 1; }
+                    if (objTyped is Failed) { objTag = 1; }
                     else { objTag = 0; }
                     if (thisTag == objTag)
                     {
@@ -189,7 +184,7 @@ namespace MellaRa.PsiFsLibrary
             }
             else
             {
-                if ((Result<a>)obj != null) { return -1; }
+                if (objTyped != null) { return -1; }
                 else { return 0; }
             }
         }
@@ -243,13 +238,11 @@ namespace MellaRa.PsiFsLibrary
                 Result<a> objTyped = obj as Result<a>;
                 if (objTyped != null)
                 {
-                    Result<a> thisUnionCase = this;
                     int thisTag;
-                    if (thisUnionCase is Failed) { thisTag = 1; }
+                    if (this is Failed) { thisTag = 1; }
                     else { thisTag = 0; }
-                    Result<a> objUnionCase = objTyped;
                     int objTag;
-                    if (objUnionCase is Failed) { objTag = 1; }
+                    if (objTyped is Failed) { objTag = 1; }
                     else { objTag = 0; }
                     if (thisTag == objTag)
                     {
@@ -287,13 +280,11 @@ namespace MellaRa.PsiFsLibrary
             {
                 if (obj != null)
                 {
-                    Result<a> thisUnionCase = this;
                     int thisTag;
-                    if (thisUnionCase is Failed) { thisTag = 1; }
+                    if (this is Failed) { thisTag = 1; }
                     else { thisTag = 0; }
-                    Result<a> objUnionCase = obj;
                     int objTag;
-                    if (objUnionCase is Failed) { objTag = 1; }
+                    if (obj is Failed) { objTag = 1; }
                     else { objTag = 0; }
                     if (thisTag == objTag)
                     {
