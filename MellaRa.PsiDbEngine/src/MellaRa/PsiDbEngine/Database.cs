@@ -47,11 +47,11 @@ namespace MellaRa.PsiDbEngine
         }
 
         /// <summary>
-        /// Only consistencyInfo_3 is truncated before use. The other three are passed on unchanged.
+        /// Only newValue is truncated before use. The other three are passed on unchanged.
         /// </summary>
-        public static Result<bool> WriteChecked(string file, string consistencyInfo_0, string consistencyInfo_1, string consistencyInfo_2, string consistencyInfo_3, FSharpList<WriteCommand> commands)
+        public static Result<bool> WriteChecked(string file, string table, string column, string oldValue, string newValue, FSharpList<WriteCommand> commands)
         {
-            return Engine.WriteChecked(new CheckedWriteFactory(), file, consistencyInfo_0, consistencyInfo_1, consistencyInfo_2, consistencyInfo_3, commands);
+            return Engine.WriteChecked(new CheckedWriteFactory(), file, table, column, oldValue, newValue, commands);
         }
 
         internal partial class SchemaReadFunction : OptimizedClosures.FSharpFunc<string, FSharpList<string>, Result<FSharpList<FSharpList<FSharpList<string>>>>>
@@ -138,23 +138,23 @@ namespace MellaRa.PsiDbEngine
         internal class CheckedWriteExecutor : FSharpFunc<FSharpList<string>, Result<bool>>
         {
             public string file;
-            public string ConsistencyInfo0;
-            public string ConsistencyInfo1;
-            public string ConsistencyInfo2;
-            public string ConsistencyInfo3;
+            public string table;
+            public string column;
+            public string oldValue;
+            public string newValue;
 
-            internal CheckedWriteExecutor(string file, string consistencyInfo0, string consistencyInfo1, string consistencyInfo2, string consistencyInfo3)
+            internal CheckedWriteExecutor(string file, string table, string column, string oldValue, string newValue)
             {
                 this.file = file;
-                ConsistencyInfo0 = consistencyInfo0;
-                ConsistencyInfo1 = consistencyInfo1;
-                ConsistencyInfo2 = consistencyInfo2;
-                ConsistencyInfo3 = consistencyInfo3;
+                this.table = table;
+                this.column = column;
+                this.oldValue = oldValue;
+                this.newValue = newValue;
             }
 
             public override Result<bool> Invoke(FSharpList<string> commandTexts)
             {
-                return DbOperations.ExecuteCheckedDatabaseWrites(file, ConsistencyInfo0, ConsistencyInfo1, ConsistencyInfo2, ConsistencyInfo3, commandTexts);
+                return DbOperations.ExecuteCheckedDatabaseWrites(file, table, column, oldValue, newValue, commandTexts);
             }
         }
 

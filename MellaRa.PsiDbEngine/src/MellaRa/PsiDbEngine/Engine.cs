@@ -122,12 +122,12 @@ namespace MellaRa.PsiDbEngine
 
         public static Result<bool>
             WriteChecked(FSharpFunc<string, FSharpFunc<Tuple<string, string, string, string>, FSharpFunc<FSharpList<string>, Result<bool>>>> 
-                           executeDbWrite, string file, string consistencyInfo_0, string consistencyInfo_1,
-                           string consistencyInfo_2, string consistencyInfo_3, Microsoft.FSharp.Collections.FSharpList<WriteCommand> commands)
+                           executeDbWrite, string file, string table, string column,
+                           string oldValue, string newValue, Microsoft.FSharp.Collections.FSharpList<WriteCommand> commands)
         {
-            // Only the fourth consistency value is truncated. The statements come from
+            // Only the new value is truncated. The statements come from
             // CheckedWriteCommandCollector, not from the unchecked Write path.
-            return FSharpFunc<string, Tuple<string, string, string, string>>.InvokeFast(executeDbWrite, file, new Tuple<string, string, string, string>(consistencyInfo_0, consistencyInfo_1, consistencyInfo_2, TruncateString(consistencyInfo_3)), Microsoft.FSharp.Collections.ListModule.Collect(new CheckedWriteCommandCollector(), commands));
+            return FSharpFunc<string, Tuple<string, string, string, string>>.InvokeFast(executeDbWrite, file, new Tuple<string, string, string, string>(table, column, oldValue, TruncateString(newValue)), Microsoft.FSharp.Collections.ListModule.Collect(new CheckedWriteCommandCollector(), commands));
         }
 
         /// <summary>
