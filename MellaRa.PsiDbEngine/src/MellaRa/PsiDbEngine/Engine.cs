@@ -30,12 +30,12 @@ namespace MellaRa.PsiDbEngine
                 // Values are split from their column names, mapped, and zipped back. Both lists
                 // keep the original length, so Zip always pairs them one to one.
                 var unzip = Microsoft.FSharp.Collections.ListModule.Unzip(items);
-                var updatedColumns = unzip.Item2;
+                var values = unzip.Item2;
                 var columns = unzip.Item1;
-                var values = Microsoft.FSharp.Collections.ListModule.Map(new UpdateValueTruncator(), updatedColumns);
+                var truncatedValues = Microsoft.FSharp.Collections.ListModule.Map(new UpdateValueTruncator(), values);
 
                 return WriteCommand.NewUpdate(table, uniqueIndexColumn, uniqueIndexValue, 
-                    Microsoft.FSharp.Collections.ListModule.Zip(columns, values));
+                    Microsoft.FSharp.Collections.ListModule.Zip(columns, truncatedValues));
             }
             else if (command is WriteCommand.Insert)
             {
@@ -131,14 +131,14 @@ namespace MellaRa.PsiDbEngine
         }
 
         /// <summary>
-        /// AdjacentPairs returns one pair only for a list of exactly two items: [a; b] gives [(a,
+        /// PairOfTwoItems returns one pair only for a list of exactly two items: [a; b] gives [(a,
         /// b)]. Every other length, three or more included, gives an empty list.
         /// </summary>
         internal static FSharpFunc<Microsoft.FSharp.Collections.FSharpList<TItem>, 
                     Microsoft.FSharp.Collections.FSharpList<Tuple<TItem, TItem>>> 
-            CreateAdjacentPairs<TItem>()
+            CreatePairOfTwoItems<TItem>()
         {
-            return new AdjacentPairs<TItem>();
+            return new PairOfTwoItems<TItem>();
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace MellaRa.PsiDbEngine
             var pairs = new Microsoft.FSharp.Collections.FSharpSet<Tuple<string, string>>(
                     Microsoft.FSharp.Collections.ListModule.Collect(new TableColumnsExpander(), scheme));
 
-            var pairsInDb = new Microsoft.FSharp.Collections.FSharpSet<Tuple<string, string>>(Microsoft.FSharp.Collections.ListModule.Collect(CreateAdjacentPairs<string>(), dbScheme));
+            var pairsInDb = new Microsoft.FSharp.Collections.FSharpSet<Tuple<string, string>>(Microsoft.FSharp.Collections.ListModule.Collect(CreatePairOfTwoItems<string>(), dbScheme));
             return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(pairs, pairsInDb);
         }
 
@@ -172,8 +172,8 @@ namespace MellaRa.PsiDbEngine
                     var result = s.Item;
                     if (result.TailOrNull.TailOrNull == null)
                     {
-                        var table = result.HeadOrDefault;
-                        if (SchemaMatches(table, scheme))
+                        var dbScheme = result.HeadOrDefault;
+                        if (SchemaMatches(dbScheme, scheme))
                             return Result<Unit>.NewSucceeded(null);
                         else
                             return Result<Unit>.NewFailed("unknown database schema");
@@ -303,9 +303,9 @@ namespace MellaRa.PsiDbEngine
             }
         }
 
-        internal class AdjacentPairs<TItem> : FSharpFunc<FSharpList<TItem>, FSharpList<Tuple<TItem, TItem>>>
+        internal class PairOfTwoItems<TItem> : FSharpFunc<FSharpList<TItem>, FSharpList<Tuple<TItem, TItem>>>
         {
-            internal AdjacentPairs()
+            internal PairOfTwoItems()
             {
             }
 
