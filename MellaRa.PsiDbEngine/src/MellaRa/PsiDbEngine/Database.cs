@@ -6,7 +6,7 @@ using MellaRa.PsiFsLibrary;
 
 namespace MellaRa.PsiDbEngine
 {
-    using T = Tuple<string, FSharpList<string>>;  // table, columns
+    using TableScheme = Tuple<string, FSharpList<string>>;  // table, columns
 
     public static partial class Database
     {
@@ -14,7 +14,7 @@ namespace MellaRa.PsiDbEngine
         /// Succeeds only when the file's tables and columns match scheme exactly. Any read failure
         /// is passed on as the failure reason.
         /// </summary>
-        public static Result<Unit> Check(string file, FSharpList<T> scheme)
+        public static Result<Unit> Check(string file, FSharpList<TableScheme> scheme)
         {
             return Engine.CheckDatabase(new SchemaReadFunction(), file, scheme);
         }
@@ -23,7 +23,7 @@ namespace MellaRa.PsiDbEngine
         /// Creates an empty database file, then its tables. Every column is created as
         /// nvarchar(4000).
         /// </summary>
-        public static Result<Unit> Create(string file, FSharpList<T> scheme)
+        public static Result<Unit> Create(string file, FSharpList<TableScheme> scheme)
         {
             return Engine.CreateDatabase(new EmptyDatabaseCreator(), new DatabaseWriteFunction(), file, scheme);
         }

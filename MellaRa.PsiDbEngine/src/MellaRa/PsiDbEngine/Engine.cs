@@ -7,7 +7,7 @@ using MellaRa.PsiFsLibrary;
 
 namespace MellaRa.PsiDbEngine
 {
-    using T = Tuple<string, FSharpList<string>>;  // table, columns
+    using TableScheme = Tuple<string, FSharpList<string>>;  // table, columns
 
     static partial class Engine
     {
@@ -147,7 +147,7 @@ namespace MellaRa.PsiDbEngine
         /// structural equality, so case must match.
         /// </summary>
         public static bool SchemaMatches(Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Collections.FSharpList<string>> dbScheme, 
-            Microsoft.FSharp.Collections.FSharpList<T> scheme)
+            Microsoft.FSharp.Collections.FSharpList<TableScheme> scheme)
         {
             var pairs = new Microsoft.FSharp.Collections.FSharpSet<Tuple<string, string>>(
                     Microsoft.FSharp.Collections.ListModule.Collect(new TableColumnsExpander(), scheme));
@@ -159,7 +159,7 @@ namespace MellaRa.PsiDbEngine
         public static Result<Unit>
             CheckDatabase(FSharpFunc<string, FSharpFunc<FSharpList<string>, Result<FSharpList<FSharpList<FSharpList<string>>>>>> 
                        executeDbReads, 
-                       string file, Microsoft.FSharp.Collections.FSharpList<T> scheme)
+                       string file, Microsoft.FSharp.Collections.FSharpList<TableScheme> scheme)
         {
             var read = FSharpFunc<string, FSharpList<string>>.InvokeFast(executeDbReads, file, Microsoft.FSharp.Collections.FSharpList<string>.Cons("SELECT TABLE_NAME, COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS", Microsoft.FSharp.Collections.FSharpList<string>.Empty));
             if (read is Result<Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Collections.FSharpList<string>>>>.Succeeded)
@@ -194,7 +194,7 @@ namespace MellaRa.PsiDbEngine
         /// Creates the empty file, then one table per scheme entry. A file that can't be created,
         /// e.g. because it exists, is left alone.
         /// </summary>
-        public static Result<Unit> CreateDatabase(FSharpFunc<string, bool> createEmptyDatabase, FSharpFunc<string, FSharpFunc<FSharpList<string>, Result<Unit>>> executeDbWrites, string file, Microsoft.FSharp.Collections.FSharpList<T> scheme)
+        public static Result<Unit> CreateDatabase(FSharpFunc<string, bool> createEmptyDatabase, FSharpFunc<string, FSharpFunc<FSharpList<string>, Result<Unit>>> executeDbWrites, string file, Microsoft.FSharp.Collections.FSharpList<TableScheme> scheme)
         {
             if (createEmptyDatabase.Invoke(file))
                 return FSharpFunc<string, FSharpList<string>>.InvokeFast(executeDbWrites, file, BuildCreateTableStatements(scheme));
@@ -209,7 +209,7 @@ namespace MellaRa.PsiDbEngine
             return s != null && s.Length > 4000 ? s.Substring(0, 4000) : s;
         }
 
-        internal static Microsoft.FSharp.Collections.FSharpList<string> BuildCreateTableStatements(Microsoft.FSharp.Collections.FSharpList<T> schema)
+        internal static Microsoft.FSharp.Collections.FSharpList<string> BuildCreateTableStatements(Microsoft.FSharp.Collections.FSharpList<TableScheme> schema)
         {
             // For example ("T", ["a"; "b"]) becomes CREATE TABLE [T] ([a] nvarchar(4000), [b]
             // nvarchar(4000)).
@@ -346,13 +346,13 @@ namespace MellaRa.PsiDbEngine
             }
         }
 
-        internal class TableColumnsExpander : FSharpFunc<T, FSharpList<Tuple<string, string>>>
+        internal class TableColumnsExpander : FSharpFunc<TableScheme, FSharpList<Tuple<string, string>>>
         {
             internal TableColumnsExpander()
             {
             }
 
-            public override FSharpList<Tuple<string, string>> Invoke(T tableScheme)
+            public override FSharpList<Tuple<string, string>> Invoke(TableScheme tableScheme)
             {
                 var table = tableScheme.Item1;
                 var columns = tableScheme.Item2;
@@ -362,13 +362,13 @@ namespace MellaRa.PsiDbEngine
             }
         }
 
-        internal class CreateTableFormatter : FSharpFunc<T, string>
+        internal class CreateTableFormatter : FSharpFunc<TableScheme, string>
         {
             internal CreateTableFormatter()
             {
             }
 
-            public override string Invoke(T tableScheme)
+            public override string Invoke(TableScheme tableScheme)
             {
                 var table = tableScheme.Item1;
                 var columns = tableScheme.Item2;
