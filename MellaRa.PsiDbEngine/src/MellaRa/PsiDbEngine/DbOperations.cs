@@ -75,15 +75,10 @@ namespace MellaRa.PsiDbEngine
     {
       while (true)
       {
-        var result_ = FSharpList<string>.Cons(cursor.GetString(column), result);
+        result = FSharpList<string>.Cons(cursor.GetString(column), result);
         if (column == 0)
-          return result_;
-        var cursor_ = cursor;
-        var column_ = column - 1;
-        result = result_;
-        column = column_;
-        cursor = cursor_;
-        continue;
+          return result;
+        column = column - 1;
       }
     }
 
@@ -95,10 +90,7 @@ namespace MellaRa.PsiDbEngine
     {
       while (cursor.Read())
       {
-        var cursor_ = cursor;
         result = FSharpList<FSharpList<string>>.Cons(ReadRowValues(cursor, cursor.FieldCount - 1, FSharpList<string>.Empty), result);
-        cursor = cursor_;
-        continue;
       }
 
       return ListModule.Reverse(result);
@@ -182,7 +174,7 @@ namespace MellaRa.PsiDbEngine
       public override Unit Invoke(string commandText)
       {
         command.CommandText = commandText;
-        var result = command.ExecuteNonQuery();
+        command.ExecuteNonQuery();
         return null;
       }
     }
