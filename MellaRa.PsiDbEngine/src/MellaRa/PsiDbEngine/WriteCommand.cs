@@ -188,13 +188,12 @@ namespace MellaRa.PsiDbEngine
       {
         if (obj != null)
         {
-          int num1 = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
-          WriteCommand writeCommand = obj;
-          int num2 = writeCommand is WriteCommand.Delete ? 2 : (writeCommand is WriteCommand.Update ? 1 : 0);
+          int thisTag = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
+          int objTag = obj is WriteCommand.Delete ? 2 : (obj is WriteCommand.Update ? 1 : 0);
           // Commands of different kinds order by kind alone: every Insert sorts before every
           // Update, and every Update before every Delete. Fields are compared only when the kinds
           // match, so a field comparer never sees two different case types.
-          return num1 != num2 ? num1 - num2 : WriteCommandEquality.CompareGeneric(this, obj, null);
+          return thisTag != objTag ? thisTag - objTag : WriteCommandEquality.CompareGeneric(this, obj, null);
         }
         // A non-null command sorts after null.
         return 1;
@@ -220,12 +219,11 @@ namespace MellaRa.PsiDbEngine
       {
         if (x != null)
         {
-          int num1 = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
-          WriteCommand writeCommand = x;
-          int num2 = writeCommand is WriteCommand.Delete ? 2 : (writeCommand is WriteCommand.Update ? 1 : 0);
+          int thisTag = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
+          int objTag = x is WriteCommand.Delete ? 2 : (x is WriteCommand.Update ? 1 : 0);
           // When the kinds match, the supplied comparer decides the field order, so one command
           // can order differently under different comparers.
-          return num1 != num2 ? num1 - num2 : WriteCommandEquality.CompareWithComparer(comp, this, x, null);
+          return thisTag != objTag ? thisTag - objTag : WriteCommandEquality.CompareWithComparer(comp, this, x, null);
         }
         return 1;
       }
@@ -254,13 +252,12 @@ namespace MellaRa.PsiDbEngine
       WriteCommand x = obj as WriteCommand;
       if (x != null)
       {
-        int num1 = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
-        WriteCommand writeCommand = x;
-        int num2 = writeCommand is WriteCommand.Delete ? 2 : (writeCommand is WriteCommand.Update ? 1 : 0);
+        int thisTag = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
+        int objTag = x is WriteCommand.Delete ? 2 : (x is WriteCommand.Update ? 1 : 0);
 
         // The kind check runs first, so field equality is only tried on two commands of the same
         // case.
-        return num1 == num2 && WriteCommandEquality.EqualsWithComparer(this, x, comp, null);
+        return thisTag == objTag && WriteCommandEquality.EqualsWithComparer(this, x, comp, null);
       }
       return false;
     }
@@ -271,12 +268,11 @@ namespace MellaRa.PsiDbEngine
       {
         if (obj != null)
         {
-          int num1 = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
-          WriteCommand writeCommand = obj;
-          int num2 = writeCommand is WriteCommand.Delete ? 2 : (writeCommand is WriteCommand.Update ? 1 : 0);
+          int thisTag = this is WriteCommand.Delete ? 2 : (this is WriteCommand.Update ? 1 : 0);
+          int objTag = obj is WriteCommand.Delete ? 2 : (obj is WriteCommand.Update ? 1 : 0);
           // Two commands are equal only when their kinds match and all their fields are equal by
           // value, so two separately built Inserts with the same table and values are equal.
-          return num1 == num2 && WriteCommandEquality.EqualsGeneric(this, obj, null);
+          return thisTag == objTag && WriteCommandEquality.EqualsGeneric(this, obj, null);
         }
         return false;
       }
