@@ -32,7 +32,7 @@ namespace WriteCommandComparers
         if ((val = String.CompareOrdinal(update.item1, other.item1)) != 0) return val;
         if ((val = String.CompareOrdinal(update.item2, other.item2)) != 0) return val;
         if ((val = String.CompareOrdinal(update.item3, other.item3)) != 0) return val;
-        return update.item4.CompareTo((object) other.item4, LanguagePrimitives.GenericComparer);
+        return update.item4.CompareTo(other.item4, LanguagePrimitives.GenericComparer);
       }
       if (@this is WriteCommand.Delete)
       {
@@ -46,36 +46,36 @@ namespace WriteCommandComparers
       var insert = (WriteCommand.Insert) @this;
       var otherInsert = (WriteCommand.Insert) obj;
       if ((val = String.CompareOrdinal(insert.item1, otherInsert.item1)) != 0) return val;
-      return insert.item2.CompareTo((object) otherInsert.item2, LanguagePrimitives.GenericComparer);
+      return insert.item2.CompareTo(otherInsert.item2, LanguagePrimitives.GenericComparer);
     }
 
     /// <summary>
     /// Same field order as CompareGeneric, but the list field uses the given comparer.
     /// </summary>
-    internal static int CompareWithComparer(IComparer comp, WriteCommand @this, WriteCommand objCast, Unit unitVar)
+    internal static int CompareWithComparer(IComparer comp, WriteCommand @this, WriteCommand obj, Unit unitVar)
     {
       int val;
       if (@this is WriteCommand.Update)
       {
         var update = (WriteCommand.Update) @this;
-        var other = (WriteCommand.Update) objCast;
+        var other = (WriteCommand.Update) obj;
         if ((val = String.CompareOrdinal(update.item1, other.item1)) != 0) return val;
         if ((val = String.CompareOrdinal(update.item2, other.item2)) != 0) return val;
         if ((val = String.CompareOrdinal(update.item3, other.item3)) != 0) return val;
-        return update.item4.CompareTo((object) other.item4, comp);
+        return update.item4.CompareTo(other.item4, comp);
       }
       if (@this is WriteCommand.Delete)
       {
         var delete = (WriteCommand.Delete) @this;
-        var other = (WriteCommand.Delete) objCast;
+        var other = (WriteCommand.Delete) obj;
         if ((val = String.CompareOrdinal(delete.item1, other.item1)) != 0) return val;
         if ((val = String.CompareOrdinal(delete.item2, other.item2)) != 0) return val;
         return String.CompareOrdinal(delete.item3, other.item3);
       }
       var insert = (WriteCommand.Insert) @this;
-      var otherInsert = (WriteCommand.Insert) objCast;
+      var otherInsert = (WriteCommand.Insert) obj;
       if ((val = String.CompareOrdinal(insert.item1, otherInsert.item1)) != 0) return val;
-      return insert.item2.CompareTo((object) otherInsert.item2, comp);
+      return insert.item2.CompareTo(otherInsert.item2, comp);
     }
 
     /// <summary>
@@ -86,32 +86,32 @@ namespace WriteCommandComparers
     /// </summary>
     internal static int HashWithComparer(IEqualityComparer comp, WriteCommand @this, Unit unitVar)
     {
-      int num;
+      int hash;
       if (@this is WriteCommand.Update)
       {
         var update = (WriteCommand.Update) @this;
-        num = 1;
-        num = -1640531527 + (update.item4.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-        num = -1640531527 + (HashString(update.item3) + ((num << 6) + (num >> 2)));
-        num = -1640531527 + (HashString(update.item2) + ((num << 6) + (num >> 2)));
-        num = -1640531527 + (HashString(update.item1) + ((num << 6) + (num >> 2)));
-        return num;
+        hash = 1;
+        hash = -1640531527 + (update.item4.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + (HashString(update.item3) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + (HashString(update.item2) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + (HashString(update.item1) + ((hash << 6) + (hash >> 2)));
+        return hash;
       }
       if (@this is WriteCommand.Delete)
       {
         var delete = (WriteCommand.Delete) @this;
-        num = 2;
-        num = -1640531527 + (HashString(delete.item3) + ((num << 6) + (num >> 2)));
-        num = -1640531527 + (HashString(delete.item2) + ((num << 6) + (num >> 2)));
-        num = -1640531527 + (HashString(delete.item1) + ((num << 6) + (num >> 2)));
-        return num;
+        hash = 2;
+        hash = -1640531527 + (HashString(delete.item3) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + (HashString(delete.item2) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + (HashString(delete.item1) + ((hash << 6) + (hash >> 2)));
+        return hash;
       }
       var insert = (WriteCommand.Insert) @this;
-      num = 0;
+      hash = 0;
       // The list is hashed through comp so it agrees with EqualsWithComparer.
-      num = -1640531527 + (insert.item2.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-      num = -1640531527 + (HashString(insert.item1) + ((num << 6) + (num >> 2)));
-      return num;
+      hash = -1640531527 + (insert.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+      hash = -1640531527 + (HashString(insert.item1) + ((hash << 6) + (hash >> 2)));
+      return hash;
     }
 
     /// <summary>
