@@ -84,13 +84,13 @@ namespace MellaRa.RallaLix.Facade {
         // A non-Exception object thrown from another language arrives wrapped in
         // RuntimeWrappedException and is unwrapped here. Any Exception is then replaced by the
         // generic one, and the original cause is dropped.
-        var matchValue_2 = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
+        var thrown = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
         {
-            if (matchValue_2 is System.Exception) {
-              var e = (System.Exception)matchValue_2;
+            if (thrown is System.Exception) {
+              var e = (System.Exception)thrown;
               throw new System.Exception("psg: not supported type");
             } else {
-              var e = matchValue_2;
+              var e = thrown;
               throw (System.Exception)e;
             }
           }
@@ -112,7 +112,7 @@ namespace MellaRa.RallaLix.Facade {
     Microsoft.FSharp.Core.FSharpOption<string> sprintOpt = s.Sprint;
     string sprint;
     // A None option is a null reference in FSharp.Core, so this test maps None to a null sprint.
-    if (((object)sprintOpt) != null) {
+    if (sprintOpt != null) {
       sprint = sprintOpt.Value;
     } else {
       sprint = null;
@@ -133,13 +133,13 @@ namespace MellaRa.RallaLix.Facade {
     // model.
     res = new MellaRa.RallaLix.StoryDto(id, name, description, position, points, priority, epicValue, epicName, sprint, stateEnum, MellaRa.RallaLix.Facade.StoryInfo.GetProgress(s, m), MellaRa.RallaLix.Facade.StoryInfo.GetTasks(s, m).Length, MellaRa.RallaLix.Facade.StoryInfo.GetDoneTasks(s, m).Length, MellaRa.RallaLix.Facade.TypeConverter.OptToNullable(MellaRa.RallaLix.Facade.StoryInfo.GetHours(s, m)), MellaRa.RallaLix.Facade.TypeConverter.OptToNullable(MellaRa.RallaLix.Facade.StoryInfo.GetDoneHours(s, m)), MellaRa.RallaLix.Facade.TypeConverter.OptToNullable(MellaRa.RallaLix.Facade.StoryInfo.GetCompleted(s, m)));
     } catch (System.Exception ex) {
-    var matchValue_6 = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
+    var thrown = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
     {
-        if (matchValue_6 is System.Exception) {
-          var e = (System.Exception)matchValue_6;
+        if (thrown is System.Exception) {
+          var e = (System.Exception)thrown;
           throw new System.Exception("psg: not supported type");
         } else {
-          var e = matchValue_6;
+          var e = thrown;
           throw (System.Exception)e;
         }
       }
@@ -170,10 +170,10 @@ namespace MellaRa.RallaLix.Facade {
           
         }
         public override bool Invoke(MellaRa.RallaLix.Engine.Task t) {
-          MellaRa.RallaLix.Engine.State obj = t.State;
-          MellaRa.RallaLix.Engine.State obj_1 = MellaRa.RallaLix.Engine.State.Done;
+          MellaRa.RallaLix.Engine.State state = t.State;
+          MellaRa.RallaLix.Engine.State doneState = MellaRa.RallaLix.Engine.State.Done;
           // F# structural equality against the Done case; every other state is excluded.
-          return obj.Equals(obj_1, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+          return state.Equals(doneState, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
         }
       }
       partial class StateSelector : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Task,MellaRa.RallaLix.Engine.State> {
@@ -263,7 +263,7 @@ namespace MellaRa.RallaLix.Facade {
         // Owner goes through StringToOpt, so an owner of "" comes back from GetDtoFromTask as
         // null, not "". Hours and completion go from Nullable to option and back unchanged.
         res = new MellaRa.RallaLix.Engine.Task(dto.taskId, dto.taskName, dto.taskDescription, dto.taskPosition, MellaRa.RallaLix.Facade.TypeConverter.StringToOpt(dto.taskOwner), MellaRa.RallaLix.Facade.TypeConverter.EnumToState(dto.taskState), MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.taskHours), MellaRa.RallaLix.Facade.TypeConverter.NullableToOpt(dto.taskCompleted), dto.taskStory);
-    } catch (System.Exception _arg1) {
+    } catch (System.Exception) {
       // Any failure while building the task is replaced by one generic exception, and the original
       // is not kept as an inner exception.
       throw new System.Exception("psg: not supported type");
@@ -279,7 +279,7 @@ namespace MellaRa.RallaLix.Facade {
     int position = t.Position;
     Microsoft.FSharp.Core.FSharpOption<string> owner = t.Owner;
     string ownerName;
-    if (((object)owner) != null) {
+    if (owner != null) {
       ownerName = owner.Value;
     } else {
       ownerName = null;
@@ -294,7 +294,7 @@ namespace MellaRa.RallaLix.Facade {
         res = new MellaRa.RallaLix.TaskDto(id, name, description, position, ownerName, MellaRa.RallaLix.StateEnum.ToDo, MellaRa.RallaLix.Facade.TypeConverter.OptToNullable(t.Hours), MellaRa.RallaLix.Facade.TypeConverter.OptToNullable(t.Completed), t.Story);
       }
     }
-    } catch (System.Exception _arg_5) {
+    } catch (System.Exception) {
       throw new System.Exception("psg: not supported type");
     }
     return res;
@@ -351,8 +351,7 @@ namespace MellaRa.RallaLix.Facade {
       where t : struct {
       // A null option is None and maps to a Nullable without a value.
       if (((o)!=null)) {
-      var x = o;
-      return new System.Nullable<t>(x.Value);
+      return new System.Nullable<t>(o.Value);
       } else {
       return default(System.Nullable<t>);
       }
@@ -400,8 +399,7 @@ namespace MellaRa.RallaLix.Facade {
     /// </summary>
     public static System.Nullable<StateEnum> StateOptToNullableEnum(Microsoft.FSharp.Core.FSharpOption<MellaRa.RallaLix.Engine.State> so) {
       if (((so)!=null)) {
-      var x = so;
-      var v = x.Value;
+      var v = so.Value;
       if (v.IsInProgress) {
       return OptToNullable(Microsoft.FSharp.Core.FSharpOption<StateEnum>.Some(StateEnum.InProgress));
       } else {
@@ -417,17 +415,14 @@ namespace MellaRa.RallaLix.Facade {
     }
     public static int StateToProgress(Microsoft.FSharp.Core.FSharpOption<MellaRa.RallaLix.Engine.State> state, Microsoft.FSharp.Core.FSharpOption<int> total, Microsoft.FSharp.Core.FSharpOption<int> finished) {
       if (((state)!=null)) {
-        var x = state;
-        var @internal = x.Value;
-        if (@internal.IsDone) {
+        var stateValue = state.Value;
+        if (stateValue.IsDone) {
         return 100;
         } else {
-          if (@internal.IsInProgress&&(total)!=null) {
-              var y = total;
+          if (stateValue.IsInProgress&&(total)!=null) {
               if (((finished)!=null)) {
-              var z = finished;
-              var tot = y.Value;
-              var fin = z.Value;
+              var tot = total.Value;
+              var fin = finished.Value;
               // A zero total returns 0 instead of dividing, which would throw
               // DivideByZeroException.
               if (tot == 0) {
