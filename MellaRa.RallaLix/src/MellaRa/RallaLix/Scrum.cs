@@ -50,11 +50,10 @@ namespace MellaRa.RallaLix
 
     public ScrumResult Init(string name, string path)
     {
-      Scrum scrum = this;
       Model model = this.model;
       // The model is rebuilt with the new path and name while every other field is carried over.
       // Repository.Open below then sees the new location.
-      scrum.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, model.Token, path, name);
+      this.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, model.Token, path, name);
       Result<Unit> result = Repository.Open(this.model);
       // Only a Succeeded result counts as opened. Any other result is taken to be Failed, and its
       // message is passed back as the error.
@@ -71,7 +70,6 @@ namespace MellaRa.RallaLix
 
     public ScrumResult Delete(object dto)
     {
-      Scrum scrum = this;
       try
       {
         // A fresh id is made before the storage call. It becomes the model's Token only if storage
@@ -79,7 +77,7 @@ namespace MellaRa.RallaLix
         string guid = Guid.NewGuid().ToString();
         // Delete uses only the business object. The id in Item1 is ignored here, unlike in Update
         // and Add.
-        Tuple<string, object> boFromDto = scrum.GetBoFromDto(dto);
+        Tuple<string, object> boFromDto = this.GetBoFromDto(dto);
         object obj = boFromDto.Item2;
         Result<bool> result = Repository.Delete(this.model, guid, obj);
         if (result is Result<bool>.Succeeded)
@@ -89,12 +87,11 @@ namespace MellaRa.RallaLix
           // through the third flag, and the old Token is kept.
           if (succeeded.Item)
           {
-            Scrum scrum1 = this;
             Model model = this.model;
             Token token = new Token(guid);
             // The model is replaced as a whole, with only Token swapped. Failed or unapplied calls
             // leave the previous Token in place.
-            scrum1.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, token, model.Storage, model.Name);
+            this.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, token, model.Storage, model.Name);
             return new ScrumResult(false, null, false, true);
           }
           else
@@ -118,25 +115,23 @@ namespace MellaRa.RallaLix
 
     public ScrumResult Update(object dto)
     {
-      Scrum scrum = this;
       try
       {
         // The id and Token handling is the same as in Delete.
         string guid = Guid.NewGuid().ToString();
-        Tuple<string, object> boFromDto = scrum.GetBoFromDto(dto);
-        string storagePath = boFromDto.Item1;
+        Tuple<string, object> boFromDto = this.GetBoFromDto(dto);
+        string id = boFromDto.Item1;
         object obj = boFromDto.Item2;
         // Item1 is the DTO's own id, which is passed to storage along with the converted object.
-        Result<bool> result = Repository.Update(this.model, guid, storagePath, obj);
+        Result<bool> result = Repository.Update(this.model, guid, id, obj);
         if (result is Result<bool>.Succeeded)
         {
           Result<bool>.Succeeded succeeded = (Result<bool>.Succeeded) result;
           if (succeeded.Item)
           {
-            Scrum scrum1 = this;
             Model model = this.model;
             Token token = new Token(guid);
-            scrum1.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, token, model.Storage, model.Name);
+            this.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, token, model.Storage, model.Name);
             return new ScrumResult(false, null, false, true);
           }
           else
@@ -157,24 +152,22 @@ namespace MellaRa.RallaLix
 
     public ScrumResult Add(object dto)
     {
-      Scrum scrum = this;
       try
       {
         // The id and Token handling is the same as in Delete.
         string guid = Guid.NewGuid().ToString();
-        Tuple<string, object> boFromDto = scrum.GetBoFromDto(dto);
-        string storagePath = boFromDto.Item1;
+        Tuple<string, object> boFromDto = this.GetBoFromDto(dto);
+        string id = boFromDto.Item1;
         object obj = boFromDto.Item2;
-        Result<bool> result = Repository.Add(this.model, guid, storagePath, obj);
+        Result<bool> result = Repository.Add(this.model, guid, id, obj);
         if (result is Result<bool>.Succeeded)
         {
           Result<bool>.Succeeded succeeded = (Result<bool>.Succeeded) result;
           if (succeeded.Item)
           {
-            Scrum scrum1 = this;
             Model model = this.model;
             Token token = new Token(guid);
-            scrum1.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, token, model.Storage, model.Name);
+            this.model = new Model(model.Tasks, model.Stories, model.Epics, model.Themes, model.Sprints, model.Projects, token, model.Storage, model.Name);
             return new ScrumResult(false, null, false, true);
           }
           else
