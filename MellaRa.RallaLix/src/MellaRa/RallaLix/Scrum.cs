@@ -200,7 +200,7 @@ namespace MellaRa.RallaLix
         // Any failure, including the corrupted-content exception from GetTreeProjects, becomes a
         // placeholder tree. It holds the storage path and no projects, so callers always get a
         // tree.
-        return new TreeRepository(new RepositoryDto("Illegal Repository", this.model.Storage), (IEnumerable<TreeProject>) Enumerable.Empty<TreeProject>());
+        return new TreeRepository(new RepositoryDto("Illegal Repository", this.model.Storage), Enumerable.Empty<TreeProject>());
       }
     }
 
@@ -213,27 +213,27 @@ namespace MellaRa.RallaLix
       if (dto is TaskDto)
       {
         TaskDto taskDto = (TaskDto) dto;
-        return new Tuple<string, object>(taskDto.taskId, (object) TaskInfo.GetTaskFromDto(taskDto));
+        return new Tuple<string, object>(taskDto.taskId, TaskInfo.GetTaskFromDto(taskDto));
       }
       else if (dto is StoryDto)
       {
         StoryDto storyDto = (StoryDto) dto;
-        return new Tuple<string, object>(storyDto.storyId, (object) StoryInfo.GetStoryFromDto(storyDto));
+        return new Tuple<string, object>(storyDto.storyId, StoryInfo.GetStoryFromDto(storyDto));
       }
       else if (dto is EpicDto)
       {
         EpicDto epicDto = (EpicDto) dto;
-        return new Tuple<string, object>(epicDto.epicId, (object) EpicInfo.GetEpicFromDto(epicDto));
+        return new Tuple<string, object>(epicDto.epicId, EpicInfo.GetEpicFromDto(epicDto));
       }
       else if (dto is ThemeDto)
       {
         ThemeDto themeDto = (ThemeDto) dto;
-        return new Tuple<string, object>(themeDto.themeId, (object) ThemeInfo.GetThemeFromDto(themeDto));
+        return new Tuple<string, object>(themeDto.themeId, ThemeInfo.GetThemeFromDto(themeDto));
       }
       else if (dto is SprintDto)
       {
         SprintDto sprintDto = (SprintDto) dto;
-        return new Tuple<string, object>(sprintDto.sprintIdentifier, (object) SprintInfo.GetSprintFromDto(sprintDto));
+        return new Tuple<string, object>(sprintDto.sprintIdentifier, SprintInfo.GetSprintFromDto(sprintDto));
       }
       else
       {
@@ -242,7 +242,7 @@ namespace MellaRa.RallaLix
         if (!(dto is ProjectDto))
           throw new Exception("branerex: not supported type");
         ProjectDto projectDto = (ProjectDto) dto;
-        return new Tuple<string, object>(projectDto.projectIdentifier, (object) ProjectInfo.GetProjectFromDto(projectDto));
+        return new Tuple<string, object>(projectDto.projectIdentifier, ProjectInfo.GetProjectFromDto(projectDto));
       }
     }
   }
@@ -261,19 +261,19 @@ namespace MellaRa.RallaLix.Facade
     [CompilationArgumentCounts(new int[] {1, 1})]
     internal static IEnumerable<TreeStory> GetTreeStories(Model m, FSharpList<Story> sl)
     {
-      return (IEnumerable<TreeStory>) ListModule.Map<Story, TreeStory>((FSharpFunc<Story, TreeStory>) new RepositoryInfo.TreeStoryMapper(m), sl);
+      return ListModule.Map<Story, TreeStory>(new RepositoryInfo.TreeStoryMapper(m), sl);
     }
 
     [CompilationArgumentCounts(new int[] {1, 1})]
     internal static IEnumerable<TreeEpic> GetTreeEpics(Model m, FSharpList<Epic> el)
     {
-      return (IEnumerable<TreeEpic>) ListModule.Map<Epic, TreeEpic>((FSharpFunc<Epic, TreeEpic>) new RepositoryInfo.TreeEpicMapper(m), el);
+      return ListModule.Map<Epic, TreeEpic>(new RepositoryInfo.TreeEpicMapper(m), el);
     }
 
     [CompilationArgumentCounts(new int[] {1, 1})]
     internal static IEnumerable<TreeTheme> GetTreeThemes(Model m, FSharpList<Theme> tl)
     {
-      return (IEnumerable<TreeTheme>) ListModule.Map<Theme, TreeTheme>((FSharpFunc<Theme, TreeTheme>) new RepositoryInfo.TreeThemeMapper(m), tl);
+      return ListModule.Map<Theme, TreeTheme>(new RepositoryInfo.TreeThemeMapper(m), tl);
     }
 
     internal static FSharpFunc<Story, bool> CreateSprintStoryMatcher(Sprint sp)
@@ -289,18 +289,18 @@ namespace MellaRa.RallaLix.Facade
     [CompilationArgumentCounts(new int[] {1, 1, 1})]
     internal static IEnumerable<TreeSprint> GetTreeSprints(Model m, Project p, FSharpList<Sprint> sl)
     {
-      return (IEnumerable<TreeSprint>) ListModule.Map<Sprint, TreeSprint>((FSharpFunc<Sprint, TreeSprint>) new RepositoryInfo.SprintTreeMapper(m, p), sl);
+      return ListModule.Map<Sprint, TreeSprint>(new RepositoryInfo.SprintTreeMapper(m, p), sl);
     }
 
     internal static IEnumerable<TreeProject> GetTreeProjects(Model m)
     {
-      FSharpFunc<Project, TreeProject> mapping = (FSharpFunc<Project, TreeProject>) new RepositoryInfo.ProjectTreeMapper(m);
+      FSharpFunc<Project, TreeProject> mapping = new RepositoryInfo.ProjectTreeMapper(m);
       try
       {
         // Projects are shown in ascending Position order. List.sortBy is stable, so equal
         // positions keep their stored order. List.map is eager, which means mapping failures
         // surface inside this try.
-        return (IEnumerable<TreeProject>) ListModule.Map<Project, TreeProject>(mapping, ListModule.SortBy<Project, int>((FSharpFunc<Project, int>) new RepositoryInfo.ProjectPositionSelector(), m.Projects));
+        return ListModule.Map<Project, TreeProject>(mapping, ListModule.SortBy<Project, int>(new RepositoryInfo.ProjectPositionSelector(), m.Projects));
       }
       catch (Exception)
       {
@@ -343,7 +343,7 @@ namespace MellaRa.RallaLix.Facade
 
       public override IEnumerable<TaskDto> Invoke(Story s)
       {
-        return (IEnumerable<TaskDto>) ListModule.Map<Task, TaskDto>((FSharpFunc<Task, TaskDto>) new RepositoryInfo.TaskToDtoMapper(this.Model), StoryInfo.GetTasks(s, this.Model));
+        return ListModule.Map<Task, TaskDto>(new RepositoryInfo.TaskToDtoMapper(this.Model), StoryInfo.GetTasks(s, this.Model));
       }
     }
 
@@ -429,9 +429,9 @@ namespace MellaRa.RallaLix.Facade
       {
         // F# None is represented as null, so this comparison checks for a story with no sprint. A
         // story that has a sprint is never matched.
-        if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<string>>(st.Sprint, (FSharpOption<string>) null))
+        if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<string>>(st.Sprint, null))
         {
-          return !StoryInfo.GetState(st, this.Model).Equals((object) State.Done, LanguagePrimitives.GenericEqualityComparer);
+          return !StoryInfo.GetState(st, this.Model).Equals(State.Done, LanguagePrimitives.GenericEqualityComparer);
         }
         else
           return false;
@@ -528,8 +528,8 @@ namespace MellaRa.RallaLix.Facade
       /// </summary>
       public override TreeSprint Invoke(Sprint sp)
       {
-        FSharpList<Story> planning = ListModule.Filter<Story>((FSharpFunc<Story, bool>) new RepositoryInfo.SprintModelStoryPredicate(this.Model, sp), ProjectInfo.StoriesInProject(this.Project, this.Model));
-        return new TreeSprint(SprintInfo.GetDtoFromSprint(this.Model, sp), BurndownInfo.GetBurndownDataOfSprint(this.Model, sp), (IEnumerable<StoryDto>) ListModule.Map<Story, StoryDto>((FSharpFunc<Story, StoryDto>) new RepositoryInfo.StoryDtoMapper(this.Model), planning), RepositoryInfo.GetTreeStories(this.Model, SprintInfo.GetSprintStoriesByPriority(sp, this.Model)));
+        FSharpList<Story> planning = ListModule.Filter<Story>(new RepositoryInfo.SprintModelStoryPredicate(this.Model, sp), ProjectInfo.StoriesInProject(this.Project, this.Model));
+        return new TreeSprint(SprintInfo.GetDtoFromSprint(this.Model, sp), BurndownInfo.GetBurndownDataOfSprint(this.Model, sp), ListModule.Map<Story, StoryDto>(new RepositoryInfo.StoryDtoMapper(this.Model), planning), RepositoryInfo.GetTreeStories(this.Model, SprintInfo.GetSprintStoriesByPriority(sp, this.Model)));
       }
     }
 
