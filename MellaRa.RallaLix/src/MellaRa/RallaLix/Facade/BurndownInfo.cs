@@ -192,11 +192,11 @@ namespace MellaRa.RallaLix.Facade{
         /// </summary>
         internal static int GetCompletionPercent(MellaRa.RallaLix.Engine.Sprint s, MellaRa.RallaLix.Engine.Model m) {
             switch(GetSprintState(s, m).Tag){
-                case 0:
+                case State.Tags.ToDo:
                     return 0;
-                case 2:
+                case State.Tags.Done:
                     return 100;
-                case 1:
+                case State.Tags.InProgress:
                     Microsoft.FSharp.Core.FSharpOption<int> applicable;
                     applicable = GetTotalTaskHours(s, m);
                     Microsoft.FSharp.Core.FSharpOption<int> done;
@@ -283,13 +283,13 @@ namespace MellaRa.RallaLix.Facade{
                 MellaRa.RallaLix.StateEnum state;
                 // The same Tag mapping as GetCompletionPercent. Any unknown Tag is shown as ToDo.
                 switch(GetSprintState(s, m).Tag){
-                    case 0:
+                    case State.Tags.ToDo:
                         state = MellaRa.RallaLix.StateEnum.ToDo;
                         break;
-                    case 2:
+                    case State.Tags.Done:
                         state = MellaRa.RallaLix.StateEnum.Done;
                         break;
-                    case 1:
+                    case State.Tags.InProgress:
                         state = MellaRa.RallaLix.StateEnum.InProgress;
                         break;
                     default:
