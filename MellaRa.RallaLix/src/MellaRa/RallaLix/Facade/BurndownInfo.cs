@@ -18,12 +18,12 @@ namespace MellaRa.RallaLix.Facade{
         /// 4, gives a limit of 7, so a task completed on 5 counts towards day 4.
         /// </summary>
         internal static int GetRemainingHoursOnDay(Model m, Sprint sprint, DateTime d){
-            var rd = TypeHelper.GetEarliestDate(ListModule.Filter<DateTime>(new AfterDateFilter(d), sprint.WorkingDays));
-            if(rd != null){
-                 var nd = rd.Value;
+            var nextDayOpt = TypeHelper.GetEarliestDate(ListModule.Filter<DateTime>(new AfterDateFilter(d), sprint.WorkingDays));
+            if(nextDayOpt != null){
+                 var nextDay = nextDayOpt.Value;
                  // Summing goes through TypeHelper.Add over optional hours; a null result is
                  // reported as 0 hours.
-                 var hours = TypeHelper.Add(ListModule.Map<Task, FSharpOption<int>>(new TaskHoursSelector(), ListModule.Filter<Task>(new CompletedBeforeDateFilter(nd), SprintInfo.GetDoneSprintTasks(sprint, m))));
+                 var hours = TypeHelper.Add(ListModule.Map<Task, FSharpOption<int>>(new TaskHoursSelector(), ListModule.Filter<Task>(new CompletedBeforeDateFilter(nextDay), SprintInfo.GetDoneSprintTasks(sprint, m))));
                  return hours != null ? hours.Value : 0;
             }
             // Reached only when no working day lies after d.
@@ -40,9 +40,9 @@ namespace MellaRa.RallaLix.Facade{
             var n = sprint.WorkingDays.Length;
             var totalHours = SprintInfo.GetTotalTaskHours(sprint, m);
             var estimated = totalHours != null ? totalHours.Value : 0;
-            var today = SprintInfo.GetBurndownLastDay(sprint, m);
-            if(today != null){
-                var d = today.Value;
+            var lastDay = SprintInfo.GetBurndownLastDay(sprint, m);
+            if(lastDay != null){
+                var d = lastDay.Value;
                 // The days are sorted first so the series comes out in date order; only working
                 // days on or before the returned date are kept.
                 var days = ListModule.Filter<DateTime>(new WorkingDayOnOrBeforeFilter(d), ListModule.Sort<DateTime>(sprint.WorkingDays));
@@ -82,8 +82,8 @@ namespace MellaRa.RallaLix.Facade{
         /// </summary>
         internal class CompletedBeforeDateFilter : Microsoft.FSharp.Core.FSharpFunc<MellaRa.RallaLix.Engine.Task, bool> {
             public System.DateTime Limit;
-            internal CompletedBeforeDateFilter(System.DateTime nd) {
-                this.Limit = nd;
+            internal CompletedBeforeDateFilter(System.DateTime limit) {
+                this.Limit = limit;
             }
             public override bool Invoke(MellaRa.RallaLix.Engine.Task t) {
                 Microsoft.FSharp.Core.FSharpOption<System.DateTime> completed = t.Completed;
@@ -308,20 +308,20 @@ namespace MellaRa.RallaLix.Facade{
                 count_stories = GetSprintStoriesByPriority(s, m).Length;
                 int count_finished_stories;
                 count_finished_stories = GetDoneSprintStories(s, m).Length;
-                System.Nullable<int> estimatedHoursForDoneStories;
+                System.Nullable<int> points;
                 // Receives the total estimate of all sprint stories, not only the done ones; the
                 // next variable receives the estimate of the done stories. The DTO parameters are
                 // filled in this order.
-                estimatedHoursForDoneStories = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetTotalStoryEstimate(s, m));
-                System.Nullable<int> estimatedHoursForNotCanceledStories;
-                estimatedHoursForNotCanceledStories = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetDoneStoryEstimate(s, m));
+                points = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetTotalStoryEstimate(s, m));
+                System.Nullable<int> pointsDone;
+                pointsDone = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetDoneStoryEstimate(s, m));
                 System.Nullable<int> applicableHours;
                 applicableHours = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetTotalTaskHours(s, m));
                 System.Nullable<int> hoursDone;
                 hoursDone = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetDoneTaskHours(s, m));
-                System.Nullable<System.DateTime> lastTask;
-                lastTask = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<System.DateTime>(SprintInfo.GetSprintCompletionDate(s, m));
-                returnValue = new MellaRa.RallaLix.SprintDto(id, name, description, position, availableHours, workingDays, project, state, completedPercentage, fromDate, toDate, count_stories, count_finished_stories, estimatedHoursForDoneStories, estimatedHoursForNotCanceledStories, applicableHours, hoursDone, lastTask);
+                System.Nullable<System.DateTime> completed;
+                completed = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<System.DateTime>(SprintInfo.GetSprintCompletionDate(s, m));
+                returnValue = new MellaRa.RallaLix.SprintDto(id, name, description, position, availableHours, workingDays, project, state, completedPercentage, fromDate, toDate, count_stories, count_finished_stories, points, pointsDone, applicableHours, hoursDone, completed);
             } catch (System.Exception) {
                 throw new System.Exception("psg: not supported type");
             }
