@@ -387,7 +387,7 @@ namespace MellaRa.RallaLix.Facade{
             public override bool Invoke(MellaRa.RallaLix.Engine.Story st) {
                 MellaRa.RallaLix.Engine.State state = MellaRa.RallaLix.Facade.StoryInfo.GetState(st, Model);
                 MellaRa.RallaLix.Engine.State doneState = MellaRa.RallaLix.Engine.State.Done;
-                return state.Equals((object)doneState, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+                return state.Equals(doneState, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
             }
         }
         
@@ -436,7 +436,7 @@ namespace MellaRa.RallaLix.Facade{
             public override bool Invoke(MellaRa.RallaLix.Engine.Task t) {
                 MellaRa.RallaLix.Engine.State state = t.State;
                 MellaRa.RallaLix.Engine.State doneState = MellaRa.RallaLix.Engine.State.Done;
-                return state.Equals((object)doneState, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+                return state.Equals(doneState, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
             }
         }
         
