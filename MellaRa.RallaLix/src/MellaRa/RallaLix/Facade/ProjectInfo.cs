@@ -150,8 +150,7 @@ namespace MellaRa.RallaLix.Facade
         {
             try
             {
-                Project project = new Project(dto.projectIdentifier, dto.projectTitle, dto.projectSummary, dto.projectOrder, TypeConverter.NullableToOpt(dto.projectStartDate), TypeConverter.NullableToOpt(dto.projectEndDate));
-                return project;
+                return new Project(dto.projectIdentifier, dto.projectTitle, dto.projectSummary, dto.projectOrder, TypeConverter.NullableToOpt(dto.projectStartDate), TypeConverter.NullableToOpt(dto.projectEndDate));
             }
             catch (System.Exception)
             {
@@ -207,8 +206,7 @@ namespace MellaRa.RallaLix.Facade
                 System.Nullable<int> spent = TypeConverter.OptToNullable(ProjectInfo.TotalSpent(p, m));
                 int doneCapacity = ProjectInfo.DoneSprintCapacity(p, m);
                 int doneDays = ProjectInfo.DoneSprintDays(p, m);
-                ProjectDto dto = new ProjectDto(id, name, description, position, start, end, state, progress, themeCount, epicCount, storyCount, doneStoryCount, estimate, spent, doneCapacity, doneDays);
-                return dto;
+                return new ProjectDto(id, name, description, position, start, end, state, progress, themeCount, epicCount, storyCount, doneStoryCount, estimate, spent, doneCapacity, doneDays);
             }
             catch (System.Exception)
             {
