@@ -50,9 +50,9 @@ namespace MellaRa.RallaLix.Facade
                 // model. The DTO takes the Length of each list.
                 dto = new EpicDto(id, name, desc, position, theme, TypeConverter.StateOptToNullableEnum(GetEpicState(e, m)), GetEpicProgress(e, m), StoriesForEpic(e, m).Length, DoneStoriesForEpic(e, m).Length, TypeConverter.OptToNullable<int>(EpicEstimateTotal(e, m)), TypeConverter.OptToNullable<int>(EpicDoneEstimateTotal(e, m)), TypeConverter.OptToNullable<DateTime>(GetEpicCompletionDate(e, m)));
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                throw new Exception("psg: not supported type", e2);
+                throw new Exception("psg: not supported type", ex);
             }
             return dto;
         }
