@@ -91,9 +91,7 @@ namespace MellaRa.RallaLix
             TreeStory story = obj as TreeStory;
             if (story != null)
             {
-                StoryDto story2 = this.story;
-                StoryDto story3 = story.story;
-                if (!story2.Equals(story3, comp))
+                if (!this.story.Equals(story.story, comp))
                 {
                     return false;
                 }
@@ -120,9 +118,7 @@ namespace MellaRa.RallaLix
             {
                 return false;
             }
-            StoryDto story = this.story;
-            StoryDto story2 = obj.story;
-            if (!story.Equals(story2))
+            if (!this.story.Equals(obj.story))
             {
                 return false;
             }
@@ -208,9 +204,7 @@ namespace MellaRa.RallaLix
             TreeEpic epic = obj as TreeEpic;
             if (epic != null)
             {
-                EpicDto epic2 = this.epic;
-                EpicDto epic3 = epic.epic;
-                if (!epic2.Equals(epic3, comp))
+                if (!this.epic.Equals(epic.epic, comp))
                 {
                     return false;
                 }
@@ -229,9 +223,7 @@ namespace MellaRa.RallaLix
             {
                 return false;
             }
-            EpicDto epic = this.epic;
-            EpicDto epic2 = obj.epic;
-            if (!epic.Equals(epic2))
+            if (!this.epic.Equals(obj.epic))
             {
                 return false;
             }
@@ -311,9 +303,7 @@ namespace MellaRa.RallaLix
             TreeTheme theme = obj as TreeTheme;
             if (theme != null)
             {
-                ThemeDto theme2 = this.theme;
-                ThemeDto theme3 = theme.theme;
-                if (!theme2.Equals(theme3, comp))
+                if (!this.theme.Equals(theme.theme, comp))
                 {
                     return false;
                 }
@@ -332,9 +322,7 @@ namespace MellaRa.RallaLix
             {
                 return false;
             }
-            ThemeDto theme = this.theme;
-            ThemeDto theme2 = obj.theme;
-            if (!theme.Equals(theme2))
+            if (!this.theme.Equals(obj.theme))
             {
                 return false;
             }
@@ -448,15 +436,11 @@ namespace MellaRa.RallaLix
             TreeSprint sprint = obj as TreeSprint;
             if (sprint != null)
             {
-                SprintDto sprint2 = this.sprint;
-                SprintDto sprint3 = sprint.sprint;
-                if (!sprint2.Equals(sprint3, comp))
+                if (!this.sprint.Equals(sprint.sprint, comp))
                 {
                     return false;
                 }
-                BurndownDto burndown = this.burndown;
-                BurndownDto burndown2 = sprint.burndown;
-                if (!burndown.Equals(burndown2, comp))
+                if (!this.burndown.Equals(sprint.burndown, comp))
                 {
                     return false;
                 }
@@ -482,15 +466,11 @@ namespace MellaRa.RallaLix
             {
                 return false;
             }
-            SprintDto sprint = this.sprint;
-            SprintDto sprint2 = obj.sprint;
-            if (!sprint.Equals(sprint2))
+            if (!this.sprint.Equals(obj.sprint))
             {
                 return false;
             }
-            BurndownDto burndown = this.burndown;
-            BurndownDto burndown2 = obj.burndown;
-            if (!burndown.Equals(burndown2))
+            if (!this.burndown.Equals(obj.burndown))
             {
                 return false;
             }
@@ -591,9 +571,7 @@ namespace MellaRa.RallaLix
             TreeProject project = obj as TreeProject;
             if (project != null)
             {
-                ProjectDto project2 = this.project;
-                ProjectDto project3 = project.project;
-                if (!project2.Equals(project3, comp))
+                if (!this.project.Equals(project.project, comp))
                 {
                     return false;
                 }
@@ -616,9 +594,7 @@ namespace MellaRa.RallaLix
             {
                 return false;
             }
-            ProjectDto project = this.project;
-            ProjectDto project2 = obj.project;
-            if (!project.Equals(project2))
+            if (!this.project.Equals(obj.project))
             {
                 return false;
             }
@@ -702,9 +678,7 @@ namespace MellaRa.RallaLix
             TreeRepository repository = obj as TreeRepository;
             if (repository != null)
             {
-                RepositoryDto repository2 = this.repository;
-                RepositoryDto repository3 = repository.repository;
-                if (!repository2.Equals(repository3, comp))
+                if (!this.repository.Equals(repository.repository, comp))
                 {
                     return false;
                 }
@@ -723,9 +697,7 @@ namespace MellaRa.RallaLix
             {
                 return false;
             }
-            RepositoryDto repository = this.repository;
-            RepositoryDto repository2 = obj.repository;
-            if (!repository.Equals(repository2))
+            if (!this.repository.Equals(obj.repository))
             {
                 return false;
             }
