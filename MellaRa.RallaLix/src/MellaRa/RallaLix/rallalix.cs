@@ -810,7 +810,7 @@ namespace MellaRa.RallaLix
         public int CompareTo(object obj, IComparer comp)
         {
             ScrumResult result = (ScrumResult) obj;
-            return ((this == null) ? (((ScrumResult) obj == null) ? 0 : -1) : (((ScrumResult) obj != null) ? Equality.ResultComparer.CompareResultsWithComparer(this, result, null) : 1));
+            return ((this == null) ? ((result == null) ? 0 : -1) : ((result != null) ? Equality.ResultComparer.CompareResultsWithComparer(this, result, null) : 1));
         }
 
         /// <summary>
