@@ -18,33 +18,33 @@ namespace Equality
         {
             // The running value starts at zero, so the shift term adds nothing for completedDate. For completedDate the
             // result is -1640531527 plus completedDate's hash.
-            int _num = 0;
+            int hash = 0;
             // Each step adds the constant -1640531527, the field's hash, and the running value
             // shifted left by 6 plus shifted right by 2. The arithmetic is unchecked int and wraps
             // on overflow without throwing. The right shift is arithmetic, so a negative running
             // value stays negative in that term.
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.completedDate) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.hoursDoneTotal) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.hourTotal) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.pointsDoneTotal) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.pointTotal) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storiesDoneCount) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storyCount) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.endDate) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.startDate) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.progressPercent) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.stateValue) + ((_num << 6) + (_num >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.completedDate) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.hoursDoneTotal) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.hourTotal) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.pointsDoneTotal) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.pointTotal) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storiesDoneCount) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.storyCount) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.endDate) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.startDate) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.progressPercent) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.stateValue) + ((hash << 6) + (hash >> 2));
             // This line has no inner parentheses around the shift terms. Addition is associative,
             // so the sum is the same as on the other lines.
-            _num = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.projectName) + (_num << 6) + (_num >> 2);
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.workingDayList) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.availableHoursValue) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintOrder) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintSummary) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintTitle) + ((_num << 6) + (_num >> 2));
+            hash = -1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.projectName) + (hash << 6) + (hash >> 2);
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.workingDayList) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.availableHoursValue) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintOrder) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintSummary) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintTitle) + ((hash << 6) + (hash >> 2));
             // The last field, sprintIdentifier, is folded in and returned directly, so the result depends on
             // every field in this fixed order.
-            return -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintIdentifier) + ((_num << 6) + (_num >> 2));
+            return -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.sprintIdentifier) + ((hash << 6) + (hash >> 2));
         }
 
         /// <summary>
@@ -197,23 +197,23 @@ namespace Equality
         /// </summary>
         internal static int GetThemeDtoHashCode(IEqualityComparer comp, MellaRa.RallaLix.ThemeDto @this, Unit unitVar)
         {
-            int _num = 0;
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themeCompleted) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themePointsDone) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themePoints) + ((_num << 6) + (_num >> 2));
+            int hash = 0;
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themeCompleted) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themePointsDone) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themePoints) + ((hash << 6) + (hash >> 2));
             // themeNrStoriesDone, themeNrStories, themeProgress and themePosition are added as raw int values rather than hashed, so equal ints
             // always contribute equally.
-            _num = -1640531527 + @this.themeNrStoriesDone + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + @this.themeNrStories + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + @this.themeProgress + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themeState) + ((_num << 6) + (_num >> 2));
+            hash = -1640531527 + @this.themeNrStoriesDone + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + @this.themeNrStories + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + @this.themeProgress + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, @this.themeState) + ((hash << 6) + (hash >> 2));
             // Reference fields hash as 0 when null, so a null field and a field whose own hash is
             // 0 contribute the same amount.
-            _num = -1640531527 + (@this.themeProject != null ? @this.themeProject.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + @this.themePosition + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + (@this.themeDescription != null ? @this.themeDescription.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
-            _num = -1640531527 + (@this.themeName != null ? @this.themeName.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
-            return -1640531527 + (@this.themeId != null ? @this.themeId.GetHashCode() : 0) + ((_num << 6) + (_num >> 2));
+            hash = -1640531527 + (@this.themeProject != null ? @this.themeProject.GetHashCode() : 0) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + @this.themePosition + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + (@this.themeDescription != null ? @this.themeDescription.GetHashCode() : 0) + ((hash << 6) + (hash >> 2));
+            hash = -1640531527 + (@this.themeName != null ? @this.themeName.GetHashCode() : 0) + ((hash << 6) + (hash >> 2));
+            return -1640531527 + (@this.themeId != null ? @this.themeId.GetHashCode() : 0) + ((hash << 6) + (hash >> 2));
         }
 
         /// <summary>
