@@ -309,9 +309,6 @@ namespace MellaRa.RallaLix.Facade{
                 int count_finished_stories;
                 count_finished_stories = GetDoneSprintStories(s, m).Length;
                 System.Nullable<int> points;
-                // Receives the total estimate of all sprint stories, not only the done ones; the
-                // next variable receives the estimate of the done stories. The DTO parameters are
-                // filled in this order.
                 points = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetTotalStoryEstimate(s, m));
                 System.Nullable<int> pointsDone;
                 pointsDone = MellaRa.RallaLix.Facade.TypeConverter.OptToNullable<int>(GetDoneStoryEstimate(s, m));

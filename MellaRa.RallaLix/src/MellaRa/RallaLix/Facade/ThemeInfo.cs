@@ -38,8 +38,8 @@ namespace MellaRa.RallaLix.Facade
 
         /// <summary>
         /// Every failure while building the DTO, including null fields and lookup errors, is
-        /// rethrown as one generic exception. The original exception is dropped, not attached as an
-        /// inner exception.
+        /// rethrown as one generic exception, with the original exception attached as its inner
+        /// exception.
         /// </summary>
         internal static ThemeDto GetDtoFromTheme(Model m, Theme t)
         {
