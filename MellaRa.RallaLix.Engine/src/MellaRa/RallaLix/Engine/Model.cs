@@ -115,7 +115,7 @@ namespace MellaRa.RallaLix.Engine
             if (this != null)
             {
                 // The arithmetic runs unchecked, so large sums wrap around instead of throwing;
-                // only equal records need equal hashes, not distinct ones different ones.
+                // equal records need equal hashes, while distinct ones need not differ.
                 int num = 0;
                 // Fields are folded in reverse declaration order, so Project goes in first and Id
                 // last; reordering these lines changes every hash value. A null string adds 0.
